@@ -249,5 +249,16 @@ namespace DBByteBuffer
             this.FOffset = 0;
             this.Append(AnUpTo);
         }
+
+        /// <summary>
+        /// The class reference of TDBByteBuffer.
+        /// </summary>
+        public class DBByteBufferFactory : Borland.Delphi.ClassMetaType
+        {
+            public DBByteBufferFactory()
+            {
+                this.FInstanceTypeHandle = typeof(TDBByteBuffer).TypeHandle;
+            }
+        }
     }
 }

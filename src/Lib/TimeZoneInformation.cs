@@ -23,7 +23,7 @@ namespace Lib
   /// <summary>
   /// Bias values are in minutes, and StandardDate and DaylightDate mark when each bias applies.
   /// </summary>
-  internal struct TimeZoneInformation
+  internal struct RegTimeZoneInfo
   {
     public int Bias;
     public int StandardBias;

@@ -1,0 +1,3 @@
+// Namespaces of the Borland runtime that src/ names in using directives and that hold nothing
+// the program calls.
+namespace Borland.Vcl.Classes { }

@@ -1,0 +1,190 @@
+// Stand-in for the lists of the Delphi RTL units Classes and Contnrs (Borland.Vcl): TList,
+// TObjectList, TStrings and TStringList over .NET lists. Called members only.
+namespace Borland.Vcl
+{
+	using global::System;
+	using global::System.Collections;
+	using global::System.Collections.Generic;
+	using global::System.IO;
+	using global::System.Text;
+	using Borland.Delphi;
+	using Borland.Vcl.Units;
+
+	public class TList : IEnumerable
+	{
+		internal readonly List<object> FList = new List<object>();
+		protected internal bool Disposed_;
+
+		public TList() { }
+
+		public int Count { get { return FList.Count; } }
+
+		public object this[int Index]
+		{
+			get { return get_Items(Index); }
+			set { CheckIndex(Index); FList[Index] = value; }
+		}
+
+		protected void CheckIndex(int Index)
+		{
+			if (Index < 0 || Index >= FList.Count) throw new EListError(SysUtils.Format("List index out of bounds (%d)", new object[] { Index }));
+		}
+
+		public object get_Items(int Index) { CheckIndex(Index); return FList[Index]; }
+		public int Add(object Item) { FList.Add(Item); return FList.Count - 1; }
+		public void Insert(int Index, object Item) { FList.Insert(Index, Item); }
+		public int IndexOf(object Item) { return FList.IndexOf(Item); }
+		public virtual void Delete(int Index) { CheckIndex(Index); FList.RemoveAt(Index); }
+		public int Remove(object Item) { int I = IndexOf(Item); if (I >= 0) Delete(I); return I; }
+		public virtual void Clear() { FList.Clear(); }
+
+		public void Exchange(int Index1, int Index2)
+		{
+			CheckIndex(Index1); CheckIndex(Index2);
+			object T = FList[Index1]; FList[Index1] = FList[Index2]; FList[Index2] = T;
+		}
+
+		public void Move(int CurIndex, int NewIndex)
+		{
+			if (CurIndex == NewIndex) return;
+			CheckIndex(CurIndex); CheckIndex(NewIndex);
+			object T = FList[CurIndex];
+			FList.RemoveAt(CurIndex);
+			FList.Insert(NewIndex, T);
+		}
+
+		public IEnumerator GetEnumerator() { return FList.GetEnumerator(); }
+		public void Free() { TObjectHelper.Free(this); }
+		public virtual void Dispose() { if (!Disposed_) { Clear(); Disposed_ = true; } }
+	}
+
+	/// <summary>A TList that frees the objects it drops when it owns them.</summary>
+	public class TObjectList : TList
+	{
+		public bool OwnsObjects;
+		public TObjectList() : this(true) { }
+		public TObjectList(bool AOwnsObjects) { OwnsObjects = AOwnsObjects; }
+
+		public override void Delete(int Index)
+		{
+			object Item = get_Items(Index);
+			base.Delete(Index);
+			if (OwnsObjects) TObjectHelper.Free(Item);
+		}
+
+		public override void Clear()
+		{
+			while (Count > 0) Delete(Count - 1);
+		}
+	}
+
+	public class EListError : Exception { public EListError(string Msg) : base(Msg) { } }
+
+	public abstract class TStrings : MarshalByRefObject, IEnumerable
+	{
+		protected internal bool Disposed_;
+		public abstract int Count { get; }
+		public abstract string get_Strings(int Index);
+		public abstract void set_Strings(int Index, string S);
+		public abstract object get_Objects(int Index);
+		public abstract void set_Objects(int Index, object AObject);
+		public abstract void Insert(int Index, string S);
+		public abstract void Delete(int Index);
+		public abstract void Clear();
+
+		public string this[int Index] { get { return get_Strings(Index); } set { set_Strings(Index, value); } }
+		public string Strings(int Index) { return get_Strings(Index); }
+
+		public virtual int Add(string S) { int I = Count; Insert(I, S); return I; }
+		public int AddObject(string S, object AObject) { int I = Add(S); set_Objects(I, AObject); return I; }
+
+		public virtual int IndexOf(string S)
+		{
+			for (int I = 0; I < Count; I++) if (SysUtils.CompareText(get_Strings(I), S) == 0) return I;
+			return -1;
+		}
+
+		public virtual void Assign(object Source)
+		{
+			TStrings S = Source as TStrings;
+			if (S == null) throw new EConvertError("Cannot assign a " + (Source == null ? "nil" : Source.GetType().Name) + " to a " + GetType().Name);
+			Clear();
+			for (int I = 0; I < S.Count; I++) AddObject(S.get_Strings(I), S.get_Objects(I));
+		}
+
+		public string Text
+		{
+			get
+			{
+				StringBuilder R = new StringBuilder();
+				for (int I = 0; I < Count; I++) R.Append(get_Strings(I)).Append(Environment.NewLine);
+				return R.ToString();
+			}
+			set
+			{
+				Clear();
+				if (string.IsNullOrEmpty(value)) return;
+				string[] Lines = value.Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');
+				int N = Lines.Length;
+				if (Lines[N - 1] == "") N--;
+				for (int I = 0; I < N; I++) Add(Lines[I]);
+			}
+		}
+
+		public void LoadFromFile(string FileName) { Text = File.ReadAllText(SysUtils.NativePath(FileName), Encoding.Default); }
+		public void SaveToFile(string FileName) { File.WriteAllText(SysUtils.NativePath(FileName), Text, Encoding.Default); }
+
+		public IEnumerator GetEnumerator() { for (int I = 0; I < Count; I++) yield return get_Strings(I); }
+		public void Free() { TObjectHelper.Free(this); }
+		public virtual void Dispose() { Disposed_ = true; }
+	}
+
+	public class TStringList : TStrings
+	{
+		private readonly List<KeyValuePair<string, object>> FItems = new List<KeyValuePair<string, object>>();
+		private bool FSorted;
+
+		public override int Count { get { return FItems.Count; } }
+		public override string get_Strings(int Index) { CheckIndex(Index); return FItems[Index].Key; }
+		public override void set_Strings(int Index, string S) { CheckIndex(Index); FItems[Index] = new KeyValuePair<string, object>(S, FItems[Index].Value); }
+		public override object get_Objects(int Index) { CheckIndex(Index); return FItems[Index].Value; }
+		public override void set_Objects(int Index, object AObject) { CheckIndex(Index); FItems[Index] = new KeyValuePair<string, object>(FItems[Index].Key, AObject); }
+		public override void Insert(int Index, string S) { FItems.Insert(Index, new KeyValuePair<string, object>(S, null)); }
+		public override void Delete(int Index) { CheckIndex(Index); FItems.RemoveAt(Index); }
+		public override void Clear() { FItems.Clear(); }
+
+		private void CheckIndex(int Index)
+		{
+			if (Index < 0 || Index >= FItems.Count) throw new EListError(SysUtils.Format("List index out of bounds (%d)", new object[] { Index }));
+		}
+
+		public override int Add(string S)
+		{
+			if (!FSorted) return base.Add(S);
+			int I = 0;
+			while (I < FItems.Count && SysUtils.CompareText(FItems[I].Key, S) < 0) I++;
+			Insert(I, S);
+			return I;
+		}
+
+		public bool Sorted
+		{
+			get { return FSorted; }
+			set { if (value && !FSorted) Sort(); FSorted = value; }
+		}
+
+		public void Sort()
+		{
+			List<KeyValuePair<string, object>> L = new List<KeyValuePair<string, object>>(FItems);
+			FItems.Clear();
+			// A stable sort, case-insensitive as Delphi's AnsiCompareText.
+			int N = 0;
+			foreach (KeyValuePair<string, object> P in L) { int I = N; while (I > 0 && SysUtils.CompareText(FItems[I - 1].Key, P.Key) > 0) I--; FItems.Insert(I, P); N++; }
+		}
+	}
+}
+
+namespace Borland.Vcl.Units
+{
+	public sealed class Classes { }
+}

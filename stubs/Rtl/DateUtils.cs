@@ -1,0 +1,27 @@
+// Stand-in for the Delphi RTL unit DateUtils (Borland.Vcl.Units.DateUtils). Called members only.
+namespace Borland.Vcl.Units
+{
+	using global::System;
+	using Borland.Delphi;
+
+	public sealed class DateUtils
+	{
+		public static TDateTime DateOf(TDateTime AValue) { return Math.Truncate((double)AValue); }
+
+		/// <summary>ISO day of the week: 1 is Monday, 7 is Sunday.</summary>
+		public static ushort DayOfTheWeek(TDateTime AValue)
+		{
+			int D = (int)SysUtils.ToDateTime(AValue).DayOfWeek;
+			return (ushort)(D == 0 ? 7 : D);
+		}
+
+		public static int MilliSecondOfTheDay(TDateTime AValue)
+		{
+			DateTime D = SysUtils.ToDateTime(AValue);
+			return (int)D.TimeOfDay.TotalMilliseconds;
+		}
+
+		public static int MilliSecondOfTheHour(TDateTime AValue) { return MilliSecondOfTheDay(AValue) % 3600000; }
+		public static int MilliSecondOfTheMinute(TDateTime AValue) { return MilliSecondOfTheDay(AValue) % 60000; }
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for the TSQLTimeStamp record of Borland's SqlTimSt unit (Borland.Vcl).
+namespace Borland.Vcl
+{
+	using global::System.Runtime.InteropServices;
+
+	[StructLayout(LayoutKind.Sequential)]
+	public struct TSQLTimeStamp
+	{
+		public short Year;
+		public ushort Month;
+		public ushort Day;
+		public ushort Hour;
+		public ushort Minute;
+		public ushort Second;
+		public uint Fractions;
+	}
+}
