@@ -79,11 +79,11 @@ namespace Borland.Delphi.Units
 			S = S.Remove(Index - 1, Math.Min(Count, S.Length - Index + 1));
 		}
 
-		/// <summary>S[Index] := C with 1-based Index.</summary>
+		/// <summary>S[Index + 1] := C: the compiler passes the 0-based index of the .NET string.</summary>
 		public static void __ncafe2d68e7e29d260da0ace1(ref string S, int Index, char C)
 		{
 			char[] A = S.ToCharArray();
-			A[Index - 1] = C;
+			A[Index] = C;
 			S = new string(A);
 		}
 

@@ -1482,6 +1482,58 @@ namespace Borland.Vcl
 		}
 		
 		/// <summary>
+		/// Writes the digits of BcdIn into the precision of BcdOut, Shift digits further right (a
+		/// negative Shift moves them left). A place whose digit comes from outside BcdIn's precision
+		/// gets 0, and digits moved past either end are dropped.
+		/// </summary>
+		private static void MoveDigits(ref TBcd BcdOut, [In] TBcd BcdIn, int Shift)
+		{
+			int I;
+			int J;
+			byte D;
+			for ( I = 0; I < BcdOut.FPrecision; I++ )
+			{
+				J = I - Shift;
+				D = ( J >= 0 && J < BcdIn.FPrecision ) ? GetBcdDigit(BcdIn, J) : (byte)0;
+				if ( (I % 2) == 0 )
+				{
+					BcdOut.FFraction[I / 2] = (byte)((BcdOut.FFraction[I / 2] & 15) | (D << 4));
+				}
+				else
+				{
+					BcdOut.FFraction[I / 2] = (byte)((BcdOut.FFraction[I / 2] & 240) | D);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// One byte (two digits) to the right within BcdOut's precision. Example: 12 34 become 00 12.
+		/// </summary>
+		private static void MoveBytesToRight(ref TBcd BcdOut, [In] TBcd BcdIn)
+		{
+			MoveDigits(ref BcdOut, BcdIn, 2);
+		}
+		
+		/// <summary>
+		/// One nibble to the right within BcdOut's precision. Example: 12 34 become 01 23.
+		/// </summary>
+		private static void MoveNibblesToRight(ref TBcd BcdOut, [In] TBcd BcdIn)
+		{
+			MoveDigits(ref BcdOut, BcdIn, 1);
+		}
+		
+		/// <summary>
+		/// Moves the digits of BcdIn left until its decimal point lines up with BcdOut's (whose
+		/// precision and scale are already set); leading digits that BcdOut's integer part has no
+		/// room for drop off. Normalize calls it once per digit of the move with the same BcdIn,
+		/// so the whole move is made at once and a repeated call changes nothing.
+		/// </summary>
+		private static void MoveNibblesToLeft(ref TBcd BcdOut, [In] TBcd BcdIn)
+		{
+			MoveDigits(ref BcdOut, BcdIn, (BcdOut.FPrecision - BcdOut.Scale()) - (BcdIn.FPrecision - BcdIn.Scale()));
+		}
+		
+		/// <summary>
 		/// Long-division step. It counts how many times D can be taken from V, which gives one
 		/// quotient digit, and leaves the remainder in R.
 		/// </summary>
@@ -3478,6 +3530,35 @@ namespace Borland.Vcl
 		private static string LoadResString(Type UnitType, string Ident)
 		{
 			return DelphiSystem.__n1ed976cf218efd4876055e6d(UnitType, Ident);
+		}
+		
+		/// <summary>
+		/// A literal that ExtractLiterals takes out of a format: its text and its 0-based position
+		/// in the format.
+		/// </summary>
+		private sealed class LiteralItem
+		{
+			public string Value;
+			public int Position;
+			
+			public LiteralItem(string AValue, int APosition)
+			{
+				Value = AValue;
+				Position = APosition;
+			}
+			
+			public void Free()
+			{
+				TObjectHelper.Free(this);
+			}
+		}
+		
+		/// <summary>
+		/// The character between the positive, negative and zero sections of a format.
+		/// </summary>
+		private static class SectionSeparators
+		{
+			public const char Separator = ';';
 		}
 	}
 }

@@ -102,6 +102,20 @@ namespace Borland.Vcl.Units
 
             return Result;
         } // CompareSignificantFractions
+
+        /// <summary>
+        /// Unpacks the digits within Bcd's precision, one per byte and the most significant first,
+        /// and returns how many it wrote.
+        /// </summary>
+        internal static int NibbleArray2ByteArray([In] TBcd Bcd, ref byte[] Buffer)
+        {
+            int i;
+            for (i = 0; i <= Bcd.Precision - 1; i++)
+            {
+                Buffer[i] = (byte)((i % 2) == 0 ? Bcd[i / 2] >> 4 : Bcd[i / 2] & 15);
+            }
+            return Bcd.Precision;
+        }
         //
         //  Function: VarFMTBcdCreate
         //
@@ -206,3 +220,21 @@ namespace Borland.Vcl.Units
         }
     } // FMTBcd
 } // Borland.Vcl.Units
+
+namespace Borland.Vcl
+{
+    public class EBcdException : Exception
+    {
+        public EBcdException(string Msg) : base(Msg) { }
+    }
+
+    public class EBcdOverflowException : EBcdException
+    {
+        public EBcdOverflowException(string Msg) : base(Msg) { }
+    }
+
+    public class EBcdDivByZero : EBcdException
+    {
+        public EBcdDivByZero(string Msg) : base(Msg) { }
+    }
+}
