@@ -514,6 +514,115 @@ namespace NorteNix.LANVATO.NoneVis
             TObjectHelper.Dispatch(this, ref Message);
         }
 
+        protected internal bool Disposed_;
+
+        private int FMaxInstances;
+
+        private bool FRemoveInstance;
+
+        /// <summary>
+        /// A running copy holds a lock on its own byte of this per-user file, one byte per allowed
+        /// copy. The lock goes with the process however it ends.
+        /// </summary>
+        private System.IO.FileStream FInstanceFile;
+
+        private int FInstanceSlot = -1;
+
+        private Borland.Vcl.TTimer FRestoreTimer;
+
+        private System.DateTime FRestoreStamp;
+
+        private static string InstanceFileName(string Extension)
+        {
+            return System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(Borland.Vcl.Units.Forms.Application.ExeName) + "." + System.Environment.UserName + Extension);
+        }
+
+        /// <summary>
+        /// Takes a free slot and returns false. When MaxInstances copies already run, it asks them
+        /// to come forward, by touching the restore file they watch, and returns true.
+        /// </summary>
+        public bool RestoreIfRunning()
+        {
+            FInstanceFile = new System.IO.FileStream(InstanceFileName(".lock"), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.ReadWrite);
+            for (int Slot = 0; Slot < FMaxInstances; Slot++)
+            {
+                try
+                {
+                    FInstanceFile.Lock(Slot, 1);
+                }
+                catch (System.IO.IOException)
+                {
+                    continue;
+                }
+                FInstanceSlot = Slot;
+                FRestoreStamp = System.IO.File.GetLastWriteTimeUtc(InstanceFileName(".restore"));
+                FRestoreTimer = new Borland.Vcl.TTimer(this);
+                FRestoreTimer.Interval = 500;
+                FRestoreTimer.OnTimer = new Borland.Vcl.TNotifyEvent(RestoreTimerTimer);
+                return false;
+            }
+            FInstanceFile.Dispose();
+            FInstanceFile = null;
+            System.IO.File.WriteAllText(InstanceFileName(".restore"), System.DateTime.Now.ToString());
+            return true;
+        }
+
+        private void RestoreTimerTimer(object Sender)
+        {
+            System.DateTime Stamp = System.IO.File.GetLastWriteTimeUtc(InstanceFileName(".restore"));
+            if (Stamp != FRestoreStamp)
+            {
+                FRestoreStamp = Stamp;
+                Borland.Vcl.Units.Forms.Application.BringToFront();
+            }
+        }
+
+        /// <summary>
+        /// Counts the slots held, this copy's included.
+        /// </summary>
+        public int GetInstanceCount()
+        {
+            int Count = 0;
+            // The same file handle is used for probing: closing another handle to the file would
+            // drop this process's lock.
+            System.IO.FileStream F = FInstanceFile ?? new System.IO.FileStream(InstanceFileName(".lock"), System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.ReadWrite);
+            for (int Slot = 0; Slot < FMaxInstances; Slot++)
+            {
+                if (Slot == FInstanceSlot)
+                {
+                    Count++;
+                    continue;
+                }
+                try
+                {
+                    F.Lock(Slot, 1);
+                    F.Unlock(Slot, 1);
+                }
+                catch (System.IO.IOException)
+                {
+                    Count++;
+                }
+            }
+            if (F != FInstanceFile)
+                F.Dispose();
+            return Count;
+        }
+
+        /// <summary>
+        /// Gives this copy's slot back.
+        /// </summary>
+        public void RemoveInstance()
+        {
+            if (FInstanceFile != null)
+            {
+                FRestoreTimer.Free();
+                FInstanceFile.Unlock(FInstanceSlot, 1);
+                FInstanceFile.Dispose();
+                FInstanceFile = null;
+                FInstanceSlot = -1;
+            }
+        }
+
         /// <summary>
         /// This is the class-reference object for TApplicationInstance. CreateInstance builds a
         /// component through the same constructor, so the single-instance check applies to it as
@@ -555,5 +664,12 @@ namespace NorteNix.LANVATO.NoneVis
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
                 typeof(NorteNix.LANVATO.NoneVis.Units.ApplicationInstance).TypeHandle);
         }
+    }
+
+    /// <summary>
+    /// The record of the running copies that the unit points to; nothing here reads its fields.
+    /// </summary>
+    public struct TInstanceInfo
+    {
     }
 }

@@ -47,6 +47,12 @@ namespace NorteNix.LANVATO.Code.Units {
             return Result;
         }
         #endregion
+        /// <summary>
+        /// The height of the taskbar at the bottom of the screen: what the work area leaves below it.
+        /// </summary>
+        public static int GetTaskBarHeight() {
+            return Borland.Vcl.Units.Forms.Screen.Height - Borland.Vcl.Units.Forms.Screen.WorkAreaHeight;
+        }
         public static void InitializeSystem() {
         }
     }
