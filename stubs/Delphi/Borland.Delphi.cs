@@ -24,7 +24,8 @@ namespace Borland.Delphi
 	[AttributeUsage(AttributeTargets.All)] public class TSetElementTypeAttribute : Attribute { public TSetElementTypeAttribute(Type T) { } }
 	[AttributeUsage(AttributeTargets.All)] public class TIdentifierAttribute : Attribute { public TIdentifierAttribute(string Name) { } }
 	[AttributeUsage(AttributeTargets.All)] public class MessageMethodAttribute : Attribute { public MessageMethodAttribute(int Msg) { } }
-	[AttributeUsage(AttributeTargets.All)] public class TSubrangeAttribute : Attribute { public TSubrangeAttribute(long Min, long Max) { } }
+	[AttributeUsage(AttributeTargets.All)] public class TSubrangeAttribute : Attribute { public TSubrangeAttribute() { } public TSubrangeAttribute(long Min, long Max) { } }
+	[AttributeUsage(AttributeTargets.All)] public class TUInt32SubrangeAttribute : Attribute { public TUInt32SubrangeAttribute(uint Min, uint Max, Type BaseType) { } }
 
 	public enum TMethodKind : uint { mkProcedure, mkFunction, mkConstructor, mkDestructor, mkClassProcedure, mkClassFunction, StaticMethod }
 
@@ -85,6 +86,11 @@ namespace Borland.Delphi
 		public override int GetHashCode() { return FValue.GetHashCode(); }
 		public int CompareTo(object Obj) { return FValue.CompareTo(((Currency)Obj).FValue); }
 		public override string ToString() { return FValue.ToString(); }
+		/// <summary>Rounds to a whole number, halves to even, as Delphi's Round does.</summary>
+		public static long Round(Currency Value) { return (long)decimal.Round(Value.FValue, MidpointRounding.ToEven); }
+		/// <summary>The OLE Automation CY encoding: the value times 10000 as a 64-bit integer.</summary>
+		public static Currency FromOACurrency(long Cy) { return new Currency(decimal.FromOACurrency(Cy)); }
+		public long ToOACurrency() { return decimal.ToOACurrency(FValue); }
 	}
 
 	/// <summary>A Windows BOOL as Delphi declares it: any non-zero value is true.</summary>

@@ -45,6 +45,7 @@ namespace Borland.Delphi.Units
 		/// <summary>Resource strings are not in the project: the key is the text.</summary>
 		public static string LoadResString(Type UnitType, string Ident) { return Ident; }
 		public static string __n1ed976cf218efd4876055e6d(Type UnitType, string Ident) { return LoadResString(UnitType, Ident); }
+		public static string ResString(Type UnitType, string Ident) { return LoadResString(UnitType, Ident); }
 
 		/// <summary>Registers a unit's finalization section.</summary>
 		public static void __na72c6c8fc57917a5275fac75(_FinalizeHandler Handler) { Finalizers.Add(Handler); }

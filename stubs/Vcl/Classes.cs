@@ -22,6 +22,11 @@ namespace Borland.Vcl
 
 	public enum TOperation : byte { opInsert, opRemove }
 
+	public enum TAlignment : byte { taLeftJustify, taRightJustify, taCenter }
+
+	[Flags]
+	public enum TShiftState : byte { ssShift = 1, ssAlt = 2, ssCtrl = 4, ssLeft = 8, ssRight = 16, ssMiddle = 32, ssDouble = 64 }
+
 	public delegate void TNotifyEvent(object Sender);
 	public delegate void TGetChildProc(Component Child);
 
@@ -52,6 +57,12 @@ namespace Borland.Vcl
 	}
 
 	public interface IDesignerNotify { }
+
+	/// <summary>An object that writes itself to a stream (a graphic).</summary>
+	public interface IStreamPersist
+	{
+		void SaveToStream(TStream Stream);
+	}
 
 	/// <summary>The site of a component: its name, as System.ComponentModel asks for it.</summary>
 	public class TComponentSite : ISite
@@ -325,7 +336,8 @@ namespace Borland.Vcl
 			if (FCollection != null) FCollection.Update(AllItems ? null : this);
 		}
 
-		public virtual string DisplayName { get { return GetType().Name; } set { } }
+		public virtual string DisplayName { get { return GetDisplayName(); } set { } }
+		protected internal virtual string GetDisplayName() { return GetType().Name; }
 
 		public virtual void Assign(MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }
 		protected internal virtual void AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
@@ -360,6 +372,12 @@ namespace Borland.Vcl
 		public int Count { get { return FItems.Count; } }
 		public TCollectionItem get_Items(int Index) { return FItems[Index]; }
 		public TCollectionItem this[int Index] { get { return FItems[Index]; } }
+		protected internal void SetItem(int Index, TCollectionItem Value) { FItems[Index].Assign(Value); }
+
+		/// <summary>The columns a designer shows for the items: a plain collection has none.</summary>
+		protected internal virtual int GetAttrCount() { return 0; }
+		protected internal virtual string GetAttr(int Index) { return ""; }
+		protected internal virtual string GetItemAttr(int Index, int ItemIndex) { return ""; }
 
 		public TCollectionItem Add()
 		{
@@ -463,6 +481,7 @@ namespace Borland.Vcl
 		public class OwnedCollectionBase : ClassMetaType
 		{
 			public static readonly OwnedCollectionBase __nb235c1e93c71e7796b98d39c = new OwnedCollectionBase();
+			public static OwnedCollectionBase ou;
 			public OwnedCollectionBase() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
 		}
 

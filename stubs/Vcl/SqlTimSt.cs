@@ -13,5 +13,13 @@ namespace Borland.Vcl
 		public ushort Minute;
 		public ushort Second;
 		public uint Fractions;
+
+		public static TSQLTimeStamp Empty() { return new TSQLTimeStamp(); }
+
+		/// <summary>The record from its 16 native bytes.</summary>
+		public static TSQLTimeStamp FromBytes(byte[] B)
+		{
+			return (TSQLTimeStamp)Borland.Vcl.Units.WinUtils.BytesToStructure(B, typeof(TSQLTimeStamp));
+		}
 	}
 }

@@ -17,7 +17,7 @@ namespace Borland.Vcl {
         /// </summary>
         public TDBScreenCursor GetCursor() {
             
-            Borland.Delphi.TDBScreenCursor result = default(Borland.Delphi.TDBScreenCursor);
+            TDBScreenCursor result = default(TDBScreenCursor);
             switch (Borland.Vcl.Units.Forms.Screen.Cursor) {
                 case Borland.Vcl.TCursor.crSQLWait:
                     result = TDBScreenCursor.dcrSQLWait;
@@ -39,15 +39,15 @@ namespace Borland.Vcl {
         /// Only the three known cursors are applied. Any other value leaves Screen.Cursor unchanged
         /// instead of resetting it.
         /// </summary>
-        public void SetCursor(Borland.Delphi.TDBScreenCursor Cursor) {
+        public void SetCursor(TDBScreenCursor Cursor) {
             switch (Cursor) {
-                case Borland.Delphi.TDBScreenCursor.dcrDefault:
+                case TDBScreenCursor.dcrDefault:
                     Borland.Vcl.Units.Forms.Screen.Cursor = Borland.Vcl.TCursor.crDefault;
                     break;
-                case Borland.Delphi.TDBScreenCursor.dcrHourGlass:
+                case TDBScreenCursor.dcrHourGlass:
                     Borland.Vcl.Units.Forms.Screen.Cursor = Borland.Vcl.TCursor.crHourGlass;
                     break;
-                case Borland.Delphi.TDBScreenCursor.dcrSQLWait:
+                case TDBScreenCursor.dcrSQLWait:
                     Borland.Vcl.Units.Forms.Screen.Cursor = Borland.Vcl.TCursor.crSQLWait;
                     break;
                 default:
@@ -57,7 +57,7 @@ namespace Borland.Vcl {
         
         public string GetTitle() {
             
-            System.String result = default(System.String);
+            global::System.String result = default(global::System.String);
             result = Borland.Vcl.Units.Forms.Application.Title;
             return result;
         }
@@ -70,7 +70,7 @@ namespace Borland.Vcl {
             Borland.Vcl.Units.Forms.Application.ProcessMessages();
         }
         
-        public void SetTitle([In()] System.String Value) {
+        public void SetTitle([In()] global::System.String Value) {
             Borland.Vcl.Units.Forms.Application.Title = Value;
         }
         
@@ -103,7 +103,7 @@ namespace Borland.Vcl {
             return Borland.Delphi.TObjectHelper.ClassParent(Self);
         }
         
-        public static System.Type ClassInfo(DBScreenHostFactory Self) {
+        public static global::System.Type ClassInfo(DBScreenHostFactory Self) {
             return Borland.Delphi.TObjectHelper.ClassInfo(Self);
         }
         
@@ -111,11 +111,11 @@ namespace Borland.Vcl {
             return Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
         }
         
-        public static System.Reflection.MemberInfo MethodAddress(DBScreenHostFactory Self, [In()] string AName) {
+        public static global::System.Reflection.MemberInfo MethodAddress(DBScreenHostFactory Self, [In()] string AName) {
             return Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
         }
         
-        public static string MethodName(DBScreenHostFactory Self, System.Reflection.MemberInfo ACode) {
+        public static string MethodName(DBScreenHostFactory Self, global::System.Reflection.MemberInfo ACode) {
             return Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
         }
         
@@ -125,6 +125,10 @@ namespace Borland.Vcl {
         
         public void Dispatch(ref object Message) {
             Borland.Delphi.TObjectHelper.Dispatch(this, ref Message);
+        }
+        
+        public class DBScreenHostFactory : Borland.Delphi.ClassMetaType {
+            public DBScreenHostFactory() { FInstanceTypeHandle = typeof(DBScreenApplication2).TypeHandle; }
         }
     }
 }

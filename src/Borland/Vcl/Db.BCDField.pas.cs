@@ -25,6 +25,17 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Db")]
     public partial class TBCDField : TNumericField
     {
+        internal bool FCurrency;
+        internal Currency FMaxValue;
+        internal Currency FMinValue;
+        internal int FPrecision;
+        internal bool FCheckRange;
+
+        public TBCDField(Component AOwner) : base(AOwner)
+        {
+            SetDataType(TFieldType.ftBCD);
+            Size = 4;
+        }
 
         internal void SetCurrency(bool Value)
         {

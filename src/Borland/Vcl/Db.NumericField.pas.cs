@@ -24,6 +24,8 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Db")]
     public partial class TNumericField : TField
     {
+        internal string FDisplayFormat;
+        internal string FEditFormat;
 
         protected internal void RangeError(double Value, double Min, double Max)
         {

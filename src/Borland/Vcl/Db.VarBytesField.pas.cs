@@ -29,6 +29,7 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Db")]
     public partial class TVarBytesField : Borland.Vcl.TBytesField
     {
+        internal int FActualSize;
 
         protected internal override int GetDataSize()
         {

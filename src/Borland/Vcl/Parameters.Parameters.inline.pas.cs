@@ -10,6 +10,12 @@ namespace Borland.Vcl
 	public partial class TParameters : TOwnedCollection
 	{
 		private const int DISP_E_PARAMNOTFOUND = unchecked((int)0x80020004);
+		internal bool FModified;
+
+		private static void InitFromSQL([In] TParameters Self)
+		{
+			Self.ParseSQL(Self.Command.CommandText, true);
+		}
 
 		internal TADOCommand GetCommand()
 		{

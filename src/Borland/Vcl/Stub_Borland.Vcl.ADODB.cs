@@ -18,6 +18,14 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitName("Borland.Vcl.ADODB")]
 	public partial class TRDSConnection : TCustomConnection
 	{
+		internal System.String FServerName;
+		internal System.String FComputerName;
+		internal System.Boolean FIsAppServer;
+		internal IDataspace FDataSpace;
+		internal System.Object FAppServer;
+		internal System.Int32 FQueryDispID;
+		internal System.Int32 FInternetTimeout;
+
 		/// <summary>
 		/// Closes an open connection only while the component is in design mode; at run time an
 		/// open connection is left as it is, so setters that call this then change settings under a
@@ -361,6 +369,8 @@ namespace Borland.Vcl
 		[System.CLSCompliant(false)]
 		public partial class ConnectionFactory : TCustomConnection.ClassFactory
 		{
+			public static ConnectionFactory oz;
+
 			public ConnectionFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TRDSConnection).TypeHandle;

@@ -18,6 +18,12 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitName("Borland.Vcl.Db")]
 	public partial class TMasterDataLink : TDetailDataLink
 	{
+		internal TDataSet FDataSet;
+		internal TObjectList FFields;
+		internal System.String FFieldNames;
+		internal TNotifyEvent FOnMasterChange;
+		internal TNotifyEvent FOnMasterDisable;
+
 		internal void SetFieldNames([In] System.String Value)
 		{
 			
@@ -212,6 +218,8 @@ namespace Borland.Vcl
 		[System.CLSCompliant(false)]
 		public partial class MasterDataLinkFactory : TDetailDataLink.DataLinkFactory
 		{
+			public static MasterDataLinkFactory pa;
+
 			public MasterDataLinkFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TMasterDataLink).TypeHandle;

@@ -88,6 +88,19 @@ internal sealed partial class MtsSupport
 		return Result;
 	}
 
+	/// <summary>
+	/// Finds once which way to the object context this system has: CoGetObjectContext on COM+,
+	/// else mtxex.dll where MTS is installed.
+	/// </summary>
+	internal static void LoadMtsProcs()
+	{
+		if (MtsProcsLoaded) return;
+		MtsProcsLoaded = true;
+		CoGetObjectContextAvailable = IsComPlusPlatform();
+		GetObjectContextAvailable = !CoGetObjectContextAvailable && System.IO.File.Exists(System.IO.Path.Combine(Environment.SystemDirectory, "mtxex.dll"));
+		SafeRefAvailable = GetObjectContextAvailable;
+	}
+
 	internal static void InitMtsSupport() {
 	}
 

@@ -154,6 +154,8 @@ namespace Borland.Vcl.Units
         //
         //   Output:  Result: VarFMTBcd Type
         //
+        static public TBcd VarToBcd([Variant] object AValue) { return TBcd.FromObject(AValue); }
+
         static public int VarFMTBcd()
         {
             // Returns whatever RegisterBcdVariantType last stored; the static constructor runs

@@ -63,6 +63,17 @@ namespace Borland.Vcl.Units
         //
         //   Output:  Result: variant type of TSQLTimeStamp
         //
+        static public TSQLTimeStamp VarToSQLTimeStamp([Variant] object aValue)
+        {
+            if (aValue is TSQLTimeStamp) return (TSQLTimeStamp)aValue;
+            global::System.DateTime D = SysUtils.ToDateTime(Variants.VarToDateTime(aValue));
+            TSQLTimeStamp Result = new TSQLTimeStamp();
+            Result.Year = (short)D.Year; Result.Month = (ushort)D.Month; Result.Day = (ushort)D.Day;
+            Result.Hour = (ushort)D.Hour; Result.Minute = (ushort)D.Minute; Result.Second = (ushort)D.Second;
+            Result.Fractions = (uint)D.Millisecond;
+            return Result;
+        }
+
         static public int VarSQLTimeStamp()
         {
             // Holds the code from RegisterSqlTimeStampVariantType; repeated registration replaces
