@@ -67,5 +67,15 @@ namespace About
                 : base(AOwner, Dummy, b)
         {
         }
+        
+        public class AboutFormFactory : Borland.Delphi.ClassMetaType
+        {
+            public static readonly AboutFormFactory Instance = new AboutFormFactory();
+            
+            public AboutFormFactory()
+            {
+                FInstanceTypeHandle = typeof(TAboutForm).TypeHandle;
+            }
+        }
     }
 }

@@ -23,7 +23,7 @@ namespace Borland.Delphi
 	[AttributeUsage(AttributeTargets.All)] public class TAliasTypeAttribute : Attribute { public TAliasTypeAttribute(Type T) { } }
 	[AttributeUsage(AttributeTargets.All)] public class TSetElementTypeAttribute : Attribute { public TSetElementTypeAttribute(Type T) { } }
 	[AttributeUsage(AttributeTargets.All)] public class TIdentifierAttribute : Attribute { public TIdentifierAttribute(string Name) { } }
-	[AttributeUsage(AttributeTargets.All)] public class MessageMethodAttribute : Attribute { public MessageMethodAttribute(int Msg) { } }
+	[AttributeUsage(AttributeTargets.All)] public class MessageMethodAttribute : Attribute { public readonly int Msg; public MessageMethodAttribute(int Msg) { this.Msg = Msg; } }
 	[AttributeUsage(AttributeTargets.All)] public class TSubrangeAttribute : Attribute { public TSubrangeAttribute(long Min, long Max) { } }
 
 	public enum TMethodKind : uint { mkProcedure, mkFunction, mkConstructor, mkDestructor, mkClassProcedure, mkClassFunction, StaticMethod }

@@ -6,7 +6,7 @@ namespace Borland.Vcl.Units
 
 	public sealed class DateUtils
 	{
-		public static TDateTime DateOf(TDateTime AValue) { return Math.Truncate((double)AValue); }
+		public static TDateTime DateOf(TDateTime AValue) { return global::System.Math.Truncate((double)AValue); }
 
 		/// <summary>ISO day of the week: 1 is Monday, 7 is Sunday.</summary>
 		public static ushort DayOfTheWeek(TDateTime AValue)

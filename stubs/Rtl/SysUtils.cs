@@ -65,7 +65,7 @@ namespace Borland.Vcl.Units
 
 		public static void DecodeTime(TDateTime Time, ref ushort Hour, ref ushort Min, ref ushort Sec, ref ushort MSec)
 		{
-			long MS = (long)Math.Round(Math.Abs((double)Time - Math.Truncate((double)Time)) * MSecsPerDay) % 86400000L;
+			long MS = (long)global::System.Math.Round(global::System.Math.Abs((double)Time - global::System.Math.Truncate((double)Time)) * MSecsPerDay) % 86400000L;
 			Hour = (ushort)(MS / 3600000); MS %= 3600000;
 			Min = (ushort)(MS / 60000); MS %= 60000;
 			Sec = (ushort)(MS / 1000);
@@ -74,9 +74,9 @@ namespace Borland.Vcl.Units
 
 		public static DateTime ToDateTime(TDateTime D)
 		{
-			double Days = Math.Floor((double)D);
-			double Frac = Math.Abs((double)D - Math.Truncate((double)D));
-			return new DateTime(1899, 12, 30).AddDays(Math.Truncate((double)D)).AddMilliseconds(Math.Round(Frac * MSecsPerDay));
+			double Days = global::System.Math.Floor((double)D);
+			double Frac = global::System.Math.Abs((double)D - global::System.Math.Truncate((double)D));
+			return new DateTime(1899, 12, 30).AddDays(global::System.Math.Truncate((double)D)).AddMilliseconds(global::System.Math.Round(Frac * MSecsPerDay));
 		}
 
 		public static TDateTime FromDateTime(DateTime D)
@@ -85,8 +85,8 @@ namespace Borland.Vcl.Units
 		}
 
 		public static TDateTime Now() { return FromDateTime(DateTime.Now); }
-		public static TDateTime Date() { return Math.Truncate((double)Now()); }
-		public static TDateTime Time() { TDateTime N = Now(); return (double)N - Math.Truncate((double)N); }
+		public static TDateTime Date() { return global::System.Math.Truncate((double)Now()); }
+		public static TDateTime Time() { TDateTime N = Now(); return (double)N - global::System.Math.Truncate((double)N); }
 
 		public static TDateTime SystemTimeToDateTime(_SYSTEMTIME S)
 		{
@@ -96,10 +96,10 @@ namespace Borland.Vcl.Units
 		public static TTimeStamp DateTimeToTimeStamp(TDateTime D)
 		{
 			TTimeStamp R;
-			long MS = (long)Math.Round((double)D * MSecsPerDay);
-			long Days = (long)Math.Truncate((double)D);
+			long MS = (long)global::System.Math.Round((double)D * MSecsPerDay);
+			long Days = (long)global::System.Math.Truncate((double)D);
 			R.Date = (int)(Days + DateDelta);
-			R.Time = (int)Math.Abs(MS - Days * 86400000L);
+			R.Time = (int)global::System.Math.Abs(MS - Days * 86400000L);
 			return R;
 		}
 
@@ -281,11 +281,11 @@ namespace Borland.Vcl.Units
 		{
 			switch (Format)
 			{
-				case TFloatFormat.ffExponent: return Value.ToString("E" + Math.Max(Precision - 1, 0), Nfi());
+				case TFloatFormat.ffExponent: return Value.ToString("E" + global::System.Math.Max(Precision - 1, 0), Nfi());
 				case TFloatFormat.ffFixed: return Value.ToString("F" + Digits, Nfi());
 				case TFloatFormat.ffNumber: return Value.ToString("N" + Digits, Nfi());
 				case TFloatFormat.ffCurrency: return Value.ToString("C" + Digits, Nfi());
-				default: return Value.ToString("G" + Math.Min(Math.Max(Precision, 1), 17), Nfi());
+				default: return Value.ToString("G" + global::System.Math.Min(global::System.Math.Max(Precision, 1), 17), Nfi());
 			}
 		}
 
@@ -436,14 +436,14 @@ namespace Borland.Vcl.Units
 			return Path.DirectorySeparatorChar == '\\' || S == null ? S : S.Replace('\\', Path.DirectorySeparatorChar);
 		}
 
-		private static int LastPathDelim(string S) { return Math.Max(S.LastIndexOf('\\'), S.LastIndexOf('/')); }
+		private static int LastPathDelim(string S) { return global::System.Math.Max(S.LastIndexOf('\\'), S.LastIndexOf('/')); }
 
 		public static string ExtractFilePath(string FileName) { return FileName.Substring(0, LastPathDelim(FileName) + 1); }
 
 		public static string ExtractFileDir(string FileName)
 		{
 			int I = LastPathDelim(FileName);
-			return I > 0 ? FileName.Substring(0, I) : FileName.Substring(0, Math.Max(I, 0));
+			return I > 0 ? FileName.Substring(0, I) : FileName.Substring(0, global::System.Math.Max(I, 0));
 		}
 
 		public static string IncludeTrailingPathDelimiter(string S)

@@ -20,6 +20,7 @@ namespace Borland.Vcl
 	using global::System.Text;
 	using Borland.Delphi;
 	using Borland.Vcl.Units;
+	using Math = global::System.Math;
 
 	public abstract class TStream
 	{

@@ -11,6 +11,7 @@ namespace Borland.Vcl
 	using global::System.Runtime.InteropServices;
 	using global::Microsoft.Win32;
 	using Win32Registry = global::Microsoft.Win32.Registry;
+	using Math = global::System.Math;
 	using Borland.Delphi;
 	using Borland.Vcl.Units;
 

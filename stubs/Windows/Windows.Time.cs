@@ -160,7 +160,7 @@ namespace Borland.Vcl.Units
 						DateTime Lo = T, Hi = Next;
 						while ((Hi - Lo).TotalMinutes > 1)
 						{
-							DateTime Mid = Lo.AddMinutes(Math.Floor((Hi - Lo).TotalMinutes / 2));
+							DateTime Mid = Lo.AddMinutes(global::System.Math.Floor((Hi - Lo).TotalMinutes / 2));
 							if (Zone.IsDaylightSavingTime(Mid) == Was) Lo = Mid; else Hi = Mid;
 						}
 						if (Is) { Start = Hi; Daylight = Zone.GetUtcOffset(Hi); }

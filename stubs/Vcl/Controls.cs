@@ -1,0 +1,658 @@
+// Stand-in for VCL.NET's Controls unit (Borland.Vcl.Controls) over Windows Forms, by composition:
+// each TControl is a System.ComponentModel.Component that owns one System.Windows.Forms control,
+// made when first needed; a TWinControl's child controls are its native control's children;
+// TCustomControl and TGraphicControl paint through a TCanvas over the native control's Graphics
+// (their Paint is called from the native paint). Mouse, key, focus and size events of the native
+// control reach the VCL methods (MouseDown, Click, KeyDown, message methods, ...). Called members only.
+namespace Borland.Vcl
+{
+	using global::System;
+	using global::System.Collections.Generic;
+	using global::System.ComponentModel;
+	using global::System.Drawing;
+	using global::System.Reflection;
+	using global::System.Windows.Forms;
+	using Borland.Delphi;
+
+	public enum TAlign : byte { alNone, alTop, alBottom, alLeft, alRight, alClient, alCustom }
+	[Flags] public enum TAnchors : byte { akLeft = 1, akTop = 2, akRight = 4, akBottom = 8 }
+	public enum TMouseButton : byte { mbLeft, mbRight, mbMiddle }
+	[Flags] public enum TShiftState : byte { ssShift = 1, ssAlt = 2, ssCtrl = 4, ssLeft = 8, ssRight = 16, ssMiddle = 32, ssDouble = 64 }
+	public enum TCursor : short { crSQLWait = -17, crDrag = -12, crHourGlass = -11, crDefault = 0 }
+	public enum TDragMode : byte { dmManual, dmAutomatic }
+	public enum TDragKind : byte { dkDrag, dkDock }
+	public enum TDragState : byte { dsDragEnter, dsDragLeave, dsDragMove }
+	public enum TMouseActivate : byte { maDefault, maActivate, maActivateAndEat, maNoActivate, maNoActivateAndEat }
+	[Flags] public enum TControlStyle : int { csAcceptsControls = 1, csFramed = 16, csSetCaption = 32, csOpaque = 64 }
+	/// <summary>A tab position, -1 when the control is not in the tab order yet.</summary>
+	public enum TTabOrder : short { }
+
+	/// <summary>A modal result: mrNone .. mrNo as Windows' dialog results, or a program's own value.</summary>
+	public enum TModalResult : int { mrNone = 0, mrOk = 1, mrCancel = 2, mrYes = 6, mrNo = 7 }
+
+	public class TDragObject : MarshalByRefObject { }
+	public class TDragDockObject : TDragObject { }
+
+	public delegate void TMouseEvent(object Sender, TMouseButton Button, TShiftState Shift, int X, int Y);
+	public delegate void TMouseMoveEvent(object Sender, TShiftState Shift, int X, int Y);
+	public delegate void TMouseActivateEvent(object Sender, TMouseButton Button, TShiftState Shift, int X, int Y, int HitTest, ref TMouseActivate MouseActivate);
+	public delegate void TDragDropEvent(object Sender, object Source, int X, int Y);
+	public delegate void TDragOverEvent(object Sender, object Source, int X, int Y, TDragState State, ref bool Accept);
+	public delegate void TEndDragEvent(object Sender, object Target, int X, int Y);
+	public delegate void TStartDockEvent(object Sender, ref TDragDockObject DragObject);
+	public delegate void TStartDragEvent(object Sender, ref TDragObject DragObject);
+	public delegate void TContextPopupEvent(object Sender, TPoint MousePos, ref bool Handled);
+
+	/// <summary>The smallest and largest size a control may take (0 = no limit).</summary>
+	public class TSizeConstraints : MarshalByRefObject
+	{
+		private readonly TControl FControl;
+		private int FMinWidth, FMinHeight, FMaxWidth, FMaxHeight;
+		public TSizeConstraints(TControl Control) { FControl = Control; }
+		public int MinWidth { get { return FMinWidth; } set { FMinWidth = value; Apply(); } }
+		public int MinHeight { get { return FMinHeight; } set { FMinHeight = value; Apply(); } }
+		public int MaxWidth { get { return FMaxWidth; } set { FMaxWidth = value; Apply(); } }
+		public int MaxHeight { get { return FMaxHeight; } set { FMaxHeight = value; Apply(); } }
+
+		private void Apply()
+		{
+			FControl.NativeControl.MinimumSize = new Size(FMinWidth, FMinHeight);
+			FControl.NativeControl.MaximumSize = new Size(FMaxWidth, FMaxHeight);
+		}
+	}
+
+	/// <summary>The space kept free around a control; tells its owner when it changes.</summary>
+	public class TMargins : MarshalByRefObject
+	{
+		private int FLeft = 3, FTop = 3, FRight = 3, FBottom = 3;
+		public TNotifyEvent OnChange;
+		public int Left { get { return FLeft; } set { FLeft = value; Changed(); } }
+		public int Top { get { return FTop; } set { FTop = value; Changed(); } }
+		public int Right { get { return FRight; } set { FRight = value; Changed(); } }
+		public int Bottom { get { return FBottom; } set { FBottom = value; Changed(); } }
+		private void Changed() { if (OnChange != null) OnChange(this); }
+	}
+
+	/// <summary>The native control of a TControl that paints itself and passes its messages on.</summary>
+	public class TNativeControl : Control
+	{
+		internal readonly TControl FOwner;
+
+		public TNativeControl(TControl AOwner)
+		{
+			FOwner = AOwner;
+			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			FOwner.PaintWindow(e.Graphics);
+		}
+
+		/// <summary>Arrow keys reach KeyDown, as for a control that asks for them.</summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			Keys K = keyData & Keys.KeyCode;
+			return K == Keys.Up || K == Keys.Down || K == Keys.Left || K == Keys.Right || base.IsInputKey(keyData);
+		}
+	}
+
+	public class TControl : Component, IComponentDesign, IPersistent
+	{
+		protected internal bool Disposed_;
+		private Control FNative;
+		internal TWinControl FParent;
+		private readonly TFont FFont = new TFont();
+		private TColor FColor = TColor.clBtnFace;
+		private bool FParentColor = true, FParentFont = true, FParentShowHint = true, FShowHint;
+		internal bool FVisible = true;
+		private bool FEnabled = true;
+		private string FHint = "";
+		private TAlign FAlign;
+		private TAnchors FAnchors = TAnchors.akLeft | TAnchors.akTop;
+		private TSizeConstraints FConstraints;
+		private TMargins FMargins;
+		private TPopupMenu FPopupMenu;
+		private static ToolTip FToolTip;
+
+		public TControlStyle ControlStyle { get; set; }
+		public TCursor DragCursor { get; set; }
+		public TDragKind DragKind { get; set; }
+		public TDragMode DragMode { get; set; }
+
+		public TNotifyEvent OnClick { get; set; }
+		public TNotifyEvent OnDblClick { get; set; }
+		public TNotifyEvent OnResize { get; set; }
+		public TNotifyEvent OnMouseEnter { get; set; }
+		public TNotifyEvent OnMouseLeave { get; set; }
+		public TMouseEvent OnMouseDown { get; set; }
+		public TMouseEvent OnMouseUp { get; set; }
+		public TMouseMoveEvent OnMouseMove { get; set; }
+		public TMouseActivateEvent OnMouseActivate { get; set; }
+		public TContextPopupEvent OnContextPopup { get; set; }
+		public TDragDropEvent OnDragDrop { get; set; }
+		public TDragOverEvent OnDragOver { get; set; }
+		public TEndDragEvent OnEndDock { get; set; }
+		public TEndDragEvent OnEndDrag { get; set; }
+		public TStartDockEvent OnStartDock { get; set; }
+		public TStartDragEvent OnStartDrag { get; set; }
+
+		public TControl(Component AOwner)
+		{
+			TComponentHelper.Create(this, AOwner);
+			DragCursor = TCursor.crDrag;
+			FFont.OnChange = FontChanged;
+		}
+
+		// ---- the native control ----
+
+		/// <summary>Makes the native control of this class (a self-painted control unless the class says otherwise).</summary>
+		protected internal virtual Control CreateNative() { return new TNativeControl(this); }
+
+		/// <summary>The native control, made when first needed.</summary>
+		public Control NativeControl
+		{
+			get
+			{
+				if (FNative == null)
+				{
+					FNative = CreateNative();
+					FNative.Visible = FVisible && !(this is TCustomForm);
+					HookNative(FNative);
+				}
+				return FNative;
+			}
+		}
+
+		internal bool NativeMade { get { return FNative != null; } }
+
+		protected internal virtual void HookNative(Control N)
+		{
+			N.MouseDown += (S, E) => MouseDown(ButtonOf(E.Button), ShiftOf(E.Button), E.X, E.Y);
+			N.MouseUp += (S, E) => MouseUp(ButtonOf(E.Button), ShiftOf(E.Button), E.X, E.Y);
+			N.MouseMove += (S, E) => MouseMove(ShiftOf(E.Button), E.X, E.Y);
+			N.MouseEnter += (S, E) => { if (OnMouseEnter != null) OnMouseEnter(this); };
+			N.MouseLeave += (S, E) => { if (OnMouseLeave != null) OnMouseLeave(this); };
+			N.Click += (S, E) => NativeClick();
+			N.DoubleClick += (S, E) => DblClick();
+			N.Resize += (S, E) => Resize();
+			if (!FParentFont) ApplyFont();
+		}
+
+		private static TMouseButton ButtonOf(MouseButtons B)
+		{
+			return B == MouseButtons.Right ? TMouseButton.mbRight : B == MouseButtons.Middle ? TMouseButton.mbMiddle : TMouseButton.mbLeft;
+		}
+
+		internal static TShiftState ShiftOf(MouseButtons B)
+		{
+			TShiftState S = 0;
+			Keys K = Control.ModifierKeys;
+			if ((K & Keys.Shift) != 0) S |= TShiftState.ssShift;
+			if ((K & Keys.Alt) != 0) S |= TShiftState.ssAlt;
+			if ((K & Keys.Control) != 0) S |= TShiftState.ssCtrl;
+			if ((B & MouseButtons.Left) != 0) S |= TShiftState.ssLeft;
+			if ((B & MouseButtons.Right) != 0) S |= TShiftState.ssRight;
+			if ((B & MouseButtons.Middle) != 0) S |= TShiftState.ssMiddle;
+			return S;
+		}
+
+		/// <summary>The native control's click; a control that makes its clicks itself ignores it.</summary>
+		protected internal virtual void NativeClick() { Click(); }
+
+		/// <summary>Paints the control on G; only self-painted controls do.</summary>
+		protected internal virtual void PaintWindow(Graphics G) { }
+
+		// ---- events ----
+
+		public virtual void Click() { if (OnClick != null) OnClick(this); }
+		protected internal virtual void DblClick() { if (OnDblClick != null) OnDblClick(this); }
+		protected internal virtual void Resize() { if (OnResize != null) OnResize(this); }
+
+		protected internal virtual void MouseDown(TMouseButton Button, TShiftState Shift, int X, int Y)
+		{
+			if (OnMouseDown != null) OnMouseDown(this, Button, Shift, X, Y);
+		}
+
+		protected internal virtual void MouseUp(TMouseButton Button, TShiftState Shift, int X, int Y)
+		{
+			if (OnMouseUp != null) OnMouseUp(this, Button, Shift, X, Y);
+		}
+
+		protected internal virtual void MouseMove(TShiftState Shift, int X, int Y)
+		{
+			if (OnMouseMove != null) OnMouseMove(this, Shift, X, Y);
+		}
+
+		/// <summary>Whether the control has the mouse captured.</summary>
+		public bool MouseCapture { get { return NativeMade && FNative.Capture; } set { NativeControl.Capture = value; } }
+
+		// ---- position and size ----
+
+		public int Left { get { return NativeControl.Left; } set { SetBounds(value, Top, Width, Height); } }
+		public int Top { get { return NativeControl.Top; } set { SetBounds(Left, value, Width, Height); } }
+		public int Width { get { return NativeControl.Width; } set { SetBounds(Left, Top, value, Height); } }
+		public int Height { get { return NativeControl.Height; } set { SetBounds(Left, Top, Width, value); } }
+
+		public virtual void SetBounds(int ALeft, int ATop, int AWidth, int AHeight)
+		{
+			NativeControl.SetBounds(ALeft, ATop, AWidth, AHeight);
+		}
+
+		public int ClientWidth { get { return NativeControl.ClientSize.Width; } set { NativeControl.ClientSize = new Size(value, NativeControl.ClientSize.Height); } }
+		public int ClientHeight { get { return NativeControl.ClientSize.Height; } set { NativeControl.ClientSize = new Size(NativeControl.ClientSize.Width, value); } }
+
+		public TAlign Align
+		{
+			get { return FAlign; }
+			set
+			{
+				FAlign = value;
+				DockStyle[] Docks = { DockStyle.None, DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right, DockStyle.Fill, DockStyle.None };
+				NativeControl.Dock = Docks[(int)value];
+			}
+		}
+
+		public TAnchors Anchors
+		{
+			get { return FAnchors; }
+			set
+			{
+				FAnchors = value;
+				AnchorStyles A = AnchorStyles.None;
+				if ((value & TAnchors.akLeft) != 0) A |= AnchorStyles.Left;
+				if ((value & TAnchors.akTop) != 0) A |= AnchorStyles.Top;
+				if ((value & TAnchors.akRight) != 0) A |= AnchorStyles.Right;
+				if ((value & TAnchors.akBottom) != 0) A |= AnchorStyles.Bottom;
+				NativeControl.Anchor = A;
+			}
+		}
+
+		public bool stored_Anchors() { return FAnchors != (TAnchors.akLeft | TAnchors.akTop); }
+
+		public TSizeConstraints Constraints
+		{
+			get { if (FConstraints == null) FConstraints = new TSizeConstraints(this); return FConstraints; }
+			set
+			{
+				Constraints.MinWidth = value.MinWidth; Constraints.MinHeight = value.MinHeight;
+				Constraints.MaxWidth = value.MaxWidth; Constraints.MaxHeight = value.MaxHeight;
+			}
+		}
+
+		public TMargins Margins { get { if (FMargins == null) FMargins = new TMargins(); return FMargins; } }
+
+		// ---- look ----
+
+		public TWinControl Parent { get { return FParent; } set { SetParent(value); } }
+
+		protected internal virtual void SetParent(TWinControl AParent)
+		{
+			if (FParent == AParent) return;
+			if (FParent != null) FParent.RemoveControl(this);
+			FParent = AParent;
+			if (AParent != null) AParent.InsertControl(this);
+		}
+
+		/// <summary>A layout puts a control into the control it is written in.</summary>
+		public void SetParentComponent(Component Value)
+		{
+			if (Value is TWinControl) Parent = (TWinControl)Value;
+		}
+
+		public bool Visible { get { return FVisible; } set { SetVisible(value); } }
+
+		protected internal virtual void SetVisible(bool Value)
+		{
+			FVisible = Value;
+			NativeControl.Visible = Value;
+		}
+
+		public bool stored_Visible() { return !FVisible; }
+
+		public bool Enabled { get { return FEnabled; } set { FEnabled = value; NativeControl.Enabled = value; NativeControl.Invalidate(); } }
+		public bool stored_Enabled() { return !FEnabled; }
+
+		public string Caption { get { return NativeControl.Text; } set { NativeControl.Text = value ?? ""; } }
+		public string Text { get { return NativeControl.Text; } set { NativeControl.Text = value ?? ""; } }
+
+		/// <summary>The colour of the control; while ParentColor is set, the parent's colour (the native control shows it by itself).</summary>
+		public TColor Color
+		{
+			get { return FParentColor && FParent != null ? FParent.Color : FColor; }
+			set
+			{
+				FColor = value;
+				FParentColor = false;
+				NativeControl.BackColor = Borland.Vcl.Units.Graphics.ColorOf(value);
+			}
+		}
+
+		public bool stored_Color() { return !FParentColor; }
+
+		public bool ParentColor
+		{
+			get { return FParentColor; }
+			set
+			{
+				FParentColor = value;
+				if (value) NativeControl.ResetBackColor();
+			}
+		}
+
+		public TFont Font { get { return FFont; } set { FFont.Assign(value); } }
+
+		public bool ParentFont
+		{
+			get { return FParentFont; }
+			set { FParentFont = value; if (value) { NativeControl.ResetFont(); NativeControl.ResetForeColor(); } else ApplyFont(); }
+		}
+
+		private void FontChanged(object Sender)
+		{
+			FParentFont = false;
+			ApplyFont();
+		}
+
+		private void ApplyFont()
+		{
+			NativeControl.Font = FFont.ToFont();
+			NativeControl.ForeColor = Borland.Vcl.Units.Graphics.ColorOf(FFont.Color);
+		}
+
+		public string Hint { get { return FHint; } set { FHint = value ?? ""; ApplyHint(); } }
+		public bool ShowHint { get { return FShowHint; } set { FShowHint = value; FParentShowHint = false; ApplyHint(); } }
+		public bool stored_ShowHint() { return !FParentShowHint; }
+		public bool ParentShowHint { get { return FParentShowHint; } set { FParentShowHint = value; ApplyHint(); } }
+
+		private void ApplyHint()
+		{
+			bool Show = FShowHint || (FParentShowHint && FParent != null && FParent.ShowHint);
+			if (FToolTip == null) FToolTip = new ToolTip();
+			FToolTip.SetToolTip(NativeControl, Show ? FHint : null);
+		}
+
+		public TPopupMenu PopupMenu
+		{
+			get { return FPopupMenu; }
+			set { FPopupMenu = value; NativeControl.ContextMenuStrip = value == null ? null : value.NativeMenu; }
+		}
+
+		/// <summary>Drawing goes to an off-screen buffer first.</summary>
+		public bool DoubleBuffered
+		{
+			get { return (bool)DoubleBufferedProperty.GetValue(NativeControl, null); }
+			set { DoubleBufferedProperty.SetValue(NativeControl, value, null); }
+		}
+
+		private static readonly PropertyInfo DoubleBufferedProperty = typeof(Control).GetProperty("DoubleBuffered", BindingFlags.NonPublic | BindingFlags.Instance);
+
+		public void Invalidate() { if (NativeMade) FNative.Invalidate(); }
+		public void Update() { if (NativeMade) FNative.Update(); }
+		public void Refresh() { if (NativeMade) FNative.Refresh(); }
+		public void BringToFront() { NativeControl.BringToFront(); }
+
+		// ---- component ----
+
+		public string Name { get { return TComponentHelper.get_Name(this); } set { SetName(value); } }
+		public TComponentState ComponentState { get { return TComponentHelper.get_ComponentState(this); } }
+
+		protected internal virtual void SetName(string Value) { TComponentHelper.SetName(this, Value); }
+		protected internal virtual void Loaded() { TComponentHelper.Loaded(this); }
+		protected internal virtual void Notification(Component AComponent, TOperation Operation)
+		{
+			TComponentHelper.Notification(this, AComponent, Operation);
+			if (Operation == TOperation.opRemove && AComponent == FPopupMenu) PopupMenu = null;
+		}
+
+		public virtual void Assign(MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }
+		protected internal virtual void AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
+
+		void IComponentDesign.SetName(string NewName) { SetName(NewName); }
+		void IComponentDesign.Loaded() { Loaded(); }
+		void IComponentDesign.Notification(Component AComponent, TOperation Operation) { Notification(AComponent, Operation); }
+		void IComponentDesign.GetChildren(TGetChildProc Proc, Component Root) { TComponentHelper.GetChildren(this, Proc, Root); }
+		Component IComponentDesign.GetChildOwner() { return null; }
+		Component IComponentDesign.GetChildParent() { return this; }
+		void IComponentDesign.PaletteCreated() { }
+		void IComponentDesign.ReadState(TReader Reader) { TComponentHelper.ReadState(this, Reader); }
+		void IComponentDesign.SetChildOrder(Component Child, int Order) { }
+		void IComponentDesign.Updating() { }
+		void IComponentDesign.Updated() { }
+		void IComponentDesign.ValidateRename(Component AComponent, string CurName, string NewName) { TComponentHelper.ValidateRename(this, AComponent, CurName, NewName); }
+		void IComponentDesign.ValidateContainer(Component AComponent) { }
+		void IComponentDesign.ValidateInsert(Component AComponent) { }
+		void IComponentDesign.WriteState(TWriter Writer) { TComponentHelper.WriteState(this, Writer); }
+		void IPersistent.AssignTo(MarshalByRefObject Dest) { AssignTo(Dest); }
+		void IPersistent.DefineProperties(TFiler Filer) { }
+		MarshalByRefObject IPersistent.GetOwner() { return TComponentHelper.get_Owner(this); }
+
+		public void Free() { TObjectHelper.Free(this); }
+		public new virtual void Dispose() { Destroy(); }
+
+		/// <summary>Leaves the parent, lets go of the native control and frees the owned components.</summary>
+		public virtual void Destroy()
+		{
+			if (!Disposed_)
+			{
+				TComponentHelper.Destroying(this);
+				Parent = null;
+				base.Dispose();
+				if (FNative != null) FNative.Dispose();
+				Disposed_ = true;
+			}
+		}
+	}
+
+	public class TWinControl : TControl
+	{
+		internal readonly List<TControl> FControls = new List<TControl>();
+		private bool FCtl3D = true, FParentCtl3D = true;
+		private TTabOrder FTabOrder = (TTabOrder)(-1);
+		private static readonly Dictionary<Type, Dictionary<int, MethodInfo>> MessageMethods = new Dictionary<Type, Dictionary<int, MethodInfo>>();
+
+		public TNotifyEvent OnEnter { get; set; }
+		public TNotifyEvent OnExit { get; set; }
+
+		public TWinControl(Component AOwner) : base(AOwner) { }
+
+		protected internal override void HookNative(Control N)
+		{
+			base.HookNative(N);
+			N.KeyDown += (S, E) =>
+			{
+				ushort Key = (ushort)E.KeyCode;
+				KeyDown(ref Key, ShiftOf(MouseButtons.None));
+				if (Key == 0) E.Handled = true;
+			};
+			N.Enter += (S, E) => DoEnter();
+			N.Leave += (S, E) => DoExit();
+			N.GotFocus += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_SETFOCUS, null);
+			N.LostFocus += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_KILLFOCUS, null);
+			N.SizeChanged += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_SIZE, Rec => { SetField(Rec, "Width", (short)N.Width); SetField(Rec, "Height", (short)N.Height); });
+		}
+
+		internal void InsertControl(TControl AControl)
+		{
+			FControls.Add(AControl);
+			NativeControl.Controls.Add(AControl.NativeControl);
+			AControl.NativeControl.BringToFront();
+		}
+
+		internal void RemoveControl(TControl AControl)
+		{
+			FControls.Remove(AControl);
+			if (NativeMade && AControl.NativeMade) NativeControl.Controls.Remove(AControl.NativeControl);
+		}
+
+		public int ControlCount { get { return FControls.Count; } }
+		public TControl get_Controls(int Index) { return FControls[Index]; }
+
+		public IntPtr Handle { get { return NativeControl.Handle; } }
+
+		/// <summary>Whether the control can take the focus: it and all its parents are visible and enabled.</summary>
+		public virtual bool CanFocus()
+		{
+			for (TControl C = this; C != null; C = C.Parent)
+				if (!C.Visible || !C.Enabled) return false;
+			return Borland.Vcl.Units.Forms.GetParentForm(this, true) != null;
+		}
+
+		public virtual void SetFocus()
+		{
+			if (!CanFocus()) throw new EInvalidOperation("Cannot focus a disabled or invisible window");
+			NativeControl.Focus();
+		}
+
+		public bool Focused() { return NativeMade && NativeControl.Focused; }
+
+		public bool TabStop { get { return NativeControl.TabStop; } set { NativeControl.TabStop = value; } }
+		public TTabOrder TabOrder { get { return FTabOrder; } set { FTabOrder = value; NativeControl.TabIndex = Math.Max(0, (int)value); } }
+
+		/// <summary>The 3-D look of old Windows; kept as a property, the native look does not change.</summary>
+		public bool Ctl3D { get { return FCtl3D; } set { FCtl3D = value; FParentCtl3D = false; } }
+		public bool stored_Ctl3D() { return !FParentCtl3D; }
+		public bool ParentCtl3D { get { return FParentCtl3D; } set { FParentCtl3D = value; if (value && Parent != null) FCtl3D = Parent.Ctl3D; } }
+
+		protected internal virtual void KeyDown(ref ushort Key, TShiftState Shift) { }
+		protected internal virtual void DoEnter() { if (OnEnter != null) OnEnter(this); }
+		protected internal virtual void DoExit() { if (OnExit != null) OnExit(this); }
+
+		// ---- message methods ----
+
+		/// <summary>Calls the message method of the control's class for Msg (a method marked [MessageMethod(Msg)]), as VCL's Dispatch does.</summary>
+		internal void Perform(int Msg, Action<object> Fill)
+		{
+			MethodInfo M = MessageMethod(GetType(), Msg);
+			if (M == null) return;
+			object Rec = Activator.CreateInstance(M.GetParameters()[0].ParameterType.GetElementType());
+			SetField(Rec, "Msg", Msg);
+			if (Fill != null) Fill(Rec);
+			M.Invoke(this, new[] { Rec });
+		}
+
+		private static void SetField(object Rec, string Name, object Value)
+		{
+			FieldInfo F = Rec.GetType().GetField(Name);
+			if (F != null) F.SetValue(Rec, Value);
+		}
+
+		private static MethodInfo MessageMethod(Type T, int Msg)
+		{
+			lock (MessageMethods)
+			{
+				Dictionary<int, MethodInfo> Methods;
+				if (!MessageMethods.TryGetValue(T, out Methods))
+				{
+					Methods = new Dictionary<int, MethodInfo>();
+					for (Type B = T; B != null; B = B.BaseType)
+						foreach (MethodInfo Mi in B.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+							foreach (MessageMethodAttribute A in Mi.GetCustomAttributes(typeof(MessageMethodAttribute), false))
+								if (!Methods.ContainsKey(A.Msg)) Methods[A.Msg] = Mi;
+					MessageMethods[T] = Methods;
+				}
+				MethodInfo R;
+				return Methods.TryGetValue(Msg, out R) ? R : null;
+			}
+		}
+
+		/// <summary>WM_SIZE: the native window has sized itself and laid out its children.</summary>
+		public virtual void WMSize(ref TWMSize Message) { }
+
+		/// <summary>Frees the child controls too, as a window takes its children with it.</summary>
+		public override void Destroy()
+		{
+			if (!Disposed_)
+			{
+				while (FControls.Count > 0)
+				{
+					TControl C = FControls[FControls.Count - 1];
+					RemoveControl(C);
+					C.FParent = null;
+					C.Free();
+				}
+				base.Destroy();
+			}
+		}
+	}
+
+	public class EInvalidOperation : Exception { public EInvalidOperation(string Msg) : base(Msg) { } }
+
+	/// <summary>A windowed control that draws itself on its Canvas in Paint.</summary>
+	public class TCustomControl : TWinControl
+	{
+		private TCanvas FCanvas;
+
+		public TCustomControl(Component AOwner) : base(AOwner) { }
+
+		public TCanvas Canvas
+		{
+			get { if (FCanvas == null) FCanvas = new TCanvas(() => NativeControl.CreateGraphics()); return FCanvas; }
+		}
+
+		protected internal virtual void Paint() { }
+
+		protected internal override void PaintWindow(Graphics G)
+		{
+			Canvas.Attach(G);
+			try
+			{
+				FCanvas.Font.Assign(Font);
+				FCanvas.Brush.Color = Color;
+				Paint();
+			}
+			finally { FCanvas.FreeGraphics(); }
+		}
+
+		public override void Destroy()
+		{
+			if (!Disposed_)
+			{
+				if (FCanvas != null) FCanvas.Free();
+				base.Destroy();
+			}
+		}
+	}
+
+	/// <summary>A control without focus that draws itself on its Canvas in Paint.</summary>
+	public class TGraphicControl : TControl
+	{
+		private TCanvas FCanvas;
+
+		public TGraphicControl(Component AOwner) : base(AOwner) { }
+
+		public TCanvas Canvas
+		{
+			get { if (FCanvas == null) FCanvas = new TCanvas(() => NativeControl.CreateGraphics()); return FCanvas; }
+		}
+
+		protected internal virtual void Paint() { }
+
+		protected internal override void PaintWindow(Graphics G)
+		{
+			Canvas.Attach(G);
+			try
+			{
+				FCanvas.Font.Assign(Font);
+				FCanvas.Brush.Color = Color;
+				Paint();
+			}
+			finally { FCanvas.FreeGraphics(); }
+		}
+
+		public override void Destroy()
+		{
+			if (!Disposed_)
+			{
+				if (FCanvas != null) FCanvas.Free();
+				base.Destroy();
+			}
+		}
+	}
+}
+
+namespace Borland.Vcl.Units
+{
+	public sealed class Controls { }
+}
