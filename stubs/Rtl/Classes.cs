@@ -187,4 +187,6 @@ namespace Borland.Vcl
 namespace Borland.Vcl.Units
 {
 	public sealed class Classes { }
+	/// <summary>The unit of TObjectList (Borland.Vcl.Contnrs), named by the program's units.</summary>
+	public sealed class Contnrs { }
 }

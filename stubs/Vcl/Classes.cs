@@ -522,3 +522,9 @@ namespace Borland.Vcl
 		}
 	}
 }
+
+namespace Borland.Vcl.Units
+{
+	/// <summary>The unit of TListControlItems (Borland.Vcl.ListActns), named by the program's units.</summary>
+	public sealed class ListActns { }
+}

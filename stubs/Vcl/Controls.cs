@@ -42,6 +42,17 @@ namespace Borland.Vcl
 	public delegate void TStartDockEvent(object Sender, ref TDragDockObject DragObject);
 	public delegate void TStartDragEvent(object Sender, ref TDragObject DragObject);
 	public delegate void TContextPopupEvent(object Sender, TPoint MousePos, ref bool Handled);
+	public delegate void TCanResizeEvent(object Sender, ref int NewWidth, ref int NewHeight, ref bool Resize);
+	public delegate void TDockDropEvent(object Sender, TDragDockObject Source, int X, int Y);
+	public delegate void TDockOverEvent(object Sender, TDragDockObject Source, int X, int Y, TDragState State, ref bool Accept);
+	public delegate void TGetSiteInfoEvent(object Sender, TControl DockClient, ref TRect InfluenceRect, TPoint MousePos, ref bool CanDock);
+	public delegate void TUnDockEvent(object Sender, TControl Client, TWinControl NewTarget, ref bool Allow);
+	public delegate void TAlignPositionEvent(TWinControl Sender, TControl Control, ref int NewLeft, ref int NewTop, ref int NewWidth, ref int NewHeight, ref TRect AlignRect, TAlignInfo AlignInfo);
+	public delegate bool TAlignInsertBeforeEvent(TWinControl Sender, TControl C1, TControl C2);
+
+	public struct TAlignInfo { public TList AlignList; public int ControlIndex; public TAlign Align; public int Scratch; }
+
+	public enum TBiDiMode : byte { bdLeftToRight, bdRightToLeft, bdRightToLeftNoAlign, bdRightToLeftReadingOnly }
 
 	/// <summary>The smallest and largest size a control may take (0 = no limit).</summary>
 	public class TSizeConstraints : MarshalByRefObject
@@ -117,6 +128,7 @@ namespace Borland.Vcl
 		private static ToolTip FToolTip;
 
 		public TControlStyle ControlStyle { get; set; }
+		public TBasicAction Action { get; set; }
 		public TCursor DragCursor { get; set; }
 		public TDragKind DragKind { get; set; }
 		public TDragMode DragMode { get; set; }
@@ -137,6 +149,7 @@ namespace Borland.Vcl
 		public TEndDragEvent OnEndDrag { get; set; }
 		public TStartDockEvent OnStartDock { get; set; }
 		public TStartDragEvent OnStartDrag { get; set; }
+		public TCanResizeEvent OnCanResize { get; set; }
 
 		public TControl(Component AOwner)
 		{
@@ -310,6 +323,7 @@ namespace Borland.Vcl
 		}
 
 		public bool stored_Visible() { return !FVisible; }
+		public bool stored_OnClick() { return OnClick != null; }
 
 		public bool Enabled { get { return FEnabled; } set { FEnabled = value; NativeControl.Enabled = value; NativeControl.Invalidate(); } }
 		public bool stored_Enabled() { return !FEnabled; }
@@ -343,6 +357,15 @@ namespace Borland.Vcl
 
 		public TFont Font { get { return FFont; } set { FFont.Assign(value); } }
 
+		/// <summary>Right-to-left reading and alignment, as the native control's RightToLeft.</summary>
+		public TBiDiMode BiDiMode
+		{
+			get { return NativeControl.RightToLeft == RightToLeft.Yes ? TBiDiMode.bdRightToLeft : TBiDiMode.bdLeftToRight; }
+			set { NativeControl.RightToLeft = value == TBiDiMode.bdLeftToRight ? RightToLeft.No : RightToLeft.Yes; }
+		}
+
+		public bool stored_BiDiMode() { return BiDiMode != TBiDiMode.bdLeftToRight; }
+
 		public bool ParentFont
 		{
 			get { return FParentFont; }
@@ -364,6 +387,7 @@ namespace Borland.Vcl
 		public string Hint { get { return FHint; } set { FHint = value ?? ""; ApplyHint(); } }
 		public bool ShowHint { get { return FShowHint; } set { FShowHint = value; FParentShowHint = false; ApplyHint(); } }
 		public bool stored_ShowHint() { return !FParentShowHint; }
+		public bool stored_Hint() { return FHint != ""; }
 		public bool ParentShowHint { get { return FParentShowHint; } set { FParentShowHint = value; ApplyHint(); } }
 
 		private void ApplyHint()
@@ -454,6 +478,12 @@ namespace Borland.Vcl
 
 		public TNotifyEvent OnEnter { get; set; }
 		public TNotifyEvent OnExit { get; set; }
+		public TDockDropEvent OnDockDrop { get; set; }
+		public TDockOverEvent OnDockOver { get; set; }
+		public TGetSiteInfoEvent OnGetSiteInfo { get; set; }
+		public TUnDockEvent OnUnDock { get; set; }
+		public TAlignPositionEvent OnAlignPosition { get; set; }
+		public TAlignInsertBeforeEvent OnAlignInsertBefore { get; set; }
 
 		public TWinControl(Component AOwner) : base(AOwner) { }
 

@@ -82,6 +82,7 @@ namespace Borland.Vcl
 	{
 		private readonly TRadioGroupItems FItems;
 		private readonly List<RadioButton> FButtons = new List<RadioButton>();
+		private int FItemIndex = -1;
 
 		private class TRadioGroupItems : TStringList
 		{
@@ -104,23 +105,29 @@ namespace Borland.Vcl
 
 		public TStrings Items { get { return FItems; } set { FItems.Assign(value); } }
 
+		/// <summary>Kept also while there is no button for it yet (a layout gives it before the items).</summary>
 		public int ItemIndex
 		{
-			get { return FButtons.FindIndex(B => B.Checked); }
+			get { return FItemIndex; }
 			set
 			{
+				FItemIndex = value;
 				for (int I = 0; I < FButtons.Count; I++) FButtons[I].Checked = I == value;
 			}
 		}
 
-		/// <summary>One button per item, spread evenly over the group's height, the checked one kept.</summary>
+		/// <summary>One button per item, spread evenly over the group's height, the ItemIndex one checked.</summary>
 		private void ArrangeButtons()
 		{
-			int Checked = ItemIndex;
 			while (FButtons.Count < FItems.Count)
 			{
 				RadioButton B = new RadioButton();
-				B.CheckedChanged += (S, E) => { if (((RadioButton)S).Checked) Click(); };
+				B.CheckedChanged += (S, E) =>
+				{
+					if (!((RadioButton)S).Checked) return;
+					FItemIndex = FButtons.IndexOf((RadioButton)S);
+					Click();
+				};
 				FButtons.Add(B);
 				NativeControl.Controls.Add(B);
 			}
@@ -135,7 +142,7 @@ namespace Borland.Vcl
 				FButtons[I].Text = FItems.get_Strings(I);
 				FButtons[I].SetBounds(8, Top + I * Step, Math.Max(1, Width - 16), Math.Min(Step, FButtons[I].PreferredSize.Height));
 			}
-			if (Checked < FButtons.Count) ItemIndex = Checked;
+			for (int I = 0; I < FButtons.Count; I++) FButtons[I].Checked = I == FItemIndex;
 		}
 
 		public override void Destroy()

@@ -130,8 +130,10 @@ namespace Borland.Vcl
 			};
 		}
 
+		/// <summary>Only the main form has a taskbar button, and only with Application.MainFormOnTaskBar.</summary>
 		protected internal override void SetVisible(bool Value)
 		{
+			NativeForm.ShowInTaskbar = this == Borland.Vcl.Units.Forms.Application.MainForm && Borland.Vcl.Units.Forms.Application.MainFormOnTaskBar;
 			base.SetVisible(Value);
 			if (Value) NativeForm.Activate();
 		}

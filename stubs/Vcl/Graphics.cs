@@ -240,6 +240,7 @@ namespace Borland.Vcl
 		private TPixelFormat FPixelFormat = TPixelFormat.pfDevice;
 		private BitmapData FLocked;
 		private TCanvas FCanvas;
+		private int FWidth, FHeight;
 
 		public TBitmap() { }
 
@@ -270,12 +271,15 @@ namespace Borland.Vcl
 		}
 
 		public override bool Empty { get { return FBitmap == null; } }
-		public override int Width { get { return FBitmap == null ? 0 : FBitmap.Width; } set { Resize(value, Height); } }
-		public override int Height { get { return FBitmap == null ? 0 : FBitmap.Height; } set { Resize(Width, value); } }
+		public override int Width { get { return FBitmap == null ? FWidth : FBitmap.Width; } set { Resize(value, Height); } }
+		public override int Height { get { return FBitmap == null ? FHeight : FBitmap.Height; } set { Resize(Width, value); } }
 
+		/// <summary>A new size keeps the picture at the top left; a bitmap with a side of 0 holds no picture.</summary>
 		private void Resize(int W, int H)
 		{
 			if (W == Width && H == Height) return;
+			FWidth = W;
+			FHeight = H;
 			Bitmap N = W > 0 && H > 0 ? new Bitmap(W, H, FBitmap == null ? SDPixelFormat.Format32bppArgb : DrawableFormat(FBitmap.PixelFormat)) : null;
 			if (N != null && FBitmap != null) using (Graphics G = Graphics.FromImage(N)) G.DrawImageUnscaled(Bitmap, 0, 0);
 			SetBitmap(N);
@@ -370,14 +374,16 @@ namespace Borland.Vcl
 		public override void LoadFromStream(TStream Stream)
 		{
 			using (MemoryStream M = new MemoryStream(Stream.ReadRest()))
-			using (Bitmap Loaded = new Bitmap(M))
-			{
-				// A copy, so the bitmap does not depend on the stream staying open.
-				Bitmap B = new Bitmap(Loaded.Width, Loaded.Height, DrawableFormat(Loaded.PixelFormat));
-				using (Graphics G = Graphics.FromImage(B)) G.DrawImage(Loaded, 0, 0, Loaded.Width, Loaded.Height);
-				SetBitmap(B);
-				FPixelFormat = FromFormat(Loaded.PixelFormat);
-			}
+			using (Bitmap Loaded = new Bitmap(M)) LoadFromBitmap(Loaded);
+		}
+
+		/// <summary>Takes a copy of the picture, so the bitmap does not depend on the one given.</summary>
+		public void LoadFromBitmap(Bitmap Source)
+		{
+			Bitmap B = new Bitmap(Source.Width, Source.Height, DrawableFormat(Source.PixelFormat));
+			using (Graphics G = Graphics.FromImage(B)) G.DrawImage(Source, 0, 0, Source.Width, Source.Height);
+			SetBitmap(B);
+			FPixelFormat = FromFormat(Source.PixelFormat);
 			Changed(this);
 		}
 

@@ -73,6 +73,9 @@ namespace Borland.Vcl
 		/// <summary>A .NET stream (such as a manifest resource) used as a TStream.</summary>
 		public static explicit operator TStream(Stream S) { return S == null ? null : new TClrStream(S); }
 
+		/// <summary>The .NET stream under a TStream made from one.</summary>
+		public static explicit operator Stream(TStream S) { return S == null ? null : ((TClrStream)S).FStream; }
+
 		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Disposed_ = true; }
 	}
@@ -210,12 +213,14 @@ namespace Borland.Vcl
 			return new EReadError("Layout line " + Line + ": " + Msg);
 		}
 
+		/// <summary>A string: quoted parts and #nn characters written next to each other, or joined by '+' (across lines).</summary>
 		private string ReadStringValue()
 		{
 			StringBuilder R = new StringBuilder();
+			Peek();
 			while (true)
 			{
-				char C = Peek();
+				char C = FPos < FText.Length ? FText[FPos] : '\0';
 				if (C == '\'')
 				{
 					FPos++;
@@ -238,14 +243,19 @@ namespace Borland.Vcl
 					while (FPos < FText.Length && char.IsDigit(FText[FPos])) FPos++;
 					R.Append((char)int.Parse(FText.Substring(Start, FPos - Start)));
 				}
-				else if (C == '+')
+				else
 				{
+					// Whitespace ends the string unless a '+' and another part follow.
 					int Save = FPos;
-					FPos++;
-					char N = Peek();
-					if (N != '\'' && N != '#') { FPos = Save; break; }
+					if (Peek() == '+')
+					{
+						FPos++;
+						char N = Peek();
+						if (N == '\'' || N == '#') continue;
+					}
+					FPos = Save;
+					break;
 				}
-				else break;
 			}
 			return R.ToString();
 		}
