@@ -516,7 +516,6 @@ namespace Borland.Vcl
 			if (NativeMade && AControl.NativeMade) NativeControl.Controls.Remove(AControl.NativeControl);
 		}
 
-		public int ControlCount { get { return FControls.Count; } }
 		public TControl get_Controls(int Index) { return FControls[Index]; }
 
 		public IntPtr Handle { get { return NativeControl.Handle; } }

@@ -15,8 +15,6 @@ namespace Borland.Vcl
 	using Borland.Delphi;
 
 	public enum TPosition : byte { poDesigned, poDefault, poDefaultPosOnly, poDefaultSizeOnly, poScreenCenter, poDesktopCenter, poMainFormCenter, poOwnerFormCenter }
-	public enum TFormBorderStyle : byte { bsNone, bsSingle, bsSizeable, bsDialog, bsToolWindow, bsSizeToolWin }
-	public enum TFormStyle : byte { fsNormal, fsMDIChild, fsMDIForm, fsStayOnTop }
 
 	public delegate void TExceptionEvent(object Sender, Exception E);
 
@@ -188,28 +186,6 @@ namespace Borland.Vcl
 		{
 			get { return NativeForm.StartPosition == FormStartPosition.CenterScreen ? TPosition.poScreenCenter : TPosition.poDesigned; }
 			set { NativeForm.StartPosition = value == TPosition.poScreenCenter || value == TPosition.poDesktopCenter ? FormStartPosition.CenterScreen : FormStartPosition.Manual; }
-		}
-
-		public TFormBorderStyle BorderStyle
-		{
-			get { return (TFormBorderStyle)Array.IndexOf(BorderStyles, NativeForm.FormBorderStyle); }
-			set
-			{
-				NativeForm.FormBorderStyle = BorderStyles[(int)value];
-				if (value == TFormBorderStyle.bsDialog) { NativeForm.MinimizeBox = false; NativeForm.MaximizeBox = false; }
-			}
-		}
-
-		private static readonly FormBorderStyle[] BorderStyles =
-		{
-			FormBorderStyle.None, FormBorderStyle.FixedSingle, FormBorderStyle.Sizable,
-			FormBorderStyle.FixedDialog, FormBorderStyle.FixedToolWindow, FormBorderStyle.SizableToolWindow
-		};
-
-		public TFormStyle FormStyle
-		{
-			get { return NativeForm.TopMost ? TFormStyle.fsStayOnTop : TFormStyle.fsNormal; }
-			set { NativeForm.TopMost = value == TFormStyle.fsStayOnTop; }
 		}
 
 		/// <summary>With AlphaBlend the window is drawn with the opacity AlphaBlendValue / 255.</summary>

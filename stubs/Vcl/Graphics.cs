@@ -219,12 +219,6 @@ namespace Borland.Vcl
 		protected internal abstract void Draw(TCanvas ACanvas, TRect Rect);
 		public abstract void LoadFromStream(TStream Stream);
 
-		public void LoadFromFile(string FileName)
-		{
-			TFileStream S = new TFileStream(FileName, 0);
-			try { LoadFromStream(S); } finally { S.Free(); }
-		}
-
 		public virtual void Assign(MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }
 		void IPersistent.AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
 		void IPersistent.DefineProperties(TFiler Filer) { }
@@ -455,13 +449,6 @@ namespace Borland.Vcl
 		{
 			get { if (!(FGraphic is TBitmap)) Graphic = new TBitmap(); return (TBitmap)FGraphic; }
 			set { Bitmap.Assign(value); }
-		}
-
-		public void LoadFromFile(string FileName)
-		{
-			TBitmap B = new TBitmap();
-			B.LoadFromFile(FileName);
-			Graphic = B;
 		}
 
 		private void Changed() { if (OnChange != null) OnChange(this); }

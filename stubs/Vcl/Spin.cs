@@ -5,32 +5,13 @@ namespace Borland.Vcl
 	using global::System.ComponentModel;
 	using global::System.Windows.Forms;
 
-	/// <summary>An edit of a whole number with up and down buttons, kept within MinValue..MaxValue unless both are 0.</summary>
+	/// <summary>An edit of a whole number with up and down buttons; without MinValue and MaxValue it takes any value.</summary>
 	public class TSpinEdit : TWinControl
 	{
-		private int FMinValue, FMaxValue;
+		public TSpinEdit(Component AOwner) : base(AOwner) { }
 
-		public TSpinEdit(Component AOwner) : base(AOwner) { ApplyLimits(); }
+		protected internal override Control CreateNative() { return new NumericUpDown { Minimum = int.MinValue, Maximum = int.MaxValue }; }
 
-		protected internal override Control CreateNative() { return new NumericUpDown(); }
-
-		private NumericUpDown UpDown { get { return (NumericUpDown)NativeControl; } }
-
-		public int Value { get { return (int)UpDown.Value; } set { UpDown.Value = CheckValue(value); } }
-		public int MinValue { get { return FMinValue; } set { FMinValue = value; ApplyLimits(); } }
-		public int MaxValue { get { return FMaxValue; } set { FMaxValue = value; ApplyLimits(); } }
-
-		private int CheckValue(int NewValue)
-		{
-			if (FMinValue == 0 && FMaxValue == 0) return NewValue;
-			return NewValue < FMinValue ? FMinValue : NewValue > FMaxValue ? FMaxValue : NewValue;
-		}
-
-		private void ApplyLimits()
-		{
-			bool Free = FMinValue == 0 && FMaxValue == 0;
-			UpDown.Minimum = Free ? int.MinValue : FMinValue;
-			UpDown.Maximum = Free ? int.MaxValue : FMaxValue;
-		}
+		public int Value { get { return (int)((NumericUpDown)NativeControl).Value; } set { ((NumericUpDown)NativeControl).Value = value; } }
 	}
 }
