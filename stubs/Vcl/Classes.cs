@@ -24,9 +24,6 @@ namespace Borland.Vcl
 
 	public enum TAlignment : byte { taLeftJustify, taRightJustify, taCenter }
 
-	[Flags]
-	public enum TShiftState : byte { ssShift = 1, ssAlt = 2, ssCtrl = 4, ssLeft = 8, ssRight = 16, ssMiddle = 32, ssDouble = 64 }
-
 	public delegate void TNotifyEvent(object Sender);
 	public delegate void TGetChildProc(Component Child);
 
@@ -540,4 +537,10 @@ namespace Borland.Vcl
 			Changed();
 		}
 	}
+}
+
+namespace Borland.Vcl.Units
+{
+	/// <summary>The unit of TListControlItems (Borland.Vcl.ListActns), named by the program's units.</summary>
+	public sealed class ListActns { }
 }

@@ -184,7 +184,7 @@ namespace Borland.Vcl
 		{
 			object V;
 			if (!GetData(out V, NativeFormat)) return false;
-			if (V is byte[]) Marshal.Copy((byte[])V, 0, Buffer, Math.Min(((byte[])V).Length, DataSize));
+			if (V is byte[]) Marshal.Copy((byte[])V, 0, Buffer, global::System.Math.Min(((byte[])V).Length, DataSize));
 			else if (V is Currency || V is decimal) Marshal.WriteInt64(Buffer, decimal.ToOACurrency(V is Currency ? (decimal)(Currency)V : (decimal)V));
 			else throw AccessError("Buffer");
 			return true;
@@ -679,7 +679,7 @@ namespace Borland.Vcl
 		private void MoveCursor(int Index, bool Bof, bool Eof, TDataEvent Event = TDataEvent.deDataSetScroll)
 		{
 			int Old = FCurrent;
-			FCurrent = FDisplay = FRows.Count == 0 ? -1 : Math.Max(0, Math.Min(Index, FRows.Count - 1));
+			FCurrent = FDisplay = FRows.Count == 0 ? -1 : global::System.Math.Max(0, global::System.Math.Min(Index, FRows.Count - 1));
 			FBof = Bof || FRows.Count == 0;
 			FEof = Eof || FRows.Count == 0;
 			DataEvent(Event, FCurrent - Old);
@@ -839,7 +839,7 @@ namespace Borland.Vcl
 		private void BeginInsert(int At, bool AtEnd)
 		{
 			CheckBrowseMode();
-			At = Math.Min(At, FRows.Count);
+			At = global::System.Math.Min(At, FRows.Count);
 			FNewRow = FTable.NewRow();
 			FRows.Insert(At, FNewRow);
 			FOrdinals[FNewRow] = ++FNextOrdinal;
@@ -881,7 +881,7 @@ namespace Borland.Vcl
 				FRows.RemoveAt(FCurrent);
 				FOrdinals.Remove(FNewRow);
 				FNewRow = null;
-				FCurrent = FDisplay = Math.Min(FCurrent, FRows.Count - 1);
+				FCurrent = FDisplay = global::System.Math.Min(FCurrent, FRows.Count - 1);
 				FBof = FEof = FRows.Count == 0;
 			}
 			else return;
@@ -901,7 +901,7 @@ namespace Borland.Vcl
 			InternalSave();
 			FRows.RemoveAt(FCurrent);
 			FOrdinals.Remove(R);
-			FCurrent = FDisplay = Math.Min(FCurrent, FRows.Count - 1);
+			FCurrent = FDisplay = global::System.Math.Min(FCurrent, FRows.Count - 1);
 			FBof = FEof = FRows.Count == 0;
 			SetState(TDataSetState.dsBrowse);
 			DataEvent(TDataEvent.deDataSetChange, null);
@@ -1039,19 +1039,19 @@ namespace Borland.Vcl
 		public int BufferCount
 		{
 			get { return FBufferCount; }
-			set { if (value != FBufferCount) { FBufferCount = Math.Max(1, value); if (FActive) UpdateRange(); } }
+			set { if (value != FBufferCount) { FBufferCount = global::System.Math.Max(1, value); if (FActive) UpdateRange(); } }
 		}
 
 		public int ActiveRecord
 		{
-			get { return FActive ? Math.Max(0, DataSet.FDisplay) - FFirstRecord : 0; }
+			get { return FActive ? global::System.Math.Max(0, DataSet.FDisplay) - FFirstRecord : 0; }
 			set { if (FActive) DataSet.SetActiveRecord(FFirstRecord + value); }
 		}
 
 		/// <summary>The rows in the window.</summary>
 		public int RecordCount
 		{
-			get { return FActive ? Math.Max(0, Math.Min(FBufferCount, DataSet.FRows.Count - FFirstRecord)) : 0; }
+			get { return FActive ? global::System.Math.Max(0, global::System.Math.Min(FBufferCount, DataSet.FRows.Count - FFirstRecord)) : 0; }
 		}
 
 		/// <summary>Puts the data set into edit mode when the data source allows it; true when it is editing.</summary>
@@ -1086,9 +1086,9 @@ namespace Borland.Vcl
 		private int UpdateRange()
 		{
 			int Old = FFirstRecord, Count = DataSet.FRows.Count, Cur = DataSet.FCurrent;
-			if (Cur < FFirstRecord) FFirstRecord = Math.Max(Cur, 0);
+			if (Cur < FFirstRecord) FFirstRecord = global::System.Math.Max(Cur, 0);
 			else if (Cur >= FFirstRecord + FBufferCount) FFirstRecord = Cur - FBufferCount + 1;
-			if (FFirstRecord > Count - FBufferCount) FFirstRecord = Math.Max(0, Count - FBufferCount);
+			if (FFirstRecord > Count - FBufferCount) FFirstRecord = global::System.Math.Max(0, Count - FBufferCount);
 			return FFirstRecord - Old;
 		}
 

@@ -30,7 +30,7 @@ namespace Borland.Vcl.Units
 			OperatingSystem OS = Environment.OSVersion;
 			VersionInformation.dwMajorVersion = (uint)OS.Version.Major;
 			VersionInformation.dwMinorVersion = (uint)OS.Version.Minor;
-			VersionInformation.dwBuildNumber = (uint)Math.Max(0, OS.Version.Build);
+			VersionInformation.dwBuildNumber = (uint)global::System.Math.Max(0, OS.Version.Build);
 			VersionInformation.dwPlatformId = OS.Platform == PlatformID.Win32NT ? 2u : OS.Platform == PlatformID.Win32Windows ? 1u : (uint)OS.Platform;
 			VersionInformation.szCSDVersion = OS.ServicePack;
 			return true;
