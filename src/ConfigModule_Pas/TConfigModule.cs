@@ -39,11 +39,89 @@ namespace ConfigModule_Pas {
         
         public Borland.Vcl.TTimer AlarmTimer;
         
+        public Borland.Vcl.TADOConnection ADOConnection1;
+        
+        public Borland.Vcl.TADOTable Config;
+        
+        public Borland.Vcl.TIntegerField ConfigAlphaValue;
+        
+        public Borland.Vcl.TIntegerField ConfigBackGroundColor;
+        
+        public Borland.Vcl.TBooleanField ConfigdbBackGroundTransparent;
+        
+        public Borland.Vcl.TBooleanField ConfigShowOnOpen;
+        
+        public Borland.Vcl.TBooleanField ConfigShowOnStartup;
+        
+        public Borland.Vcl.TADOTable Clocks;
+        
+        public Borland.Vcl.TAutoIncField ClocksID;
+        
+        public Borland.Vcl.TWideStringField ClocksTimeZone;
+        
+        public Borland.Vcl.TWideStringField ClocksDisplayName;
+        
+        public Borland.Vcl.TWideStringField ClocksDateFormat;
+        
+        public Borland.Vcl.TWideStringField ClocksTimeFormat;
+        
+        public Borland.Vcl.TBooleanField ClocksLongDate;
+        
+        public Borland.Vcl.TBooleanField ClocksSystemTime;
+        
+        public Borland.Vcl.TBooleanField ClocksdbDisplayTimeZone;
+        
+        public Borland.Vcl.TIntegerField ClocksdbClockUpdateDelay;
+        
+        public Borland.Vcl.TIntegerField ClocksPosition;
+        
+        public Borland.Vcl.TIntegerField ClocksdbClockMode;
+        
+        public Borland.Vcl.TADOTable Alarms;
+        
+        public Borland.Vcl.TAutoIncField AlarmsID;
+        
+        public Borland.Vcl.TADOTable AlarmSystem;
+        
+        public Borland.Vcl.TAutoIncField AlarmSystemID;
+        
+        public Borland.Vcl.TMemoField AlarmSystemdbName;
+        
+        public Borland.Vcl.TWideStringField AlarmSystemdbSoundFile;
+        
+        public Borland.Vcl.TDateTimeField AlarmSystemdbStartDate;
+        
+        public Borland.Vcl.TDateTimeField AlarmSystemdbEndDate;
+        
+        public Borland.Vcl.TDateTimeField AlarmSystemdbTime;
+        
+        public Borland.Vcl.TIntegerField AlarmSystemdbRepeatMode;
+        
+        public Borland.Vcl.TBooleanField AlarmSystemdbMonday;
+        
+        public Borland.Vcl.TBooleanField AlarmSystemdbTuesday;
+        
+        public Borland.Vcl.TBooleanField AlarmSystemdbWednesday;
+        
+        public Borland.Vcl.TBooleanField AlarmSystemdbThursday;
+        
+        public Borland.Vcl.TBooleanField AlarmSystemdbFriday;
+        
+        public Borland.Vcl.TBooleanField AlarmSystemdbSataday;
+        
+        public Borland.Vcl.TBooleanField AlarmSystemdbSunday;
+        
+        public Borland.Vcl.TDateTimeField AlarmSystemdbLastRun;
+        
+        public NorteNix.LANVATO.NoneVis.TFolderManager FolderManager;
+        
+        public NorteNix.LANVATO.NoneVis.TApplicationInstance ApplicationInstance;
+        
         internal Borland.Delphi.TDateTime OldTime;
         
         public Borland.Vcl.TObjectList ClockList;
         
-        public TConfigModule(System.ComponentModel.Component AOwner) : base(AOwner) {
+        public TConfigModule(global::System.ComponentModel.Component AOwner) : base(AOwner) {
         }
         
         /// <summary>
@@ -559,6 +637,15 @@ namespace ConfigModule_Pas {
             }
             finally {
                 Alarms.Bookmark = Cur;
+            }
+        }
+        
+        public class ConfigModuleFactory : Borland.Delphi.ClassMetaType {
+            
+            public static readonly ConfigModuleFactory Instance = new ConfigModuleFactory();
+            
+            public ConfigModuleFactory() {
+                FInstanceTypeHandle = typeof(TConfigModule).TypeHandle;
             }
         }
     }
