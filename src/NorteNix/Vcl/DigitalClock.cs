@@ -64,6 +64,7 @@ namespace NorteNix.Vcl
             }
         }
         internal Borland.Vcl.TBitmap FBackGround;
+        internal NorteNix.Core.Classes.ComplexClasses.TDSFormatText FTimeDisplay;
 
         [Browsable(true)]
         public NorteNix.Core.Classes.ComplexClasses.TDSFormatText TimeDisplay
@@ -187,9 +188,9 @@ namespace NorteNix.Vcl
             TDateTime Dt;
             // An assigned ReadTime delegate supplies the time to show, which lets a clock display
             // another zone. Without one, local Now is used.
-            if (get_ReadTime() != null)
+            if (ReadTime != null)
             {
-                Dt = get_ReadTime()();
+                Dt = ReadTime();
             }
             else
             {
@@ -284,43 +285,5 @@ namespace NorteNix.Vcl
 
         }
         #endregion
-    }
-}
-namespace Form
-{
-    public class TClockOptions : TForm
-    {
-        public Frame.TClockConfig ClockConfig;
-
-        /// <summary>
-        /// The frame is created at runtime and the form's client area is sized to fit it exactly.
-        /// </summary>
-        public void FormCreate(object Sender)
-        {
-            ClockConfig = new Frame.TClockConfig(this);
-            ClientHeight = ClockConfig.Height;
-            ClientWidth = ClockConfig.Width;
-            ClockConfig.Parent = this;
-            ClockConfig.Top = 0;
-            ClockConfig.Left = 0;
-            ClockConfig.Visible = true;
-        }
-        public void FormDestroy(object Sender)
-        {
-            ClockConfig.Free();
-        }
-
-		//
-		// Constructors
-		//
-        public TClockOptions(System.ComponentModel.Component AOwner)
-            : base(AOwner)
-        {
-        }
-		
-		[Borland.Delphi.TIdentifier("CreateNew")]
-		public TClockOptions(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [DefaultParameterValue(default(TCustomForm.CreateNewOption))] [In] TCustomForm.CreateNewOption AIceMode) : base( AOwner,  Dummy,  AIceMode)
-        {
-		}
     }
 }

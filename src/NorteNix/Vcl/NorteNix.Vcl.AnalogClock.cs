@@ -39,9 +39,10 @@ namespace NorteNix.Vcl
         }
 
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        [System.CLSComplianceAttribute(false)]
+        [System.CLSCompliantAttribute(false)]
         public new partial class SecHandClassInfo : TClockHand.ClockHandFactory
         {
+            public static new SecHandClassInfo Prototype;
             /// <summary>
             /// FClassParent links to the TClockHand factory so this factory follows the type
             /// hierarchy.

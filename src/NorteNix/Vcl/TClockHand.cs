@@ -18,6 +18,15 @@ namespace NorteNix.Vcl
 	[Borland.Delphi.TUnitNameAttribute("NorteNix.Vcl.AnalogClock")]
 	public class TClockHand: NorteNix.Core.Classes.ComplexClasses.TDSProperty, IDisposable
 	{
+		internal Single FCenterPoint, FAngle;
+		internal Borland.Vcl.TBitmap FHand;
+		internal THandType FHandType;
+		internal Byte FSteps;
+		internal TGetTime FReadTime;
+		internal Boolean FVisible;
+		internal TTimer Timer;
+		internal System.Drawing.PointF FTopPoint;
+		
 		internal void SetCenterPoint([System.Runtime.InteropServices.In] Single Value)
 		{
 			this.BeginUpdate();
@@ -501,6 +510,8 @@ namespace NorteNix.Vcl
 		[System.CLSCompliant(false)]
 		public class ClockHandFactory: NorteNix.Core.Classes.ComplexClasses.TDSProperty.PropertyClass
 		{
+			public static ClockHandFactory qh;
+			public static ClockHandFactory Prototype { get { return qh; } }
 			public ClockHandFactory()
 			{
 				FInstanceTypeHandle=typeof(NorteNix.Vcl.TClockHand).TypeHandle;

@@ -37,6 +37,8 @@ namespace NorteNix.Vcl
         internal TBitmap FGlass;        //Glass On Top of The Clock
         internal bool FGlassVisible;    //Glass On or Off
         internal byte FGlassAlpha;      //Glass Transparency
+        internal TSecHand FSecHand;
+        internal TClockHand FHourHand, FMiniteHand;
 
         internal void SetSpacing(int Value)
         {
@@ -323,9 +325,9 @@ namespace NorteNix.Vcl
         /// </summary>
         protected internal TDateTime HandRequestTime()
         {
-            if (get_ReadTime() != null)
+            if (ReadTime != null)
             {
-                return get_ReadTime().Invoke();
+                return ReadTime.Invoke();
             }
             return SysUtils.Now();
         }

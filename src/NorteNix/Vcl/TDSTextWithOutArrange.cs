@@ -24,6 +24,7 @@ namespace NorteNix.Vcl
         [System.CLSCompliant(false)]
         public partial class TextWithOutArrangeClass : NorteNix.Core.Classes.ComplexClasses.TDSText.TextFactory
         {
+            public static new TextWithOutArrangeClass Prototype;
             public TextWithOutArrangeClass()
             {
                 FInstanceTypeHandle = typeof(TDSTextWithOutArrange).TypeHandle;

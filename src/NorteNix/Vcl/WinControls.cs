@@ -1,3 +1,3 @@
 // The namespace of the NorteNix window controls, which src/ names in its using directives.
 namespace NorteNix.Vcl.WinControls { }
-namespace NorteNix.Core.Classes.BasicClasses { }
+namespace NorteNix.LANVATO.NoneVis { }

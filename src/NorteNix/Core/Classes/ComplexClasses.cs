@@ -13,7 +13,8 @@ using Borland.Vcl;
     tpmSolid,
     tpmTexture,
     tpmGrident,
-    tpmHatch
+    tpmHatch,
+    psNormal = tpmSolid
   }
 
 /// <summary>
@@ -24,6 +25,7 @@ using Borland.Vcl;
   {
     ipLeft,
     ipCenter,
-    ipRight
+    ipRight,
+    ipClipText = ipLeft
   }
 }

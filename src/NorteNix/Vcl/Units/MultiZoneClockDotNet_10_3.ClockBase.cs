@@ -16,6 +16,7 @@ using NorteNix.Vcl.Units;
 using Borland.Vcl.Units;
 
 
+#if false // the full unit class stands in Units/ClockBase.cs
 namespace NorteNix.Vcl.Units {
     /// <summary>
     /// Holds the count of live clock controls. The TClockBase constructor increments it and
@@ -25,11 +26,14 @@ namespace NorteNix.Vcl.Units {
         public static long ClockCount = 0;
     }
 }
+#endif
 
 namespace NorteNix.Vcl {
     [Borland.Delphi.TUnitName("NorteNix.Vcl.ClockBase")]
     public abstract partial class TClockBase : TDSCustomControl {
         internal TGetTime FReadTime;
+        internal TDSTextWithOutArrange FCaption, FText;
+        internal TDSFormatText FClockDate;
         /// <summary>
         /// Each concrete clock draws its own face here.
         /// </summary>

@@ -98,6 +98,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class ColourClass : NorteNix.Core.Classes.BasicClasses.TDSCustomColour.CustomColourClass
         {
+            public static new ColourClass Prototype;
             public ColourClass()
             {
                 FInstanceTypeHandle = typeof(TDSColour).TypeHandle;
@@ -146,6 +147,11 @@ namespace NorteNix.Core.Classes.BasicClasses
     [Borland.Delphi.TUnitName("NorteNix.Core.Classes.BasicClasses.DSColour")]
     public partial class TDSCustomColour : NorteNix.Core.Classes.BasicClasses.TDSMiniProperty, System.IDisposable
     {
+        internal byte FAlpha, FBlue, FGreen, FRed;
+        internal Borland.Vcl.TColor FColour;
+        internal System.Drawing.Color FColourInt;
+        internal System.Drawing.SolidBrush FGDIPBrush;
+
         internal void SetAlpha([System.Runtime.InteropServices.InAttribute()]byte Value)
         {
             FAlpha = Value;
@@ -342,6 +348,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class CustomColourClass : NorteNix.Core.Classes.BasicClasses.TDSMiniProperty.MiniPropertyClass
         {
+            public static new CustomColourClass Prototype;
             public CustomColourClass()
             {
                 FInstanceTypeHandle = typeof(TDSCustomColour).TypeHandle;
@@ -357,7 +364,7 @@ namespace NorteNix.Core.Classes.BasicClasses
 
             public override object CreateInstance() => new TDSCustomColour();
 
-            public override object CreateInstance(Borland.Vcl.TColor inColour, [System.Runtime.InteropServices.DefaultParameterValue((byte)255)] byte inAlphaValue) => new TDSCustomColour(inColour, inAlphaValue);
+            public virtual object CreateInstance(Borland.Vcl.TColor inColour, [System.Runtime.InteropServices.DefaultParameterValue((byte)255)] byte inAlphaValue) => new TDSCustomColour(inColour, inAlphaValue);
         }
 
         /// <summary>

@@ -5,6 +5,12 @@ namespace NorteNix.Core.Classes.BasicClasses
         global::NorteNix.Core.Classes.BasicClasses.TDSMiniProperty,
         global::System.IDisposable
     {
+        internal global::Borland.Vcl.TBitmap FImage, InternalImage;
+        internal byte FAlphaValue;
+        internal int FLeft, FTop, FWidth, FHeight;
+        internal bool FTransparent, FStretch, FHorizontalCenter, FVerticalCenter, FProportional, FVisible, FAutoSize;
+        public enum gv : byte { }
+
         /// <summary>
         /// Running the unit class constructor first makes the unit-level initialisation happen
         /// before this type's static state is used.
@@ -18,6 +24,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         public class ImageClassFactory :
             global::NorteNix.Core.Classes.BasicClasses.TDSMiniProperty.MiniPropertyClass
         {
+            public static ImageClassFactory qb;
             /// <summary>
             /// The factory records this type and chains to the base prototype, so the mini-property
             /// class hierarchy can create images by reflection.
@@ -55,6 +62,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
         internal partial struct PixelColor
         {
+            public byte B, G, R, A;
             /// <summary>
             /// Forces unit initialisation before the packed pixel layout is used in marshalling.
             /// </summary>

@@ -9,6 +9,11 @@ namespace NorteNix.Core.Classes.BasicClasses
     [TUnitName("NorteNix.Core.Classes.BasicClasses.DSRotateData")]
     public abstract partial class TDSRotateData : TDSMiniProperty
     {
+        internal float FAngle, FRotareY, FRotateX;
+        internal System.Drawing.Drawing2D.CompositingQuality FImageCompositingQuality;
+        internal System.Drawing.Drawing2D.PixelOffsetMode FImagePixelOffsetMode;
+        internal System.Drawing.Drawing2D.SmoothingMode FImageSmoothingMode;
+
         /// <summary>
         /// Each setter brackets its field write in BeginUpdate/EndUpdate on the base, so a change
         /// is grouped as one update rather than written bare; keep any new setter in the same
@@ -219,9 +224,10 @@ namespace NorteNix.Core.Classes.BasicClasses
 
 
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        [System.CLSComplianceAttribute(false)]
+        [System.CLSCompliantAttribute(false)]
         public new partial class RotateDataClassInfo : TDSMiniProperty.MiniPropertyClass
         {
+            public static new RotateDataClassInfo Prototype;
             public RotateDataClassInfo()
             {
                 this.FInstanceTypeHandle = typeof(TDSRotateData).TypeHandle;
@@ -249,7 +255,7 @@ namespace NorteNix.Core.Classes.BasicClasses
                 return Result;
             }
 
-            public override object CreateInstance(float inAngle, float inX, float inY, [DefaultParameterValue(System.Drawing.Drawing2D.PixelOffsetMode.HighQuality)] System.Drawing.Drawing2D.PixelOffsetMode inOffsetMode, [DefaultParameterValue(System.Drawing.Drawing2D.CompositingQuality.HighQuality)] System.Drawing.Drawing2D.CompositingQuality inCompositingQuality, [DefaultParameterValue(System.Drawing.Drawing2D.SmoothingMode.AntiAlias)] System.Drawing.Drawing2D.SmoothingMode inSmoothingMode)
+            public virtual object CreateInstance(float inAngle, float inX, float inY, [DefaultParameterValue(System.Drawing.Drawing2D.PixelOffsetMode.HighQuality)] System.Drawing.Drawing2D.PixelOffsetMode inOffsetMode, [DefaultParameterValue(System.Drawing.Drawing2D.CompositingQuality.HighQuality)] System.Drawing.Drawing2D.CompositingQuality inCompositingQuality, [DefaultParameterValue(System.Drawing.Drawing2D.SmoothingMode.AntiAlias)] System.Drawing.Drawing2D.SmoothingMode inSmoothingMode)
             {
                 object Result = null;
 

@@ -12,10 +12,18 @@ namespace NorteNix.Core.Classes.BasicClasses
     [Borland.Delphi.TUnitName("NorteNix.Core.Classes.BasicClasses.DSGradient")]
     public partial class TDSGradient : TDSMiniProperty, System.IDisposable
     {
+        internal bool FAngleScalable;
+        internal float FAngle;
+        internal TDSColour FColour1, FColour2;
+        internal System.Drawing.RectangleF FLayout;
+        internal System.Drawing.Drawing2D.WrapMode FTextureWrapMode;
+        internal System.Drawing.Drawing2D.LinearGradientBrush FGDIPBrush;
+
         [ComVisible(false)]
         [CLSCompliant(false)]
         public partial class GradientFactory : TDSMiniProperty.MiniPropertyClass
         {
+            public static GradientFactory py;
             /// <summary>
             /// Creates a gradient with default settings: two fresh colours, angle 0, not scalable,
             /// Tile wrap, and a brush already built by the constructor's closing EndUpdate.

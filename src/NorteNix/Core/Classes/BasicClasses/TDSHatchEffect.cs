@@ -12,10 +12,15 @@ namespace NorteNix.Core.Classes.BasicClasses
     [Borland.Delphi.TUnitName("NorteNix.Core.Classes.BasicClasses.DSHatchEffect")]
     public partial class TDSHatchEffect : TDSMiniProperty, System.IDisposable
     {
+        internal TDSColour FColour, FBackGroundColour;
+        internal System.Drawing.Drawing2D.HatchStyle FHatchStyle;
+        internal System.Drawing.Drawing2D.HatchBrush FGDIPBrush;
+
         [CLSCompliant(false)]
         [ComVisible(false)]
         public partial class HatchEffectFactory : TDSMiniProperty.MiniPropertyClass
         {
+            public static HatchEffectFactory pz;
             public override System.Object CreateInstance()
             {
                 System.Object Result = new TDSHatchEffect();

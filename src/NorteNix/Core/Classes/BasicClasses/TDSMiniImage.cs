@@ -14,6 +14,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         [ComVisible(false)]
         public partial class MiniImageFactory : TDSCustomImage.ImageClassFactory
         {
+            public static MiniImageFactory qa;
             /// <summary>
             /// Creates an empty image through the parameterless constructor.
             /// </summary>

@@ -9,6 +9,12 @@ namespace NorteNix.Core.Classes.BasicClasses
     [Borland.Delphi.TUnitName("NorteNix.Core.Classes.BasicClasses.MiniProperty")]
     public abstract partial class TDSMiniProperty : System.MarshalByRefObject, Borland.Vcl.IPersistent
     {
+        internal Borland.Vcl.TNotifyEvent FOnChange;
+        protected internal uint UpdateCount;
+        protected internal bool Disposed_;
+
+        public abstract bool IsEqual(NorteNix.Core.Classes.BasicClasses.TDSMiniProperty Compare);
+
         internal void SetOnChange([System.Runtime.InteropServices.InAttribute()]Borland.Vcl.TNotifyEvent Value)
         {
             FOnChange = Value;
@@ -74,6 +80,8 @@ namespace NorteNix.Core.Classes.BasicClasses
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class MiniPropertyClass : Borland.Delphi.ClassMetaType
         {
+            public static MiniPropertyClass Prototype;
+
             public MiniPropertyClass()
             {
                 FInstanceTypeHandle = typeof(TDSMiniProperty).TypeHandle;

@@ -11,6 +11,12 @@ using Borland.Vcl;
 namespace NorteNix.Core.Classes.BasicClasses {
   [TUnitName("NorteNix.Core.Classes.BasicClasses.DSTexture")]
   public partial class TDSTexture : TDSMiniProperty, IDisposable {
+    internal TBitmap FTexture;
+    internal WrapMode FTextureWrapMode;
+    internal TextureBrush FGDIPBrush;
+    internal Image IntGpImage;
+    internal bool BrushOK;
+
     internal void SetTexture([In] TBitmap Value) {
       this.BeginUpdate();
       try {
@@ -169,6 +175,7 @@ namespace NorteNix.Core.Classes.BasicClasses {
     [ComVisible(false)]
     [CLSCompliant(false)]
     public partial class TextureClass : TDSMiniProperty.MiniPropertyClass {
+      public static TextureClass DSTexturePrototype;
       public TextureClass() {
         this.FInstanceTypeHandle = typeof (TDSTexture).TypeHandle;
         this.FClassParent = TDSMiniProperty.MiniPropertyClass.Prototype;

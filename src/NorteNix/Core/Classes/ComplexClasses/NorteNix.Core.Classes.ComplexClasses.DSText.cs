@@ -42,9 +42,10 @@ namespace NorteNix.Core.Classes.ComplexClasses
         }
 
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        [System.CLSComplianceAttribute(false)]
+        [System.CLSCompliantAttribute(false)]
         public new partial class FormatTextClassInfo : TDSTextWithOutText.TextWithOutTextClassInfo
         {
+            public static new FormatTextClassInfo Prototype;
             /// <summary>
             /// FClassParent points at the factory of TDSTextWithOutText, mirroring the class
             /// inheritance so the factory chain follows the type chain.
@@ -487,9 +488,10 @@ namespace NorteNix.Core.Classes.ComplexClasses
         }
 
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-        [System.CLSComplianceAttribute(false)]
+        [System.CLSCompliantAttribute(false)]
         public new partial class TextWithOutTextClassInfo : TDSCustomText.TextClassFactory
         {
+            public static new TextWithOutTextClassInfo Prototype;
             public TextWithOutTextClassInfo()
             {
                 this.FInstanceTypeHandle = typeof(TDSTextWithOutText).TypeHandle;

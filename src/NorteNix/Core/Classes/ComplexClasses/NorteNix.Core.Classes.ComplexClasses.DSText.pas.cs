@@ -14,6 +14,21 @@ namespace NorteNix.Core.Classes.ComplexClasses
     [Borland.Delphi.TUnitName("NorteNix.Core.Classes.ComplexClasses.DSText")]
     public partial class TDSCustomText : TDSProperty, System.IDisposable
     {
+        internal string FText, FFormat;
+        internal TFont FFont;
+        internal TDSColour FColour;
+        internal bool FUseOwnerFont, FVisible, FWordWrap, FImageBackGround;
+        internal int FHeight, FLeft, FTop, FWidth, FImageTextSpace;
+        internal StringAlignment FAlignmentvertical, FAlignmenthorizontal;
+        internal TextPaintMode FPaintMode;
+        internal StringTrimming FStringTrimmingCharacter;
+        internal TDSTexture FTexture;
+        internal TDSHatchEffect FHatcheffect;
+        internal TDSGradient FGradient;
+        internal TextRenderingHint FRenderingHint;
+        internal TDSMiniImage FImage;
+        internal TImagePosition FImagePosition;
+
         private const ushort FileModeCreate = 0xFFFF;
         private const ushort FileModeOpenRead = 0;
 
@@ -393,6 +408,8 @@ namespace NorteNix.Core.Classes.ComplexClasses
         public TDSCustomText() {}
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public class TextClassFactory : TDSProperty.PropertyClass {
+            public static TextClassFactory pu;
+            public static TextClassFactory Prototype { get { return pu; } }
             public override object CreateInstance(System.ComponentModel.Component AOwner) { object classInstance = new TDSCustomText(AOwner); return classInstance; }
             public virtual object CreateInstance() { object classInstance = new TDSCustomText(); return classInstance; }
             /// <summary>

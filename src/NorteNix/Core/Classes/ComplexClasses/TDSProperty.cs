@@ -10,6 +10,14 @@ using Borland.Vcl;
 namespace NorteNix.Core.Classes.ComplexClasses {
   [TUnitName("NorteNix.Core.Classes.ComplexClasses.DSProperty")]
   public partial class TDSProperty : Component, Borland.Vcl.IComponentDesign, Borland.Vcl.IPersistent {
+    private System.ComponentModel.IContainer components;
+    internal TNotifyEvent FOnChange;
+    protected internal uint UpdateCount;
+    protected internal bool Disposed_;
+
+    public TDSProperty() : this(null) {
+    }
+
     private void InitializeComponent() {
       this.components = (System.ComponentModel.IContainer) new System.ComponentModel.Container();
     }
@@ -511,6 +519,7 @@ namespace NorteNix.Core.Classes.ComplexClasses {
     [ComVisible(false)]
     [CLSCompliant(false)]
     public partial class PropertyClass : ClassMetaType {
+      public static PropertyClass DSPropertyPrototype;
       public PropertyClass() {
         this.FInstanceTypeHandle = typeof (TDSProperty).TypeHandle;
       }

@@ -24,6 +24,8 @@ namespace NorteNix.Core.Classes.ComplexClasses {
         [CLSCompliant(false)]
         [ComVisible(false)]
         public class TextFactory : TDSCustomText.TextClassFactory {
+            public static TextFactory pt;
+            public static new TextFactory Prototype { get { return pt; } }
             public TextFactory() {
                 FInstanceTypeHandle = typeof(TDSText).TypeHandle;
                 // Linking the parent factory keeps the class hierarchy that the VCL.NET class
