@@ -15,13 +15,13 @@ namespace Borland.Vcl.Units
 			return (ushort)(D == 0 ? 7 : D);
 		}
 
-		public static int MilliSecondOfTheDay(TDateTime AValue)
+		public static uint MilliSecondOfTheDay(TDateTime AValue)
 		{
 			DateTime D = SysUtils.ToDateTime(AValue);
-			return (int)D.TimeOfDay.TotalMilliseconds;
+			return (uint)D.TimeOfDay.TotalMilliseconds;
 		}
 
-		public static int MilliSecondOfTheHour(TDateTime AValue) { return MilliSecondOfTheDay(AValue) % 3600000; }
-		public static int MilliSecondOfTheMinute(TDateTime AValue) { return MilliSecondOfTheDay(AValue) % 60000; }
+		public static uint MilliSecondOfTheHour(TDateTime AValue) { return MilliSecondOfTheDay(AValue) % 3600000; }
+		public static uint MilliSecondOfTheMinute(TDateTime AValue) { return MilliSecondOfTheDay(AValue) % 60000; }
 	}
 }
