@@ -258,7 +258,7 @@ namespace NorteNix.Vcl
             FTimeDisplay = new NorteNix.Core.Classes.ComplexClasses.TDSFormatText(this);
             FTimeDisplay.Width = -1;
             FTimeDisplay.Height = -1;
-            FTimeDisplay.Name = "TimeDisplay";
+            FTimeDisplay.set_Name("TimeDisplay");
             FTimeDisplay.Format = "HH:nn:SS";
             FTimeDisplay.Top = 40;
             FTimeDisplay.Font.Name = "Orbit-B BT";
@@ -278,7 +278,7 @@ namespace NorteNix.Vcl
             }
             FTimeDisplay.PaintMode = TextPaintMode.tpmTexture;
             FTimeDisplay.SetSubComponent(true);
-            FTimeDisplay.OnChange = (TNotifyEvent)(this.SubComponentChange);
+            FTimeDisplay.OnChange += (TNotifyEvent)(this.SubComponentChange);
             EndUpDate();
             // The count is incremented only after construction completes. Destroy decrements it.
             ++(Units.DigitalClock.DigitalClockCount);

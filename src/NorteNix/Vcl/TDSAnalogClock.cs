@@ -335,7 +335,7 @@ namespace NorteNix.Vcl
         /// <summary>
         /// The glass goes last so it lies over the face and hands, blended with GlassAlpha.
         /// </summary>
-        protected override void Paint()
+        protected internal override void Paint()
         {
             base.Paint();
             DrawClockFace();
@@ -431,7 +431,7 @@ namespace NorteNix.Vcl
 
             FSecHand = new TSecHand(this);
             TSecHand ASecHand = FSecHand;
-            ASecHand.Name = "SecondHand";
+            ASecHand.set_Name("SecondHand");
             ASecHand.Steps = 1;
             ASecHand.HandType = THandType.htSecHand;
             try
@@ -452,7 +452,7 @@ namespace NorteNix.Vcl
 
             FMiniteHand = new TClockHand(this);
             TClockHand AMiniteHand = FMiniteHand;
-            AMiniteHand.Name = "MiniteHand";
+            AMiniteHand.set_Name("MiniteHand");
             AMiniteHand.Steps = 0;
             AMiniteHand.HandType = THandType.htMiniteHand;
             try
@@ -469,7 +469,7 @@ namespace NorteNix.Vcl
 
             FHourHand = new TClockHand(this);
             TClockHand AHourHand = FHourHand;
-            AHourHand.Name = "HourHand";
+            AHourHand.set_Name("HourHand");
             AHourHand.Steps = 0;
             AHourHand.HandType = THandType.htHourHand;
             try

@@ -139,28 +139,28 @@ namespace NorteNix.Vcl {
             DoubleBuffered = true;
             ParentColor = true;
             FCaption = new TDSTextWithOutArrange(this);
-            FCaption.Name = "Caption";
+            FCaption.set_Name("Caption");
             FCaption.Font.Size = 12;
             FCaption.Width = -1;
             FCaption.Height = -1;
-            FCaption.OnChange =  new TNotifyEvent(SubComponentChange);
+            FCaption.OnChange +=  new TNotifyEvent(SubComponentChange);
             FCaption.SetSubComponent(true);
             FText = new TDSTextWithOutArrange(this);
-            FText.Name = "Text";
+            FText.set_Name("Text");
             FText.Font.Size = 10;
             FText.Width = -1;
             FText.Height = -1;
-            FText.OnChange =  new TNotifyEvent(SubComponentChange);
+            FText.OnChange +=  new TNotifyEvent(SubComponentChange);
             FText.SetSubComponent(true);
             FClockDate = new TDSFormatText(this);
-            FClockDate.Name = "Date";
+            FClockDate.set_Name("Date");
             FClockDate.Font.Size = 10;
             FClockDate.Width = -1;
             FClockDate.Height = -1;
             // Default date pattern. PaintComponent falls back to the same pattern if a
             // user-supplied format fails.
             FClockDate.Format = "YYYY-MM-DD";
-            FClockDate.OnChange = new TNotifyEvent(SubComponentChange);
+            FClockDate.OnChange += new TNotifyEvent(SubComponentChange);
             FClockDate.SetSubComponent(true);
             // Must stay paired with the decrement in Destroy.
             Units.ClockBase.ClockCount += 1;
