@@ -33,7 +33,7 @@ namespace Borland.Vcl.Units
 	using global::System;
 	using global::System.Collections.Generic;
 
-	public sealed class Variants
+	public sealed partial class Variants
 	{
 		/// <summary>Custom variant codes follow the built-in variant types (varString $0100, varAny $0101).</summary>
 		private const int FirstCustomVarType = 0x010F;

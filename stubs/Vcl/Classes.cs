@@ -20,6 +20,12 @@ namespace Borland.Vcl
 		Destroying = csDestroying, Designing = csDesigning
 	}
 
+	/// <summary>Delphi's "in" on the component state set.</summary>
+	public static class TComponentStateHelper
+	{
+		public static bool Contains(this TComponentState Self, TComponentState Value) { return (Self & Value) == Value; }
+	}
+
 	public enum TOperation : byte { opInsert, opRemove }
 
 	public delegate void TNotifyEvent(object Sender);

@@ -381,6 +381,16 @@ namespace Borland.Vcl
 			Changed(this);
 		}
 
+		/// <summary>Writes the picture to Stream as PNG, which keeps the alpha channel that System.Drawing's BMP encoder drops; LoadFromStream reads it back.</summary>
+		public void SaveToStream(TStream Stream)
+		{
+			using (MemoryStream M = new MemoryStream())
+			{
+				Bitmap.Save(M, ImageFormat.Png);
+				Stream.WriteBuffer(M.ToArray(), (int)M.Length);
+			}
+		}
+
 		/// <summary>Loads the bitmap ResName of the resource set BaseName in the assembly.</summary>
 		public void LoadFromResourceName(string ResName, string BaseName, Assembly AAssembly, global::System.Globalization.CultureInfo Culture)
 		{
