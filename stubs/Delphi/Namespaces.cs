@@ -5,3 +5,5 @@ namespace Borland.Vcl.MessageTable { }
 namespace Borland.Vcl.SysInit { }
 namespace Borland.Delphi.Exceptions { }
 namespace Borland.Delphi.Windows { }
+namespace Borland.Delphi.Helpers { }
+namespace ShlObj { }

@@ -61,7 +61,7 @@ namespace Borland.Vcl.Units
 	using global::System.Collections.Generic;
 	using Borland.Delphi;
 
-	public sealed class Variants
+	public sealed partial class Variants
 	{
 		public static object Null() { return DBNull.Value; }
 		public static object Unassigned() { return null; }

@@ -37,6 +37,8 @@ namespace NorteNix.Vcl
         internal TBitmap FGlass;        //Glass On Top of The Clock
         internal bool FGlassVisible;    //Glass On or Off
         internal byte FGlassAlpha;      //Glass Transparency
+        internal TSecHand FSecHand;
+        internal TClockHand FHourHand, FMiniteHand;
 
         internal void SetSpacing(int Value)
         {
@@ -323,9 +325,9 @@ namespace NorteNix.Vcl
         /// </summary>
         protected internal TDateTime HandRequestTime()
         {
-            if (get_ReadTime() != null)
+            if (ReadTime != null)
             {
-                return get_ReadTime().Invoke();
+                return ReadTime.Invoke();
             }
             return SysUtils.Now();
         }
@@ -333,7 +335,7 @@ namespace NorteNix.Vcl
         /// <summary>
         /// The glass goes last so it lies over the face and hands, blended with GlassAlpha.
         /// </summary>
-        protected override void Paint()
+        protected internal override void Paint()
         {
             base.Paint();
             DrawClockFace();
@@ -429,7 +431,7 @@ namespace NorteNix.Vcl
 
             FSecHand = new TSecHand(this);
             TSecHand ASecHand = FSecHand;
-            ASecHand.Name = "SecondHand";
+            ASecHand.set_Name("SecondHand");
             ASecHand.Steps = 1;
             ASecHand.HandType = THandType.htSecHand;
             try
@@ -450,7 +452,7 @@ namespace NorteNix.Vcl
 
             FMiniteHand = new TClockHand(this);
             TClockHand AMiniteHand = FMiniteHand;
-            AMiniteHand.Name = "MiniteHand";
+            AMiniteHand.set_Name("MiniteHand");
             AMiniteHand.Steps = 0;
             AMiniteHand.HandType = THandType.htMiniteHand;
             try
@@ -467,7 +469,7 @@ namespace NorteNix.Vcl
 
             FHourHand = new TClockHand(this);
             TClockHand AHourHand = FHourHand;
-            AHourHand.Name = "HourHand";
+            AHourHand.set_Name("HourHand");
             AHourHand.Steps = 0;
             AHourHand.HandType = THandType.htHourHand;
             try

@@ -14,6 +14,21 @@ namespace NorteNix.Core.Classes.ComplexClasses
     [Borland.Delphi.TUnitName("NorteNix.Core.Classes.ComplexClasses.DSText")]
     public partial class TDSCustomText : TDSProperty, System.IDisposable
     {
+        internal string FText, FFormat;
+        internal TFont FFont;
+        internal TDSColour FColour;
+        internal bool FUseOwnerFont, FVisible, FWordWrap, FImageBackGround;
+        internal int FHeight, FLeft, FTop, FWidth, FImageTextSpace;
+        internal StringAlignment FAlignmentvertical, FAlignmenthorizontal;
+        internal TextPaintMode FPaintMode;
+        internal StringTrimming FStringTrimmingCharacter;
+        internal TDSTexture FTexture;
+        internal TDSHatchEffect FHatcheffect;
+        internal TDSGradient FGradient;
+        internal TextRenderingHint FRenderingHint;
+        internal TDSMiniImage FImage;
+        internal TImagePosition FImagePosition;
+
         private const ushort FileModeCreate = 0xFFFF;
         private const ushort FileModeOpenRead = 0;
 
@@ -355,12 +370,12 @@ namespace NorteNix.Core.Classes.ComplexClasses
         public override void Assign(System.MarshalByRefObject Source) {
             // Setters run inside one BeginUpdate/EndUpdate pair, so the whole copy raises a single
             // change rather than one per property.
-            BeginUpdate(); base.Assign(Source); if (Source is TDSCustomText) { var Temp = ((TDSCustomText)(Source)); Text = Temp.Text; Font.Assign(Temp.Font); Colour.Assign(Temp.Colour); UseCanvasFont = Temp.UseCanvasFont; Top = Temp.Top; Left = Temp.Left; Width = Temp.Width; Height = Temp.Height; Visible = Temp.Visible; WordWrap = Temp.WordWrap; AlignmentVertical = Temp.AlignmentVertical; Alignmenthorizontal = Temp.Alignmenthorizontal; PaintMode = Temp.PaintMode; Texture.Assign(Temp.Texture); Gradient.Assign(Temp.Gradient); HatchEffect.Assign(Temp.HatchEffect); Format = Temp.Format; FFont.OnChange = SubPrpertyChange; FColour.OnChange = SubPrpertyChange; FTexture.OnChange = SubPrpertyChange; FGradient.OnChange = SubPrpertyChange; FHatcheffect.OnChange = SubPrpertyChange; FImage.Assign(Temp.Image); FImage.OnChange = SubPrpertyChange; FImagePosition = Temp.ImagePosition; FImageBackGround = Temp.ImageBackGround; FImageTextSpace = Temp.ImageTextSpace; } EndUpdate(); }
+            BeginUpdate(); base.Assign(Source); if (Source is TDSCustomText) { var Temp = ((TDSCustomText)(Source)); Text = Temp.Text; Font.Assign(Temp.Font); Colour.Assign(Temp.Colour); UseCanvasFont = Temp.UseCanvasFont; Top = Temp.Top; Left = Temp.Left; Width = Temp.Width; Height = Temp.Height; Visible = Temp.Visible; WordWrap = Temp.WordWrap; AlignmentVertical = Temp.AlignmentVertical; Alignmenthorizontal = Temp.Alignmenthorizontal; PaintMode = Temp.PaintMode; Texture.Assign(Temp.Texture); Gradient.Assign(Temp.Gradient); HatchEffect.Assign(Temp.HatchEffect); Format = Temp.Format; FFont.OnChange = SubPrpertyChange; FColour.OnChange += SubPrpertyChange; FTexture.OnChange += SubPrpertyChange; FGradient.OnChange += SubPrpertyChange; FHatcheffect.OnChange += SubPrpertyChange; FImage.Assign(Temp.Image); FImage.OnChange += SubPrpertyChange; FImagePosition = Temp.ImagePosition; FImageBackGround = Temp.ImageBackGround; FImageTextSpace = Temp.ImageTextSpace; } EndUpdate(); }
         public TDSCustomText(System.ComponentModel.Component AOwner) : base(AOwner) {
             // Nested objects get OnChange wired to SubPrpertyChange so edits made directly on them
             // still reach this element. Defaults: visible, centred both ways, ellipsis trimming,
             // anti-aliased solid paint, image on the left with no gap.
-            InitializeComponent(); BeginUpdate(); FText = string.Empty; FFont = new TFont(); FFont.OnChange = SubPrpertyChange; FColour = new TDSColour(); FColour.OnChange = SubPrpertyChange; UseCanvasFont = false; FTop = 0; FLeft = 0; FVisible = true; FWordWrap = false; FAlignmentvertical = System.Drawing.StringAlignment.Center; FAlignmenthorizontal = System.Drawing.StringAlignment.Center; StringTrimmingCharacter = System.Drawing.StringTrimming.EllipsisCharacter; FTexture = new TDSTexture(); FTexture.OnChange = SubPrpertyChange; FGradient = new TDSGradient(); FGradient.OnChange = SubPrpertyChange; FHatcheffect = new TDSHatchEffect(); FHatcheffect.OnChange = SubPrpertyChange; FRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; FPaintMode = TextPaintMode.tpmSolid; FImage = new TDSMiniImage(); FImage.HorizontalCenter = false; FImage.VerticalCenter = false; FImage.OnChange = SubPrpertyChange; ImagePosition = TImagePosition.ipLeft; ImageBackGround = false; FImageTextSpace = 0; EndUpdate();
+            InitializeComponent(); BeginUpdate(); FText = string.Empty; FFont = new TFont(); FFont.OnChange = SubPrpertyChange; FColour = new TDSColour(); FColour.OnChange += SubPrpertyChange; UseCanvasFont = false; FTop = 0; FLeft = 0; FVisible = true; FWordWrap = false; FAlignmentvertical = System.Drawing.StringAlignment.Center; FAlignmenthorizontal = System.Drawing.StringAlignment.Center; StringTrimmingCharacter = System.Drawing.StringTrimming.EllipsisCharacter; FTexture = new TDSTexture(); FTexture.OnChange += SubPrpertyChange; FGradient = new TDSGradient(); FGradient.OnChange += SubPrpertyChange; FHatcheffect = new TDSHatchEffect(); FHatcheffect.OnChange += SubPrpertyChange; FRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias; FPaintMode = TextPaintMode.tpmSolid; FImage = new TDSMiniImage(); FImage.HorizontalCenter = false; FImage.VerticalCenter = false; FImage.OnChange += SubPrpertyChange; ImagePosition = TImagePosition.ipLeft; ImageBackGround = false; FImageTextSpace = 0; EndUpdate();
         }
         /// <summary>
         /// The Disposed_ flag makes repeat calls do nothing. Nested objects are freed before the
@@ -393,6 +408,8 @@ namespace NorteNix.Core.Classes.ComplexClasses
         public TDSCustomText() {}
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public class TextClassFactory : TDSProperty.PropertyClass {
+            public static TextClassFactory pu;
+            public static TextClassFactory Prototype { get { return pu; } }
             public override object CreateInstance(System.ComponentModel.Component AOwner) { object classInstance = new TDSCustomText(AOwner); return classInstance; }
             public virtual object CreateInstance() { object classInstance = new TDSCustomText(); return classInstance; }
             /// <summary>
