@@ -416,7 +416,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         {
             global::System.Int32 XI = default;
             global::System.Int32 YI = default;
-            TDSCustomImage.PixelColor RGB = default;
+            global::NorteNix.Core.TDSCustomControl.PixelColor RGB = default;
             global::System.IntPtr Scanline = global::System.IntPtr.Zero;
             byte[,] Table = new byte[256, 256];
             // Only 32-bit bitmaps carry an alpha channel; any other format is left untouched.
@@ -448,10 +448,10 @@ namespace NorteNix.Core.Classes.BasicClasses
                         // Each pixel is copied out, scaled by its own alpha and written back,
                         // giving the premultiplied form that AlphaBlend expects with AlphaFormat
                         // 1.
-                        RGB = (TDSCustomImage.PixelColor)global::System.Runtime.InteropServices.Marshal.PtrToStructure(Scanline, typeof(TDSCustomImage.PixelColor));
-                        RGB.B = Table[RGB.A, RGB.B];
-                        RGB.G = Table[RGB.A, RGB.G];
-                        RGB.R = Table[RGB.A, RGB.R];
+                        RGB = (global::NorteNix.Core.TDSCustomControl.PixelColor)global::System.Runtime.InteropServices.Marshal.PtrToStructure(Scanline, typeof(global::NorteNix.Core.TDSCustomControl.PixelColor));
+                        RGB.Blue = Table[RGB.Alpha, RGB.Blue];
+                        RGB.Green = Table[RGB.Alpha, RGB.Green];
+                        RGB.Red = Table[RGB.Alpha, RGB.Red];
                         global::System.Runtime.InteropServices.Marshal.StructureToPtr(RGB, Scanline, false);
                         Scanline = (global::System.IntPtr)(Scanline.ToInt64() + sizeof(global::Borland.Vcl.tagRGBQUAD));
                     }

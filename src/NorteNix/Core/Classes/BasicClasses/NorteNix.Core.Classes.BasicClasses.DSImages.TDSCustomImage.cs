@@ -62,7 +62,6 @@ namespace NorteNix.Core.Classes.BasicClasses
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Sequential, Pack = 1)]
         internal partial struct PixelColor
         {
-            public byte B, G, R, A;
             /// <summary>
             /// Forces unit initialisation before the packed pixel layout is used in marshalling.
             /// </summary>
