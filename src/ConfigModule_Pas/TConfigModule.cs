@@ -347,7 +347,7 @@ namespace ConfigModule_Pas {
         /// </summary>
         private static bool IsAlarmDay([In()] TConfigModule Self, [Borland.Delphi.TDate()] Borland.Delphi.TDateTime D) {
             bool result = default(bool);
-            System.UInt16 Day = default(System.UInt16);
+            global::System.UInt16 Day = default(global::System.UInt16);
             Day = Borland.Vcl.Units.DateUtils.DayOfTheWeek(D);
             switch (Day) {
                 case 1:

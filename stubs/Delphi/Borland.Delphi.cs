@@ -97,11 +97,16 @@ namespace Borland.Delphi
 	public struct LongBool
 	{
 		private int FValue;
+		public static readonly LongBool False = new LongBool(0);
 		public LongBool(int Value) { FValue = Value; }
 		public static implicit operator LongBool(bool Value) { return new LongBool(Value ? -1 : 0); }
 		public static implicit operator bool(LongBool Value) { return Value.FValue != 0; }
 		public static explicit operator int(LongBool Value) { return Value.FValue; }
 		public static explicit operator LongBool(int Value) { return new LongBool(Value); }
+		public static bool operator ==(LongBool A, LongBool B) { return (A.FValue != 0) == (B.FValue != 0); }
+		public static bool operator !=(LongBool A, LongBool B) { return !(A == B); }
+		public override bool Equals(object Obj) { return Obj is LongBool && this == (LongBool)Obj; }
+		public override int GetHashCode() { return FValue != 0 ? 1 : 0; }
 	}
 
 	public struct WordBool

@@ -316,6 +316,13 @@ namespace Borland.Vcl
 			}
 		}
 
+		/// <summary>Brings the program's visible forms in front of other windows.</summary>
+		public void BringToFront()
+		{
+			foreach (global::System.Windows.Forms.Form F in global::System.Windows.Forms.Application.OpenForms)
+				if (F.Visible) F.Activate();
+		}
+
 		/// <summary>An exception nothing handled goes to OnException, or is shown; EAbort is silent.</summary>
 		public void HandleException(object Sender, Exception E)
 		{
@@ -334,6 +341,8 @@ namespace Borland.Vcl
 
 		public int Width { get { return global::System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width; } }
 		public int Height { get { return global::System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height; } }
+		/// <summary>The height of the screen less what panels such as the taskbar keep.</summary>
+		public int WorkAreaHeight { get { return global::System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height; } }
 
 		/// <summary>The names of the installed font families, sorted.</summary>
 		public TStrings Fonts

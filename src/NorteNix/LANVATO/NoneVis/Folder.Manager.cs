@@ -20,6 +20,8 @@ namespace NorteNix.LANVATO.NoneVis
 		
 		internal bool FInWorkDir;
 		
+		internal TFileAttributes FFileAttributes;
+		
 		
 		internal void SetDir([In] string Value)
 		{
@@ -121,6 +123,19 @@ namespace NorteNix.LANVATO.NoneVis
 			}
 		}
 		
+		/// <summary>
+		/// The class reference of TDirConfigItem, the item class of TDirConfigItems.
+		/// </summary>
+		public class DirConfigItemFactory : TListControlItem.ListControlItemClass
+		{
+			public static readonly DirConfigItemFactory ph = new DirConfigItemFactory();
+			
+			public DirConfigItemFactory()
+			{
+				FInstanceTypeHandle = typeof(TDirConfigItem).TypeHandle;
+			}
+		}
+		
 		static TDirConfigItem()
 		{
 			RuntimeHelpers.RunClassConstructor(typeof(Units.FolderManager).TypeHandle);
@@ -170,6 +185,16 @@ namespace Form
 			for (int I = 0; I <= Last; I++)
 			{
 				((Frame.TClockFrame)((TList)ConfigModule_Pas.Units.ConfigModule_Pas.ConfigModule.ClockList)[I]).HideAni();
+			}
+		}
+		
+		public class DisplayFactory : ClassMetaType
+		{
+			public static readonly DisplayFactory Instance = new DisplayFactory();
+			
+			public DisplayFactory()
+			{
+				FInstanceTypeHandle = typeof(TDisplay).TypeHandle;
 			}
 		}
 		
@@ -447,7 +472,7 @@ namespace Frame
 					Clock.Color = Form.Units.Display.DisplayForm.ClockListDisplay.Color;
 					Clock.Hint = "Double click to view options.";
 					Clock.ShowHint = true;
-					Clock.OndblClick = new TNotifyEvent(ShowOptions);
+					Clock.OndblClick += new TNotifyEvent(ShowOptions);
 					Clock.OnClick = new TNotifyEvent(FrameClick);
 					Clock.OnMouseEnter = new TNotifyEvent(FrameClick);
 					// Every clock in the list has its internal clock reset, not only this one, so

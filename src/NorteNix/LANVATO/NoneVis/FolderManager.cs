@@ -9,6 +9,25 @@ namespace NorteNix.LANVATO.NoneVis
     [Borland.Delphi.TUnitName("NorteNix.LANVATO.NoneVis.FolderManager")]
     public partial class TFileAttributes : System.MarshalByRefObject, System.IDisposable, Borland.Vcl.IPersistent
     {
+        internal bool FArchive;
+
+        internal bool FHidden;
+
+        internal bool FIndexed;
+
+        internal bool FReadOnlyFolder;
+
+        internal bool FSystem;
+
+        internal bool FTemporary;
+
+        protected internal bool Disposed_;
+
+        /// <summary>
+        /// The Windows file attribute bits of the flags, as BuildAttrib sums them.
+        /// </summary>
+        public uint AttributeWord;
+
         /// <summary>
         /// Rebuilds AttributeWord from zero as a sum of one fixed bit per flag, so a flag that is
         /// already off adds nothing. With the constructor defaults (Archive true, Indexed false,
@@ -226,6 +245,8 @@ namespace NorteNix.LANVATO.NoneVis
         [global::System.Runtime.InteropServices.ComVisible(false)]
         public partial class FileAttributesClass : Borland.Delphi.ClassMetaType
         {
+            public static FileAttributesClass Prototype;
+
             public FileAttributesClass()
             {
                 FInstanceTypeHandle = typeof(TFileAttributes).TypeHandle;

@@ -632,6 +632,7 @@ namespace NorteNix.LANVATO.NoneVis
         [CLSCompliant(false)]
         public class ClassReference : ClassMetaType
         {
+            public static ClassReference pc;
             public ClassReference() { FInstanceTypeHandle = typeof(TApplicationInstance).TypeHandle; }
             /// <summary>
             /// The static constructor creates the shared reference pc. It also forces the

@@ -12,6 +12,14 @@ namespace NorteNix.LANVATO.NoneVis
     [TUnitName("NorteNix.LANVATO.NoneVis.FolderManager")]
     public partial class TFolderManager : TComponent, IDisposable, IComponentDesign, IPersistent
     {
+        internal TStringList FDirList;
+
+        internal TStringList FOutPutList;
+
+        internal TDirConfigItems FDirListEx;
+
+        protected internal bool Disposed_;
+
         internal void SetDirList([In]TStringList Value)
         {
             // Assign copies the entries into the list this component owns, so the caller keeps
@@ -778,6 +786,8 @@ namespace NorteNix.LANVATO.NoneVis
 
       [ComVisible(false)][CLSCompliant(false)]public partial class FolderManagerClass: ClassMetaType
       {
+         public static FolderManagerClass pg;
+
          public FolderManagerClass()
          {
             FInstanceTypeHandle = typeof(TFolderManager).TypeHandle;
