@@ -127,7 +127,7 @@ namespace Borland.Vcl.Units
 			Result = FormatDateTime(Format, DateTime);
 		}
 
-		/// <summary>Delphi's date/time format: d dd ddd dddd ddddd dddddd m mm mmm mmmm yy yyyy h hh n nn s ss z zzz t tt c am/pm a/p ampm / : and quoted text.</summary>
+		/// <summary>Delphi's date/time format: d dd ddd dddd ddddd dddddd m mm mmm mmmm yy yyyy h hh n nn s ss z zzz t tt c am/pm a/p ampm / : and quoted text; a quote left open is refused.</summary>
 		public static string FormatDateTime(string Format, TDateTime DateTime)
 		{
 			if (string.IsNullOrEmpty(Format)) Format = "c";
@@ -156,7 +156,7 @@ namespace Borland.Vcl.Units
 				if (C == '"' || C == '\'')
 				{
 					int E = F.IndexOf(C, I + 1);
-					if (E < 0) E = F.Length;
+					if (E < 0) throw new EConvertError("Format '" + F + "' invalid: a quoted text is not closed");
 					R.Append(F, I + 1, E - I - 1);
 					I = E + 1;
 					continue;

@@ -14,6 +14,8 @@ namespace Borland.Vcl
 	using global::System.Windows.Forms;
 	using Borland.Delphi;
 
+	public enum TFormBorderStyle : byte { bsNone, bsSingle, bsSizeable, bsDialog, bsToolWindow, bsSizeToolWin }
+
 	public enum TPosition : byte { poDesigned, poDefault, poDefaultPosOnly, poDefaultSizeOnly, poScreenCenter, poDesktopCenter, poMainFormCenter, poOwnerFormCenter }
 
 	public delegate void TExceptionEvent(object Sender, Exception E);
@@ -181,6 +183,19 @@ namespace Borland.Vcl
 				if (FModal && value != TModalResult.mrNone) NativeForm.DialogResult = DialogResult.OK;
 			}
 		}
+
+		/// <summary>The window's frame: bsNone draws none, bsDialog a fixed dialog frame.</summary>
+		public TFormBorderStyle BorderStyle
+		{
+			get { return FBorderStyle; }
+			set
+			{
+				FBorderStyle = value;
+				FormBorderStyle[] Styles = { FormBorderStyle.None, FormBorderStyle.FixedSingle, FormBorderStyle.Sizable, FormBorderStyle.FixedDialog, FormBorderStyle.FixedToolWindow, FormBorderStyle.SizableToolWindow };
+				NativeForm.FormBorderStyle = Styles[(int)value];
+			}
+		}
+		private TFormBorderStyle FBorderStyle = TFormBorderStyle.bsSizeable;
 
 		public TPosition Position
 		{
