@@ -97,6 +97,7 @@ namespace Borland.Vcl
 
 		public virtual int Add(string S) { int I = Count; Insert(I, S); return I; }
 		public int AddObject(string S, object AObject) { int I = Add(S); set_Objects(I, AObject); return I; }
+		public void AddStrings(TStrings Strings) { for (int I = 0; I < Strings.Count; I++) AddObject(Strings.get_Strings(I), Strings.get_Objects(I)); }
 
 		public virtual int IndexOf(string S)
 		{

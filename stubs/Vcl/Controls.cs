@@ -683,5 +683,8 @@ namespace Borland.Vcl
 
 namespace Borland.Vcl.Units
 {
-	public sealed class Controls { }
+	public sealed class Controls
+	{
+		public const int mrYes = (int)TModalResult.mrYes;
+	}
 }

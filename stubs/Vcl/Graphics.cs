@@ -1,7 +1,8 @@
 // Stand-in for VCL.NET's Graphics unit (Borland.Vcl.Graphics) over System.Drawing: TColor with
 // Delphi's $00BBGGRR values and the system colours, TFont, TBrush, TCanvas over a
 // System.Drawing.Graphics (its Handle is that Graphics' HDC, so Graphics.FromHdc(Canvas.Handle)
-// draws on it), TGraphic, TBitmap over a System.Drawing.Bitmap, TPicture. Called members only.
+// draws on it), TGraphic, TBitmap over a System.Drawing.Bitmap (bitmap resources are the
+// assembly's manifest resources; WinUtils.HInstance names the module), TPicture. Called members only.
 namespace Borland.Vcl
 {
 	using global::System;
@@ -11,6 +12,7 @@ namespace Borland.Vcl
 	using global::System.IO;
 	using global::System.Reflection;
 	using global::System.Resources;
+	using global::System.Runtime.InteropServices;
 	using Borland.Delphi;
 	using SDPixelFormat = global::System.Drawing.Imaging.PixelFormat;
 
@@ -400,6 +402,19 @@ namespace Borland.Vcl
 			Changed(this);
 		}
 
+		/// <summary>Loads the bitmap resource ResName of the module Instance (an assembly's module handle, WinUtils.HInstance).</summary>
+		public void LoadFromResourceName(IntPtr Instance, string ResName)
+		{
+			foreach (Assembly A in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				if (A.IsDynamic || Marshal.GetHINSTANCE(A.ManifestModule) != Instance || A.GetManifestResourceInfo(ResName) == null) continue;
+				using (Stream S = A.GetManifestResourceStream(ResName))
+				using (Bitmap B = new Bitmap(S)) LoadFromBitmap(B);
+				return;
+			}
+			throw new EResNotFound("Resource " + ResName + " not found");
+		}
+
 		public override void Assign(MarshalByRefObject Source)
 		{
 			TBitmap S = Source as TBitmap;
@@ -434,6 +449,8 @@ namespace Borland.Vcl
 			base.Dispose();
 		}
 	}
+
+	public class EResNotFound : Exception { public EResNotFound(string Msg) : base(Msg) { } }
 
 	/// <summary>Holds a graphic; a TImage shows its picture.</summary>
 	public class TPicture : MarshalByRefObject, IPersistent
@@ -485,6 +502,13 @@ namespace Borland.Vcl.Units
 {
 	using global::System.Drawing;
 	using Borland.Vcl;
+
+	public sealed partial class WinUtils
+	{
+		/// <summary>The module handle of the calling assembly, whose resources LoadFromResourceName reads.</summary>
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static global::System.IntPtr HInstance() { return global::System.Runtime.InteropServices.Marshal.GetHINSTANCE(global::System.Reflection.Assembly.GetCallingAssembly().ManifestModule); }
+	}
 
 	public sealed class Graphics
 	{

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using System.Reflection;
 using System.Security;
 using Borland.Delphi;
 using Borland.Delphi.Units;
@@ -11,6 +12,21 @@ namespace Borland.Vcl.Units {
 internal sealed partial class Mapi
 {
 	internal static bool MAPIAvailable;
+	internal const uint MAPI_ORIG = 0, MAPI_TO = 1, MAPI_LOGON_UI = 1, MAPI_DIALOG = 8;
+
+	/// <summary>
+	/// Sets MAPIAvailable once MAPI32.DLL loads and exports MapiSendMail.
+	/// </summary>
+	internal static void InitMapi() {
+		if (!MAPIAvailable) {
+			try {
+				Marshal.Prelink(typeof(Mapi).GetMethod("_MapiSendMail", BindingFlags.Static | BindingFlags.NonPublic));
+				MAPIAvailable = true;
+			} catch (DllNotFoundException) {
+			} catch (EntryPointNotFoundException) {
+			}
+		}
+	}
 
 	/// <summary>
 	/// Raw import; use the MapiSendMail wrapper so the availability check runs first.
@@ -59,5 +75,54 @@ internal sealed partial class Mapi
 
 }
 
+
+}
+
+namespace Borland.Vcl {
+
+[TUnitName("Borland.Vcl.Mapi")]
+[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi)]
+public struct MapiRecipDesc
+{
+	public uint ulReserved;
+	public uint ulRecipClass;
+	public string lpszName;
+	public string lpszAddress;
+	public uint ulEIDSize;
+	public IntPtr lpEntryID;
+}
+
+[TUnitName("Borland.Vcl.Mapi")]
+[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi)]
+public struct MapiFileDesc
+{
+	public uint ulReserved;
+	public uint flFlags;
+	public uint nPosition;
+	public string lpszPathName;
+	public string lpszFileName;
+	public IntPtr lpFileType;
+}
+
+/// <summary>
+/// lpOriginator, lpRecips and lpFiles point to native MapiRecipDesc and MapiFileDesc records.
+/// </summary>
+[TUnitName("Borland.Vcl.Mapi")]
+[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi)]
+public struct MapiMessage
+{
+	public uint ulReserved;
+	public string lpszSubject;
+	public string lpszNoteText;
+	public string lpszMessageType;
+	public string lpszDateReceived;
+	public string lpszConversationID;
+	public uint flFlags;
+	public IntPtr lpOriginator;
+	public uint nRecipCount;
+	public IntPtr lpRecips;
+	public uint nFileCount;
+	public IntPtr lpFiles;
+}
 
 }

@@ -11,6 +11,19 @@ namespace NorteNix.LANVATO.NoneVis {
     [TUnitName("NorteNix.LANVATO.NoneVis.ErrorReportSystem")]
     public partial class TErrorReportSystem : Component, IDisposable, IComponentDesign, IPersistent {
         
+        internal bool FEnabled, FUseCustomErrorLoging, FSendError, Disposed_;
+        internal TExceptionEvent FPrevHandleException;
+        internal TErrorEvent FOnError;
+        internal TCustomErrorLog FCustomErrorLogFunction;
+        internal TErrorConsoleOut FConsoleOut;
+        internal string FProductName, FProductVar, FErrorLogName, FYourCompanyName, FDialogTitle;
+        internal uint FMaxLineCountInErrorLog;
+        internal TSDEmailData FEmailConfig;
+        internal TBitmap FLogo;
+        internal Exception FLastError;
+        internal TDateTime FLastErrorTimeStamp;
+        internal object FLastErrorSender;
+        
         /// <summary>
         /// Hooking Application.OnException happens only at run time. At design time the flag is
         /// stored but the global handler is never touched.
@@ -262,6 +275,48 @@ namespace NorteNix.LANVATO.NoneVis {
             }
             finally {
                 sl.Free();
+            }
+        }
+        
+        /// <summary>
+        /// Mails the report file through MAPI to the recipient of EmailConfig, from the user's
+        /// address, with the comments as the text. Returns the MAPI code; 0 means sent.
+        /// </summary>
+        protected internal int SendMail(string Email, string Comments, string FileName) {
+            MapiRecipDesc Sender = new MapiRecipDesc();
+            MapiRecipDesc Recip = new MapiRecipDesc();
+            MapiFileDesc Attachment = new MapiFileDesc();
+            MapiMessage Msg = new MapiMessage();
+            Sender.ulRecipClass = Mapi.MAPI_ORIG;
+            Sender.lpszName = this.FEmailConfig.SenderName;
+            Sender.lpszAddress = Email;
+            Recip.ulRecipClass = Mapi.MAPI_TO;
+            Recip.lpszName = this.FEmailConfig.TargetName;
+            Recip.lpszAddress = this.FEmailConfig.TargetAddr;
+            Attachment.nPosition = uint.MaxValue;
+            Attachment.lpszPathName = FileName;
+            Msg.lpszSubject = this.FEmailConfig.MsgSubject;
+            Msg.lpszNoteText = "E-mail : " + Email + "\r\n" + "Product : " + this.ProductName + " " + this.ProductVar + "\r\n" + "Comments : " + "\r\n" + Comments;
+            // The originator, the recipient and the attachment go to MAPI as native records.
+            object[] Records = new object[] { Sender, Recip, Attachment };
+            IntPtr[] Native = new IntPtr[Records.Length];
+            for (int I = 0; I < Records.Length; I++) {
+                Native[I] = Marshal.AllocHGlobal(Marshal.SizeOf(Records[I]));
+                Marshal.StructureToPtr(Records[I], Native[I], false);
+            }
+            Msg.lpOriginator = Native[0];
+            Msg.nRecipCount = 1;
+            Msg.lpRecips = Native[1];
+            Msg.nFileCount = 1;
+            Msg.lpFiles = Native[2];
+            try {
+                return ((int)(Mapi.MapiSendMail(IntPtr.Zero, 0, Msg, (this.FEmailConfig.PreviewMsg ? (Mapi.MAPI_LOGON_UI | Mapi.MAPI_DIALOG) : 0), 0)));
+            }
+            finally {
+                for (int I = 0; I < Records.Length; I++) {
+                    Marshal.DestroyStructure(Native[I], Records[I].GetType());
+                    Marshal.FreeHGlobal(Native[I]);
+                }
             }
         }
         
@@ -1060,6 +1115,8 @@ namespace NorteNix.LANVATO.NoneVis {
         [global::System.Runtime.InteropServices.ComVisible(false)]
         [global::System.CLSCompliant(false)]
         public partial class MetaClass : ClassMetaType {
+            
+            public static MetaClass Prototype;
             
             /// <summary>
             /// The metaclass records this type's handle so that CreateInstance and the class

@@ -9,6 +9,8 @@ namespace NorteNix.LANVATO.NoneVis
     [TUnitName("NorteNix.LANVATO.NoneVis.ErrorReportSystem")]
     public partial class TSDEmailData : System.MarshalByRefObject, IPersistent
     {
+        internal string FTargetName, FTargetAddr, FSenderName, FMsgSubject;
+        internal bool FPreviewMsg;
         internal void SetMsgSubject([System.Runtime.InteropServices.In] string Value)
         {
             this.FMsgSubject = Value;
@@ -223,6 +225,7 @@ namespace NorteNix.LANVATO.NoneVis
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class EmailDataMeta : ClassMetaType
         {
+            public static EmailDataMeta pe;
             public EmailDataMeta()
             {
                 this.FInstanceTypeHandle = typeof(TSDEmailData).TypeHandle;
