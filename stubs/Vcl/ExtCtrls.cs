@@ -45,7 +45,13 @@ namespace Borland.Vcl
 		public TTimer(Component AOwner)
 		{
 			TComponentHelper.Create(this, AOwner);
-			FTimer.Tick += (S, E) => { if (FOnTimer != null) FOnTimer(this); };
+			// As VCL's message loop does, an exception of the handler goes to the application; a
+			// timer tick's exception does not reach the WinForms thread exception event under mono.
+			FTimer.Tick += (S, E) =>
+			{
+				try { if (FOnTimer != null) FOnTimer(this); }
+				catch (global::System.Exception X) { Borland.Vcl.Units.Forms.Application.HandleException(this, X); }
+			};
 		}
 
 		public bool Enabled { get { return FEnabled; } set { FEnabled = value; UpdateTimer(); } }
