@@ -74,6 +74,16 @@ namespace AlarmMain
             RuntimeHelpers.RunClassConstructor(typeof(AlarmMain.Units.AlarmMain).TypeHandle);
         }
         
+        public class AlarmsFormFactory : ClassMetaType
+        {
+            public static readonly AlarmsFormFactory Instance = new AlarmsFormFactory();
+            
+            public AlarmsFormFactory()
+            {
+                FInstanceTypeHandle = typeof(TAlarmsForm).TypeHandle;
+            }
+        }
+        
         public TAlarmsForm(System.ComponentModel.Component AOwner)
                 : base(AOwner)
         {

@@ -80,6 +80,14 @@ namespace Form
 			ConfigModule_Pas.Units.ConfigModule_Pas.ConfigModule.Config.Cancel();
 			Hide();
 		}
+		public class MainDisplayFactory : ClassMetaType
+		{
+			public static readonly MainDisplayFactory Instance = new MainDisplayFactory();
+			public MainDisplayFactory()
+			{
+				FInstanceTypeHandle = typeof(TMainDisplay).TypeHandle;
+			}
+		}
 		public TMainDisplay(System.ComponentModel.Component AOwner) : base(AOwner)
 		{
 		}

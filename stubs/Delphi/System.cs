@@ -29,6 +29,8 @@ namespace Borland.Delphi.Units
 		public static byte[] WideBytesOf(string S) { return S == null ? new byte[0] : Encoding.Unicode.GetBytes(S); }
 		public static string StringOf(byte[] Bytes) { return Bytes == null ? "" : AnsiEncoding.GetString(Bytes); }
 
+		public static void Halt() { Halt(0); }
+
 		/// <summary>Ends the program: the finalization sections run in reverse order first.</summary>
 		public static void Halt(int ExitCode)
 		{
