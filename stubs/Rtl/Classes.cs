@@ -98,6 +98,12 @@ namespace Borland.Vcl
 		public virtual int Add(string S) { int I = Count; Insert(I, S); return I; }
 		public int AddObject(string S, object AObject) { int I = Add(S); set_Objects(I, AObject); return I; }
 
+		public int IndexOfObject(object AObject)
+		{
+			for (int I = 0; I < Count; I++) if (get_Objects(I) == AObject) return I;
+			return -1;
+		}
+
 		public virtual int IndexOf(string S)
 		{
 			for (int I = 0; I < Count; I++) if (SysUtils.CompareText(get_Strings(I), S) == 0) return I;
@@ -186,7 +192,26 @@ namespace Borland.Vcl
 
 namespace Borland.Vcl.Units
 {
-	public sealed class Classes { }
+	public sealed class Classes
+	{
+		/// <summary>Whether two collections hold as many items of one class with the same plain property values.</summary>
+		public static bool CollectionsEqual(Borland.Vcl.TCollection C1, Borland.Vcl.TCollection C2, global::System.ComponentModel.Component Owner1, global::System.ComponentModel.Component Owner2)
+		{
+			if (C1 == null || C2 == null) return C1 == C2;
+			if (C1.Count != C2.Count) return false;
+			for (int I = 0; I < C1.Count; I++)
+			{
+				object A = C1[I], B = C2[I];
+				if (A.GetType() != B.GetType()) return false;
+				foreach (global::System.Reflection.PropertyInfo P in A.GetType().GetProperties())
+				{
+					global::System.Type T = P.PropertyType;
+					if (P.CanRead && P.CanWrite && P.GetIndexParameters().Length == 0 && (T.IsPrimitive || T.IsEnum || T == typeof(string)) && !Equals(P.GetValue(A, null), P.GetValue(B, null))) return false;
+				}
+			}
+			return true;
+		}
+	}
 	/// <summary>The unit of TObjectList (Borland.Vcl.Contnrs), named by the program's units.</summary>
 	public sealed class Contnrs { }
 }

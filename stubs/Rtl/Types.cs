@@ -22,6 +22,7 @@ namespace Borland.Vcl
 		public int Right;
 		public int Bottom;
 		public TRect(int ALeft, int ATop, int ARight, int ABottom) { Left = ALeft; Top = ATop; Right = ARight; Bottom = ABottom; }
+		public TPoint BottomRight { get { return new TPoint(Right, Bottom); } }
 		public global::System.Drawing.Rectangle ToRectangle() { return global::System.Drawing.Rectangle.FromLTRB(Left, Top, Right, Bottom); }
 	}
 }

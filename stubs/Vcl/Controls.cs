@@ -23,7 +23,11 @@ namespace Borland.Vcl
 	public enum TDragKind : byte { dkDrag, dkDock }
 	public enum TDragState : byte { dsDragEnter, dsDragLeave, dsDragMove }
 	public enum TMouseActivate : byte { maDefault, maActivate, maActivateAndEat, maNoActivate, maNoActivateAndEat }
-	[Flags] public enum TControlStyle : int { csAcceptsControls = 1, csFramed = 16, csSetCaption = 32, csOpaque = 64 }
+	[Flags] public enum TControlStyle : int { csAcceptsControls = 1, csFramed = 16, csSetCaption = 32, csOpaque = 64, csReplicatable = 128 }
+	/// <summary>csPaintCopy: the control is being painted as a picture of another record (in a grid of controls).</summary>
+	[Flags] public enum TControlState : int { csPaintCopy = 1 }
+	public enum TImeMode : byte { imDisable, imClose, imOpen, imDontCare }
+	public enum TBorderStyle : byte { bsNone, bsSingle }
 	/// <summary>A tab position, -1 when the control is not in the tab order yet.</summary>
 	public enum TTabOrder : short { }
 
@@ -35,6 +39,10 @@ namespace Borland.Vcl
 
 	public delegate void TMouseEvent(object Sender, TMouseButton Button, TShiftState Shift, int X, int Y);
 	public delegate void TMouseMoveEvent(object Sender, TShiftState Shift, int X, int Y);
+	public delegate void TMouseWheelEvent(object Sender, TShiftState Shift, int WheelDelta, TPoint MousePos, ref bool Handled);
+	public delegate void TMouseWheelUpDownEvent(object Sender, TShiftState Shift, TPoint MousePos, ref bool Handled);
+	public delegate void TKeyEvent(object Sender, ref ushort Key, TShiftState Shift);
+	public delegate void TKeyPressEvent(object Sender, ref char Key);
 	public delegate void TMouseActivateEvent(object Sender, TMouseButton Button, TShiftState Shift, int X, int Y, int HitTest, ref TMouseActivate MouseActivate);
 	public delegate void TDragDropEvent(object Sender, object Source, int X, int Y);
 	public delegate void TDragOverEvent(object Sender, object Source, int X, int Y, TDragState State, ref bool Accept);
@@ -109,7 +117,10 @@ namespace Borland.Vcl
 		}
 	}
 
-	public class TControl : Component, IComponentDesign, IPersistent
+	/// <summary>What a control tells of itself to others: its popup menu.</summary>
+	public interface IControl { TPopupMenu GetPopupMenu(); }
+
+	public class TControl : Component, IComponentDesign, IPersistent, IControl
 	{
 		protected internal bool Disposed_;
 		private Control FNative;
@@ -125,6 +136,8 @@ namespace Borland.Vcl
 		private TSizeConstraints FConstraints;
 		private TMargins FMargins;
 		private TPopupMenu FPopupMenu;
+		private TCursor FCursor;
+		private bool FParentBiDiMode = true;
 		private static ToolTip FToolTip;
 
 		public TControlStyle ControlStyle { get; set; }
@@ -150,6 +163,12 @@ namespace Borland.Vcl
 		public TStartDockEvent OnStartDock { get; set; }
 		public TStartDragEvent OnStartDrag { get; set; }
 		public TCanResizeEvent OnCanResize { get; set; }
+		public TMouseWheelEvent OnMouseWheel { get; set; }
+		public TMouseWheelUpDownEvent OnMouseWheelDown { get; set; }
+		public TMouseWheelUpDownEvent OnMouseWheelUp { get; set; }
+		public TControlState ControlState { get; set; }
+		/// <summary>The help topic of the control; this stand-in shows no help.</summary>
+		public int HelpContext { get; set; }
 
 		public TControl(Component AOwner)
 		{
@@ -171,6 +190,7 @@ namespace Borland.Vcl
 				if (FNative == null)
 				{
 					FNative = CreateNative();
+					FNative.Tag = this;
 					FNative.Visible = FVisible && !(this is TCustomForm);
 					HookNative(FNative);
 				}
@@ -190,8 +210,12 @@ namespace Borland.Vcl
 			N.Click += (S, E) => NativeClick();
 			N.DoubleClick += (S, E) => DblClick();
 			N.Resize += (S, E) => Resize();
+			N.MouseWheel += (S, E) => DoMouseWheel(ShiftOf(E.Button), E.Delta, new TPoint(E.X, E.Y));
 			if (!FParentFont) ApplyFont();
 		}
+
+		/// <summary>The control a native control stands for (its Tag), or nil.</summary>
+		internal static TControl FromNative(Control N) { return N == null ? null : N.Tag as TControl; }
 
 		private static TMouseButton ButtonOf(MouseButtons B)
 		{
@@ -238,6 +262,33 @@ namespace Borland.Vcl
 			if (OnMouseMove != null) OnMouseMove(this, Shift, X, Y);
 		}
 
+		/// <summary>OnMouseWheel first; when it leaves the wheel unhandled, DoMouseWheelDown or DoMouseWheelUp by the direction.</summary>
+		private void DoMouseWheel(TShiftState Shift, int WheelDelta, TPoint MousePos)
+		{
+			bool Handled = false;
+			if (OnMouseWheel != null) OnMouseWheel(this, Shift, WheelDelta, MousePos, ref Handled);
+			if (!Handled) { if (WheelDelta < 0) DoMouseWheelDown(Shift, MousePos); else DoMouseWheelUp(Shift, MousePos); }
+		}
+
+		protected internal virtual bool DoMouseWheelDown(TShiftState Shift, TPoint MousePos)
+		{
+			bool Handled = false;
+			if (OnMouseWheelDown != null) OnMouseWheelDown(this, Shift, MousePos, ref Handled);
+			return Handled;
+		}
+
+		protected internal virtual bool DoMouseWheelUp(TShiftState Shift, TPoint MousePos)
+		{
+			bool Handled = false;
+			if (OnMouseWheelUp != null) OnMouseWheelUp(this, Shift, MousePos, ref Handled);
+			return Handled;
+		}
+
+		/// <summary>Starts dragging the control (a drag and drop of the native control).</summary>
+		public void BeginDrag(bool Immediate, int Threshold) { NativeControl.DoDragDrop(this, DragDropEffects.Move); }
+		/// <summary>Ends what the mouse was doing in the control: lets go of the capture.</summary>
+		public void SendCancelMode(TControl Sender) { if (NativeMade) FNative.Capture = false; }
+
 		/// <summary>Whether the control has the mouse captured.</summary>
 		public bool MouseCapture { get { return NativeMade && FNative.Capture; } set { NativeControl.Capture = value; } }
 
@@ -251,6 +302,20 @@ namespace Borland.Vcl
 		public virtual void SetBounds(int ALeft, int ATop, int AWidth, int AHeight)
 		{
 			NativeControl.SetBounds(ALeft, ATop, AWidth, AHeight);
+		}
+
+		public TRect BoundsRect { get { return new TRect(Left, Top, Left + Width, Top + Height); } }
+		public TPoint ClientToScreen(TPoint Point) { global::System.Drawing.Point P = NativeControl.PointToScreen(new global::System.Drawing.Point(Point.X, Point.Y)); return new TPoint(P.X, P.Y); }
+
+		/// <summary>The class of form that hosts the control when it floats.</summary>
+		public TWinControl.__n5ba6374a88a2a02f3be7817a FloatingDockSiteClass { get; set; }
+
+		/// <summary>Floats the control: puts it into a new form of FloatingDockSiteClass over ScreenPos.</summary>
+		public void ManualFloat(TRect ScreenPos)
+		{
+			TWinControl Host = (TWinControl)FloatingDockSiteClass.CreateInstance(TComponentHelper.get_Owner(this));
+			Host.SetBounds(ScreenPos.Left, ScreenPos.Top, ScreenPos.Right - ScreenPos.Left, ScreenPos.Bottom - ScreenPos.Top);
+			Parent = Host;
 		}
 
 		public int ClientWidth { get { return NativeControl.ClientSize.Width; } set { NativeControl.ClientSize = new Size(value, NativeControl.ClientSize.Height); } }
@@ -315,6 +380,7 @@ namespace Borland.Vcl
 		}
 
 		public bool Visible { get { return FVisible; } set { SetVisible(value); } }
+		public void Show() { Visible = true; }
 
 		protected internal virtual void SetVisible(bool Value)
 		{
@@ -329,6 +395,19 @@ namespace Borland.Vcl
 		public bool stored_Enabled() { return !FEnabled; }
 
 		public string Caption { get { return NativeControl.Text; } set { NativeControl.Text = value ?? ""; } }
+		/// <summary>The caption is stored unless an action gives it.</summary>
+		public bool stored_Caption() { return Action == null; }
+
+		/// <summary>The mouse pointer over the control: crDefault, the wait cursor for crHourGlass and crSQLWait, the hand for crDrag.</summary>
+		public TCursor Cursor
+		{
+			get { return FCursor; }
+			set
+			{
+				FCursor = value;
+				NativeControl.Cursor = value == TCursor.crHourGlass || value == TCursor.crSQLWait ? Cursors.WaitCursor : value == TCursor.crDrag ? Cursors.Hand : Cursors.Default;
+			}
+		}
 		public string Text { get { return NativeControl.Text; } set { NativeControl.Text = value ?? ""; } }
 
 		/// <summary>The colour of the control; while ParentColor is set, the parent's colour (the native control shows it by itself).</summary>
@@ -361,8 +440,24 @@ namespace Borland.Vcl
 		public TBiDiMode BiDiMode
 		{
 			get { return NativeControl.RightToLeft == RightToLeft.Yes ? TBiDiMode.bdRightToLeft : TBiDiMode.bdLeftToRight; }
-			set { NativeControl.RightToLeft = value == TBiDiMode.bdLeftToRight ? RightToLeft.No : RightToLeft.Yes; }
+			set
+			{
+				FParentBiDiMode = false;
+				NativeControl.RightToLeft = value == TBiDiMode.bdLeftToRight ? RightToLeft.No : RightToLeft.Yes;
+				if (this is TWinControl) ((TWinControl)this).Perform(Borland.Vcl.Units.Messages.CM_BIDIMODECHANGED, null);
+			}
 		}
+
+		/// <summary>While set, the control reads in the direction of its parent (the native control inherits it).</summary>
+		public bool ParentBiDiMode
+		{
+			get { return FParentBiDiMode; }
+			set { FParentBiDiMode = value; if (value) NativeControl.RightToLeft = RightToLeft.Inherit; }
+		}
+
+		/// <summary>Right-to-left alignment applies only on a Middle East system, to a right-to-left control.</summary>
+		public virtual bool UseRightToLeftAlignment() { return Borland.Vcl.Units.SysUtils.SysLocale.MiddleEast && BiDiMode == TBiDiMode.bdRightToLeft; }
+		public bool IsRightToLeft() { return Borland.Vcl.Units.SysUtils.SysLocale.MiddleEast && BiDiMode != TBiDiMode.bdLeftToRight; }
 
 		public bool stored_BiDiMode() { return BiDiMode != TBiDiMode.bdLeftToRight; }
 
@@ -372,10 +467,19 @@ namespace Borland.Vcl
 			set { FParentFont = value; if (value) { NativeControl.ResetFont(); NativeControl.ResetForeColor(); } else ApplyFont(); }
 		}
 
+		public bool stored_Font() { return !FParentFont; }
+
 		private void FontChanged(object Sender)
 		{
 			FParentFont = false;
 			ApplyFont();
+			if (this is TWinControl)
+			{
+				TWinControl W = (TWinControl)this;
+				W.Perform(Borland.Vcl.Units.Messages.CM_FONTCHANGED, null);
+				foreach (TControl C in W.FControls.ToArray())
+					if (C.FParentFont && C is TWinControl) ((TWinControl)C).Perform(Borland.Vcl.Units.Messages.CM_PARENTFONTCHANGED, null);
+			}
 		}
 
 		private void ApplyFont()
@@ -432,6 +536,43 @@ namespace Borland.Vcl
 
 		public virtual void Assign(MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }
 		protected internal virtual void AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
+		/// <summary>Names the properties a layout gives the control that are not its published properties.</summary>
+		protected internal virtual void DefineProperties(TFiler Filer) { }
+		public virtual bool ExecuteAction(TBasicAction Action) { return TComponentHelper.ExecuteAction(this, Action); }
+		public virtual bool UpdateAction(TBasicAction Action) { return TComponentHelper.UpdateAction(this, Action); }
+		public ClassMetaType ClassType() { return TObjectHelper.ClassType(this); }
+
+		// ---- messages ----
+
+		/// <summary>Sends a message to the control's WndProc; returns its result.</summary>
+		public IntPtr Perform(uint Msg, IntPtr WParam, IntPtr LParam)
+		{
+			TMessage M = new TMessage { Msg = (int)Msg, WParam = WParam, LParam = LParam };
+			WndProc(ref M);
+			return M.Result;
+		}
+
+		/// <summary>Gives a message to the message method of the control's class for it (a method marked [MessageMethod(Msg)]); one no method takes goes to DefaultHandler.</summary>
+		protected internal virtual void WndProc(ref TMessage Message)
+		{
+			MethodInfo M = TWinControl.MessageMethod(GetType(), Message.Msg);
+			if (M == null) { object Boxed = Message; DefaultHandler(ref Boxed); Message = (TMessage)Boxed; return; }
+			Type T = M.GetParameters()[0].ParameterType.GetElementType();
+			object Rec = T == typeof(object) || T == typeof(TMessage) ? (object)Message : Activator.CreateInstance(T);
+			foreach (string F in new[] { "Msg", "WParam", "LParam" }) TWinControl.SetField(Rec, F, typeof(TMessage).GetField(F).GetValue(Message));
+			// The fields the records of the messages sent here read from WParam and LParam.
+			TWinControl.SetField(Rec, "ScrollCode", (int)((long)Message.WParam & 0xFFFF));
+			TWinControl.SetField(Rec, "Pos", (int)(((long)Message.WParam >> 16) & 0xFFFF));
+			TWinControl.SetField(Rec, "ScrollBar", Message.LParam);
+			TWinControl.SetField(Rec, "DC", Message.WParam);
+			object[] Args = { Rec };
+			M.Invoke(this, Args);
+			FieldInfo R = Args[0].GetType().GetField("Result");
+			if (R != null) Message.Result = (IntPtr)R.GetValue(Args[0]);
+		}
+
+		/// <summary>A message no message method takes: the native control has dealt with it already.</summary>
+		public virtual void DefaultHandler(ref object Message) { }
 
 		void IComponentDesign.SetName(string NewName) { SetName(NewName); }
 		void IComponentDesign.Loaded() { Loaded(); }
@@ -449,8 +590,9 @@ namespace Borland.Vcl
 		void IComponentDesign.ValidateInsert(Component AComponent) { }
 		void IComponentDesign.WriteState(TWriter Writer) { TComponentHelper.WriteState(this, Writer); }
 		void IPersistent.AssignTo(MarshalByRefObject Dest) { AssignTo(Dest); }
-		void IPersistent.DefineProperties(TFiler Filer) { }
+		void IPersistent.DefineProperties(TFiler Filer) { DefineProperties(Filer); }
 		MarshalByRefObject IPersistent.GetOwner() { return TComponentHelper.get_Owner(this); }
+		TPopupMenu IControl.GetPopupMenu() { return FPopupMenu; }
 
 		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
@@ -484,8 +626,21 @@ namespace Borland.Vcl
 		public TUnDockEvent OnUnDock { get; set; }
 		public TAlignPositionEvent OnAlignPosition { get; set; }
 		public TAlignInsertBeforeEvent OnAlignInsertBefore { get; set; }
+		public TKeyEvent OnKeyDown { get; set; }
+		public TKeyEvent OnKeyUp { get; set; }
+		public TKeyPressEvent OnKeyPress { get; set; }
+		/// <summary>The input method settings of the control; kept only, there is no IME under this stand-in.</summary>
+		public TImeMode ImeMode { get; set; }
+		public string ImeName { get; set; }
 
-		public TWinControl(Component AOwner) : base(AOwner) { }
+		/// <summary>A class reference to a windowed control class; CreateInstance makes one with an owner.</summary>
+		public class __n5ba6374a88a2a02f3be7817a : ClassMetaType
+		{
+			public __n5ba6374a88a2a02f3be7817a() { FInstanceTypeHandle = typeof(TWinControl).TypeHandle; }
+			public virtual object CreateInstance(Component AOwner) { return Activator.CreateInstance(InstanceType, AOwner); }
+		}
+
+		public TWinControl(Component AOwner) : base(AOwner) { ImeMode = TImeMode.imDontCare; ImeName = ""; }
 
 		protected internal override void HookNative(Control N)
 		{
@@ -496,8 +651,22 @@ namespace Borland.Vcl
 				KeyDown(ref Key, ShiftOf(MouseButtons.None));
 				if (Key == 0) E.Handled = true;
 			};
+			N.KeyUp += (S, E) =>
+			{
+				ushort Key = (ushort)E.KeyCode;
+				if (OnKeyUp != null) OnKeyUp(this, ref Key, ShiftOf(MouseButtons.None));
+				if (Key == 0) E.Handled = true;
+			};
+			N.KeyPress += (S, E) =>
+			{
+				char Key = E.KeyChar;
+				KeyPress(ref Key);
+				if (Key == '\0') E.Handled = true; else E.KeyChar = Key;
+			};
+			N.MouseUp += (S, E) => { if (E.Button == MouseButtons.Right) Perform(Borland.Vcl.Units.Messages.WM_RBUTTONUP, (IntPtr)0, (IntPtr)((E.Y << 16) | (E.X & 0xFFFF))); };
+			N.HandleCreated += (S, E) => CreateWnd();
 			N.Enter += (S, E) => DoEnter();
-			N.Leave += (S, E) => DoExit();
+			N.Leave += (S, E) => Perform(Borland.Vcl.Units.Messages.CM_EXIT, null);
 			N.GotFocus += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_SETFOCUS, null);
 			N.LostFocus += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_KILLFOCUS, null);
 			N.SizeChanged += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_SIZE, Rec => { SetField(Rec, "Width", (short)N.Width); SetField(Rec, "Height", (short)N.Height); });
@@ -544,7 +713,13 @@ namespace Borland.Vcl
 		public bool stored_Ctl3D() { return !FParentCtl3D; }
 		public bool ParentCtl3D { get { return FParentCtl3D; } set { FParentCtl3D = value; if (value && Parent != null) FCtl3D = Parent.Ctl3D; } }
 
-		protected internal virtual void KeyDown(ref ushort Key, TShiftState Shift) { }
+		/// <summary>Whether the native window exists.</summary>
+		public bool HandleAllocated() { return NativeMade && NativeControl.IsHandleCreated; }
+		/// <summary>Called when the native window has been made.</summary>
+		protected internal virtual void CreateWnd() { }
+
+		protected internal virtual void KeyDown(ref ushort Key, TShiftState Shift) { if (OnKeyDown != null) OnKeyDown(this, ref Key, Shift); }
+		protected internal virtual void KeyPress(ref char Key) { if (OnKeyPress != null) OnKeyPress(this, ref Key); }
 		protected internal virtual void DoEnter() { if (OnEnter != null) OnEnter(this); }
 		protected internal virtual void DoExit() { if (OnExit != null) OnExit(this); }
 
@@ -561,13 +736,13 @@ namespace Borland.Vcl
 			M.Invoke(this, new[] { Rec });
 		}
 
-		private static void SetField(object Rec, string Name, object Value)
+		internal static void SetField(object Rec, string Name, object Value)
 		{
 			FieldInfo F = Rec.GetType().GetField(Name);
 			if (F != null) F.SetValue(Rec, Value);
 		}
 
-		private static MethodInfo MessageMethod(Type T, int Msg)
+		internal static MethodInfo MessageMethod(Type T, int Msg)
 		{
 			lock (MessageMethods)
 			{
@@ -588,6 +763,34 @@ namespace Borland.Vcl
 
 		/// <summary>WM_SIZE: the native window has sized itself and laid out its children.</summary>
 		public virtual void WMSize(ref TWMSize Message) { }
+		// The native window has done what these messages ask (focus, cursor, input method) by itself.
+		public virtual void WMSetFocus(ref TWMSetFocus Message) { }
+		public virtual void WMKillFocus(ref TWMKillFocus Message) { }
+		public virtual void WMSetCursor(ref TWMSetCursor Message) { }
+		public virtual void WMIMEStartComp(ref TMessage Message) { }
+
+		/// <summary>Paints the control into the device context of the message, or, without one, on the screen.</summary>
+		public virtual void WMPaint(ref TWMPaint Message)
+		{
+			TCanvas C = TCanvas.FromHandle(Message.DC);
+			if (C == null) { Refresh(); return; }
+			using (Bitmap B = new Bitmap(Math.Max(1, Width), Math.Max(1, Height)))
+			{
+				NativeControl.DrawToBitmap(B, new Rectangle(0, 0, B.Width, B.Height));
+				C.Graphics.DrawImage(B, 0, 0);
+			}
+		}
+
+		/// <summary>CM_EXIT: the focus has left the control.</summary>
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_EXIT)]
+		public virtual void CMExit(ref TWMNoParams Message) { DoExit(); }
+		public virtual void CMFontChanged(ref TMessage Message) { Invalidate(); }
+		public virtual void CMBiDiModeChanged(ref TMessage Message) { Invalidate(); }
+		/// <summary>The parent's font changed: a control with ParentFont takes it.</summary>
+		public virtual void CMParentFontChanged(ref TCMParentFontChanged Message)
+		{
+			if (ParentFont && Parent != null) { Font.Assign(Parent.Font); ParentFont = true; }
+		}
 
 		/// <summary>Frees the child controls too, as a window takes its children with it.</summary>
 		public override void Destroy()
@@ -607,6 +810,61 @@ namespace Borland.Vcl
 	}
 
 	public class EInvalidOperation : Exception { public EInvalidOperation(string Msg) : base(Msg) { } }
+
+	/// <summary>A row of images of one size, drawn by index; a bitmap added wider than Width gives one image per Width.</summary>
+	public class TCustomImageList : Component
+	{
+		protected internal bool Disposed_;
+		private readonly List<Bitmap> FImages = new List<Bitmap>();
+		public int Width { get; set; }
+		public int Height { get; set; }
+		/// <summary>The colour behind the images' transparent parts (clNone: the background shows through).</summary>
+		public TColor BkColor { get; set; }
+
+		public TCustomImageList(Component AOwner) { TComponentHelper.Create(this, AOwner); Width = Height = 16; BkColor = TColor.clNone; }
+
+		/// <summary>Adds the images in Image, MaskColor being transparent in them; returns the index of the first.</summary>
+		public int AddMasked(TBitmap Image, TColor MaskColor)
+		{
+			int First = FImages.Count;
+			for (int X = 0; X + Width <= Image.Width; X += Width)
+			{
+				Bitmap B = Image.Bitmap.Clone(new Rectangle(X, 0, Width, Math.Min(Height, Image.Height)), global::System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+				B.MakeTransparent(Borland.Vcl.Units.Graphics.ColorOf(MaskColor));
+				FImages.Add(B);
+			}
+			return First;
+		}
+
+		/// <summary>Draws image Index at X, Y on BkColor; a disabled image is drawn grey.</summary>
+		public void Draw(TCanvas Canvas, int X, int Y, int Index, bool Enabled)
+		{
+			if (Index < 0 || Index >= FImages.Count) return;
+			if (BkColor != TColor.clNone)
+				using (SolidBrush B = new SolidBrush(Borland.Vcl.Units.Graphics.ColorOf(BkColor))) Canvas.Graphics.FillRectangle(B, X, Y, Width, Height);
+			if (Enabled) Canvas.Graphics.DrawImage(FImages[Index], X, Y, Width, Height);
+			else ControlPaint.DrawImageDisabled(Canvas.Graphics, FImages[Index], X, Y, Borland.Vcl.Units.Graphics.ColorOf(BkColor));
+		}
+
+		public void Free() { TObjectHelper.Free(this); }
+		public new virtual void Dispose() { Destroy(); }
+
+		public virtual void Destroy()
+		{
+			if (!Disposed_)
+			{
+				foreach (Bitmap B in FImages) B.Dispose();
+				FImages.Clear();
+				base.Dispose();
+				Disposed_ = true;
+			}
+		}
+	}
+
+	public class TImageList : TCustomImageList
+	{
+		public TImageList(Component AOwner) : base(AOwner) { }
+	}
 
 	/// <summary>A windowed control that draws itself on its Canvas in Paint.</summary>
 	public class TCustomControl : TWinControl
@@ -683,5 +941,24 @@ namespace Borland.Vcl
 
 namespace Borland.Vcl.Units
 {
-	public sealed class Controls { }
+	using Borland.Vcl;
+
+	public sealed class Controls
+	{
+		public const int mrOk = (int)TModalResult.mrOk;
+
+		// There is no input method under this stand-in: the settings stay with the control.
+		public static void SetImeName(string Name) { }
+		public static void SetImeMode(global::System.IntPtr hWnd, TImeMode Mode) { }
+
+		/// <summary>Mirrors an alignment for right-to-left reading: left becomes right and right left.</summary>
+		public static void ChangeBiDiModeAlignment(ref TAlignment Alignment)
+		{
+			if (Alignment == TAlignment.taLeftJustify) Alignment = TAlignment.taRightJustify;
+			else if (Alignment == TAlignment.taRightJustify) Alignment = TAlignment.taLeftJustify;
+		}
+	}
+
+	/// <summary>The unit of TCustomImageList, named by the program's units.</summary>
+	public sealed class ImgList { }
 }

@@ -25,6 +25,7 @@ namespace Borland.Vcl
 	public delegate void TDataSetNotifyEvent(TDataSet DataSet);
 	public delegate void TFieldNotifyEvent(TField Sender);
 	public delegate void TDataChangeEvent(object Sender, TField Field);
+	public delegate void TFieldSetTextEvent(TField Sender, string Text);
 
 	/// <summary>The screen as the database layer sees it; the program calls none of its members.</summary>
 	public interface IDBScreen { }
@@ -45,6 +46,10 @@ namespace Borland.Vcl
 		internal DataColumn FColumn;
 
 		public event TFieldNotifyEvent OnChange;
+		private TFieldSetTextEvent FOnSetText;
+		/// <summary>Takes the text a control gives the field instead of the field's own conversion.</summary>
+		public event TFieldSetTextEvent OnSetText { add { FOnSetText = value; } remove { if (FOnSetText == value) FOnSetText = null; } }
+		public TFieldSetTextEvent get_OnSetText() { return FOnSetText; }
 
 		public TField(Component AOwner) { TComponentHelper.Create(this, AOwner); }
 
@@ -115,6 +120,9 @@ namespace Borland.Vcl
 		public TFieldType DataType { get { return FDataType; } }
 		[Browsable(true)]
 		public TFieldKind FieldKind { get { return FFieldKind; } set { FFieldKind = value; } }
+		/// <summary>The field of the data set whose value a lookup field looks up.</summary>
+		[Browsable(true)]
+		public string KeyFields { get; set; }
 
 		[Browsable(true)]
 		public TAlignment Alignment
@@ -273,7 +281,7 @@ namespace Borland.Vcl
 		[Browsable(false)]
 		public string AsString { get { return GetAsString(); } set { SetAsString(value); } }
 		[Browsable(false)]
-		public string Text { get { string S = ""; GetText(ref S, false); return S; } set { SetText(value); } }
+		public string Text { get { string S = ""; GetText(ref S, false); return S; } set { if (FOnSetText != null) FOnSetText(this, value); else SetText(value); } }
 		[Browsable(false)]
 		public string DisplayText { get { string S = ""; GetText(ref S, true); return S; } }
 	}
@@ -402,6 +410,20 @@ namespace Borland.Vcl
 		protected internal override void SetVarValue([Variant] object Value) { SetAsDateTime(Variants.VarToDateTime(Value)); }
 	}
 
+	/// <summary>A field whose value is a data set of its own (a nested table); the files here hold none.</summary>
+	public class TDataSetField : TField
+	{
+		public TDataSetField(Component AOwner) : base(AOwner) { SetDataType(TFieldType.ftDataSet); }
+		[Browsable(false)]
+		public TDataSet NestedDataSet { get; set; }
+	}
+
+	/// <summary>The fields of a data set as a list of their names, each with its field as the object.</summary>
+	public class TFieldList : TStringList
+	{
+		public new TField this[int Index] { get { return (TField)get_Objects(Index); } }
+	}
+
 	/// <summary>The fields of a data set, in their order.</summary>
 	public class TFields
 	{
@@ -510,6 +532,24 @@ namespace Borland.Vcl
 		public bool Bof { get { return FBof; } }
 		[Browsable(false)]
 		public TFields Fields { get { return FFields; } }
+
+		/// <summary>The fields, by name, as they are now.</summary>
+		[Browsable(false)]
+		public TFieldList FieldList
+		{
+			get
+			{
+				TFieldList L = new TFieldList();
+				foreach (TField F in FFields.FList) L.AddObject(F.FullName, F);
+				return L;
+			}
+		}
+
+		/// <summary>Whether nested fields show as their own data sets; the tables here are flat.</summary>
+		[Browsable(false)]
+		public bool ObjectView { get { return false; } }
+		/// <summary>This stand-in never stops telling the controls of changes.</summary>
+		public bool ControlsDisabled() { return false; }
 		[Browsable(false)]
 		public int FieldCount { get { return FFields.Count; } }
 		[Browsable(false)]
@@ -752,6 +792,13 @@ namespace Borland.Vcl
 			}
 		}
 
+		/// <summary>-1, 0 or 1 as the row of Bookmark1 comes before, is, or comes after the row of Bookmark2.</summary>
+		public int CompareBookmarks(string Bookmark1, string Bookmark2)
+		{
+			Func<string, int> Place = B => FRows.FindIndex(R => FOrdinals[R].ToString(CultureInfo.InvariantCulture) == B);
+			return global::System.Math.Sign(Place(Bookmark1).CompareTo(Place(Bookmark2)));
+		}
+
 		// ---- fields ----
 
 		public TField FindField(string FieldName) { return FFields.FindField(FieldName); }
@@ -922,6 +969,8 @@ namespace Borland.Vcl
 
 		public TDataSource(Component AOwner) { TComponentHelper.Create(this, AOwner); }
 
+		public void FreeNotification(Component AComponent) { TComponentHelper.FreeNotification(this, AComponent); }
+
 		protected override void Dispose(bool Disposing)
 		{
 			if (Disposing)
@@ -1053,6 +1102,10 @@ namespace Borland.Vcl
 		{
 			get { return FActive ? global::System.Math.Max(0, global::System.Math.Min(FBufferCount, DataSet.FRows.Count - FFirstRecord)) : 0; }
 		}
+
+		/// <summary>An action aimed at the control goes to its data source.</summary>
+		public bool ExecuteAction(TBasicAction Action) { return FDataSource != null && TComponentHelper.ExecuteAction(FDataSource, Action); }
+		public bool UpdateAction(TBasicAction Action) { return FDataSource != null && TComponentHelper.UpdateAction(FDataSource, Action); }
 
 		/// <summary>Puts the data set into edit mode when the data source allows it; true when it is editing.</summary>
 		public bool Edit()

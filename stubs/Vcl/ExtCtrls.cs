@@ -1,6 +1,7 @@
 // Stand-in for VCL.NET's ExtCtrls unit (Borland.Vcl.ExtCtrls) over Windows Forms: TImage painted
-// through its canvas, TTimer over a Windows Forms Timer, TRadioGroup over a GroupBox of radio
-// buttons made from its Items, TTrayIcon over a NotifyIcon. Called members only.
+// through its canvas, TTimer over a Windows Forms Timer, TCustomRadioGroup/TRadioGroup over a
+// GroupBox of radio buttons made from its Items, TPanel over a Panel, TBevel painted, TTrayIcon over
+// a NotifyIcon. Called members only.
 namespace Borland.Vcl
 {
 	using global::System;
@@ -77,24 +78,28 @@ namespace Borland.Vcl
 		}
 	}
 
-	/// <summary>A group of radio buttons, one for each line of Items; ItemIndex is the checked one (-1 for none).</summary>
-	public class TRadioGroup : TWinControl
+	/// <summary>
+	/// A group of radio buttons (TRadioButton controls, its child controls), one for each line of
+	/// Items, in Columns columns; ItemIndex is the checked one (-1 for none). A click on a button
+	/// checks it when CanModify allows, then calls Click.
+	/// </summary>
+	public class TCustomRadioGroup : TWinControl
 	{
 		private readonly TRadioGroupItems FItems;
-		private readonly List<RadioButton> FButtons = new List<RadioButton>();
-		private int FItemIndex = -1;
+		private readonly List<TRadioButton> FButtons = new List<TRadioButton>();
+		private int FItemIndex = -1, FColumns = 1;
 
 		private class TRadioGroupItems : TStringList
 		{
-			private readonly TRadioGroup FGroup;
-			public TRadioGroupItems(TRadioGroup Group) { FGroup = Group; }
+			private readonly TCustomRadioGroup FGroup;
+			public TRadioGroupItems(TCustomRadioGroup Group) { FGroup = Group; }
 			public override void Insert(int Index, string S) { base.Insert(Index, S); FGroup.ArrangeButtons(); }
 			public override void Delete(int Index) { base.Delete(Index); FGroup.ArrangeButtons(); }
 			public override void Clear() { base.Clear(); FGroup.ArrangeButtons(); }
 			public override void set_Strings(int Index, string S) { base.set_Strings(Index, S); FGroup.ArrangeButtons(); }
 		}
 
-		public TRadioGroup(Component AOwner) : base(AOwner) { FItems = new TRadioGroupItems(this); }
+		public TCustomRadioGroup(Component AOwner) : base(AOwner) { FItems = new TRadioGroupItems(this); }
 
 		protected internal override Control CreateNative()
 		{
@@ -104,6 +109,10 @@ namespace Borland.Vcl
 		}
 
 		public TStrings Items { get { return FItems; } set { FItems.Assign(value); } }
+		public int Columns { get { return FColumns; } set { FColumns = Math.Max(1, value); ArrangeButtons(); } }
+		public TRadioButton get_Buttons(int Index) { return FButtons[Index]; }
+		/// <summary>The group draws the background of its parent (the native group box is see-through already).</summary>
+		public bool ParentBackground { get; set; }
 
 		/// <summary>Kept also while there is no button for it yet (a layout gives it before the items).</summary>
 		public int ItemIndex
@@ -116,31 +125,39 @@ namespace Borland.Vcl
 			}
 		}
 
-		/// <summary>One button per item, spread evenly over the group's height, the ItemIndex one checked.</summary>
+		/// <summary>Whether the user may check another button.</summary>
+		protected internal virtual bool CanModify() { return true; }
+		protected internal new virtual void Click() { base.Click(); }
+
+		private void ButtonClick(TRadioButton B)
+		{
+			if (B.Checked || !CanModify()) return;
+			ItemIndex = FButtons.IndexOf(B);
+			Click();
+		}
+
+		/// <summary>One button per item, in Columns columns spread evenly over the group, the ItemIndex one checked.</summary>
 		private void ArrangeButtons()
 		{
 			while (FButtons.Count < FItems.Count)
 			{
-				RadioButton B = new RadioButton();
-				B.CheckedChanged += (S, E) =>
-				{
-					if (!((RadioButton)S).Checked) return;
-					FItemIndex = FButtons.IndexOf((RadioButton)S);
-					Click();
-				};
+				TRadioButton B = new TRadioButton(null);
+				B.NativeControl.Click += (S, E) => ButtonClick(B);
+				B.NativeControl.KeyPress += (S, E) => { char K = E.KeyChar; KeyPress(ref K); };
 				FButtons.Add(B);
-				NativeControl.Controls.Add(B);
+				B.Parent = this;
 			}
 			while (FButtons.Count > FItems.Count)
 			{
-				FButtons[FButtons.Count - 1].Dispose();
+				FButtons[FButtons.Count - 1].Free();
 				FButtons.RemoveAt(FButtons.Count - 1);
 			}
-			int Top = NativeControl.Font.Height + 2, Step = FButtons.Count == 0 ? 0 : Math.Max(1, (Height - Top - 4) / FButtons.Count);
+			int Rows = (FButtons.Count + FColumns - 1) / FColumns;
+			int Top = NativeControl.Font.Height + 2, Step = Rows == 0 ? 0 : Math.Max(1, (Height - Top - 4) / Rows), ColWidth = Math.Max(1, (Width - 16) / FColumns);
 			for (int I = 0; I < FButtons.Count; I++)
 			{
-				FButtons[I].Text = FItems.get_Strings(I);
-				FButtons[I].SetBounds(8, Top + I * Step, Math.Max(1, Width - 16), Math.Min(Step, FButtons[I].PreferredSize.Height));
+				FButtons[I].Caption = FItems.get_Strings(I);
+				FButtons[I].SetBounds(8 + I / Math.Max(1, Rows) * ColWidth, Top + I % Math.Max(1, Rows) * Step, ColWidth, Math.Min(Step, FButtons[I].NativeControl.PreferredSize.Height));
 			}
 			for (int I = 0; I < FButtons.Count; I++) FButtons[I].Checked = I == FItemIndex;
 		}
@@ -153,6 +170,25 @@ namespace Borland.Vcl
 				base.Destroy();
 			}
 		}
+	}
+
+	public class TRadioGroup : TCustomRadioGroup
+	{
+		public TRadioGroup(Component AOwner) : base(AOwner) { }
+	}
+
+	/// <summary>A panel: a container with a raised border.</summary>
+	public class TPanel : TWinControl
+	{
+		public TPanel(Component AOwner) : base(AOwner) { }
+		protected internal override Control CreateNative() { return new Panel { BorderStyle = global::System.Windows.Forms.BorderStyle.FixedSingle }; }
+	}
+
+	/// <summary>A sunken line or frame that divides a form.</summary>
+	public class TBevel : TGraphicControl
+	{
+		public TBevel(Component AOwner) : base(AOwner) { }
+		protected internal override void Paint() { ControlPaint.DrawBorder3D(Canvas.Graphics, 0, 0, Width, Height, Border3DStyle.Etched); }
 	}
 
 	/// <summary>An icon in the notification area with its menu; it shows the program's icon.</summary>

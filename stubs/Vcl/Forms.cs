@@ -144,6 +144,18 @@ namespace Borland.Vcl
 
 		public void Hide() { Visible = false; }
 
+		/// <summary>The control of the form that has the focus (or will have it when the form shows).</summary>
+		public TWinControl ActiveControl
+		{
+			get
+			{
+				Control N = NativeForm.ActiveControl;
+				while (N != null && !(TControl.FromNative(N) is TWinControl)) N = N.Parent;
+				return TControl.FromNative(N) as TWinControl;
+			}
+			set { NativeForm.ActiveControl = value == null ? null : value.NativeControl; }
+		}
+
 		public override bool CanFocus() { return Visible && Enabled; }
 
 		public override void SetFocus()
@@ -216,6 +228,18 @@ namespace Borland.Vcl
 	{
 		public TForm(Component AOwner) : base(AOwner) { }
 		public TForm(Component AOwner, int Dummy, CreateNewOption Option) : base(AOwner, Dummy, Option) { }
+	}
+
+	/// <summary>The form a floating control is put into (TControl.ManualFloat).</summary>
+	public class TCustomDockForm : TCustomForm
+	{
+		public TCustomDockForm(Component AOwner) : base(AOwner, 0, CreateNewOption.fsNormal) { }
+
+		public class __ndbace885b3d44000446a4aac : TWinControl.__n5ba6374a88a2a02f3be7817a
+		{
+			public static readonly __ndbace885b3d44000446a4aac __nb235c1e93c71e7796b98d39c = new __ndbace885b3d44000446a4aac();
+			public __ndbace885b3d44000446a4aac() { FInstanceTypeHandle = typeof(TCustomDockForm).TypeHandle; }
+		}
 	}
 
 	/// <summary>A frame: a panel with the components of its layout.</summary>
@@ -350,6 +374,10 @@ namespace Borland.Vcl
 			}
 		}
 
+		/// <summary>The input method and keyboard layout the system starts with.</summary>
+		public string DefaultIme { get { return ""; } }
+		public IntPtr DefaultKbLayout { get { return InputLanguage.DefaultInputLanguage.Handle; } }
+
 		/// <summary>The cursor of the whole program: crDefault, or the wait cursor for crHourGlass and crSQLWait.</summary>
 		public TCursor Cursor
 		{
@@ -377,6 +405,14 @@ namespace Borland.Vcl.Units
 		{
 			while (Control.Parent != null && (TopForm || !(Control is TCustomForm))) Control = Control.Parent;
 			return Control as TCustomForm;
+		}
+
+		/// <summary>The form the control is on; a control on no form raises EInvalidOperation.</summary>
+		public static TCustomForm ValidParentForm(TControl Control, bool TopForm)
+		{
+			TCustomForm F = GetParentForm(Control, TopForm);
+			if (F == null) throw new EInvalidOperation("Control '" + Control.Name + "' has no parent window");
+			return F;
 		}
 	}
 }

@@ -42,6 +42,7 @@ namespace Borland.Vcl
 	[Flags]
 	public enum TFontStyles : byte { fsBold = 1, fsItalic = 2, fsUnderline = 4, fsStrikeOut = 8 }
 
+	public enum TCanvasOrientation : byte { coLeftToRight, coRightToLeft }
 	public enum TBrushStyle : byte { bsSolid, bsClear, bsHorizontal, bsVertical, bsFDiagonal, bsBDiagonal, bsCross, bsDiagCross }
 
 	public enum TPixelFormat : byte { pfDevice, pf1bit, pf4bit, pf8bit, pf15bit, pf16bit, pf24bit, pf32bit, pfCustom }
@@ -114,10 +115,15 @@ namespace Borland.Vcl
 		protected internal bool Disposed_;
 		private Graphics FGraphics;
 		private bool FOwnsGraphics;
-		private IntPtr FHandle;
+		private IntPtr FHandle, FForeign;
 		private readonly Func<Graphics> FGetGraphics;
-		public readonly TFont Font = new TFont();
-		public readonly TBrush Brush = new TBrush();
+		private readonly TFont FFont = new TFont();
+		private readonly TBrush FBrush = new TBrush();
+		/// <summary>Setting the font or the brush copies the one given.</summary>
+		public TFont Font { get { return FFont; } set { FFont.Assign(value); } }
+		public TBrush Brush { get { return FBrush; } set { FBrush.Color = value.Color; FBrush.Style = value.Style; } }
+		/// <summary>This stand-in draws every canvas left to right.</summary>
+		public TCanvasOrientation CanvasOrientation { get { return TCanvasOrientation.coLeftToRight; } }
 
 		/// <summary>Canvases by the handle they gave out, so Windows.AlphaBlend finds its source and target.</summary>
 		private static readonly Dictionary<IntPtr, TCanvas> Handles = new Dictionary<IntPtr, TCanvas>();
@@ -138,6 +144,7 @@ namespace Borland.Vcl
 		/// <summary>Leaves the surface; a Graphics the canvas made itself is disposed.</summary>
 		internal void FreeGraphics()
 		{
+			FForeign = IntPtr.Zero;
 			ReleaseHandle();
 			if (FGraphics != null && FOwnsGraphics) FGraphics.Dispose();
 			FGraphics = null;
@@ -163,11 +170,21 @@ namespace Borland.Vcl
 			}
 		}
 
-		/// <summary>The device context of the surface (Graphics.GetHdc).</summary>
+		/// <summary>
+		/// The device context of the surface (Graphics.GetHdc). Setting it puts the canvas on the
+		/// surface of another canvas's device context (as Windows.GetDC gives), or, for zero, takes it off.
+		/// </summary>
 		public IntPtr Handle
 		{
+			set
+			{
+				FreeGraphics();
+				TCanvas C = FromHandle(value);
+				if (C != null) { Attach(C.Graphics); FForeign = value; }
+			}
 			get
 			{
+				if (FForeign != IntPtr.Zero) return FForeign;
 				if (FHandle == IntPtr.Zero)
 				{
 					FHandle = Graphics.GetHdc();
@@ -176,6 +193,18 @@ namespace Borland.Vcl
 				return FHandle;
 			}
 		}
+
+		private static long FNextKey = 1;
+
+		/// <summary>Gives a canvas a handle of its own that the Windows functions know it by, without taking the HDC of its surface.</summary>
+		internal static IntPtr Register(TCanvas C)
+		{
+			IntPtr Key = new IntPtr(-global::System.Threading.Interlocked.Increment(ref FNextKey));
+			lock (Handles) Handles[Key] = C;
+			return Key;
+		}
+
+		internal static void Unregister(IntPtr Key) { lock (Handles) Handles.Remove(Key); }
 
 		internal static TCanvas FromHandle(IntPtr DC)
 		{
@@ -196,6 +225,29 @@ namespace Borland.Vcl
 		{
 			return global::System.Windows.Forms.TextRenderer.MeasureText(Graphics, Text ?? "", F, Size.Empty, global::System.Windows.Forms.TextFormatFlags.NoPadding);
 		}
+
+		/// <summary>Fills Rect with the brush and writes Text at X, Y, cut off at the edges of Rect.</summary>
+		public void TextRect(TRect Rect, int X, int Y, string Text)
+		{
+			FillRect(Rect);
+			Graphics G = Graphics;
+			Region Old = G.Clip;
+			G.IntersectClip(Rect.ToRectangle());
+			using (Font F = Font.ToFont())
+				global::System.Windows.Forms.TextRenderer.DrawText(G, Text ?? "", F, new Point(X, Y), Borland.Vcl.Units.Graphics.ColorOf(Font.Color), global::System.Windows.Forms.TextFormatFlags.NoPadding | global::System.Windows.Forms.TextFormatFlags.NoPrefix);
+			G.Clip = Old;
+		}
+
+		/// <summary>Copies Source of a bitmap's canvas into Dest, scaled.</summary>
+		public void CopyRect(TRect Dest, TCanvas Canvas, TRect Source)
+		{
+			if (Canvas.Bitmap == null) return;
+			Graphics.DrawImage(Canvas.Bitmap.Bitmap, Dest.ToRectangle(), Source.ToRectangle(), GraphicsUnit.Pixel);
+		}
+
+		/// <summary>Keeps other threads from drawing on the canvas until Unlock.</summary>
+		public void Lock() { global::System.Threading.Monitor.Enter(this); }
+		public void Unlock() { global::System.Threading.Monitor.Exit(this); }
 
 		public void StretchDraw(TRect Rect, TGraphic Graphic) { if (Graphic != null) Graphic.Draw(this, Rect); }
 		public void Draw(int X, int Y, TGraphic Graphic) { if (Graphic != null) Graphic.Draw(this, new TRect(X, Y, X + Graphic.Width, Y + Graphic.Height)); }

@@ -66,9 +66,16 @@ namespace Borland.Vcl
 		private readonly TMenuItem FItems = new TMenuItem(null);
 		private ContextMenuStrip FMenu;
 
-		public TPopupMenu(Component AOwner) { TComponentHelper.Create(this, AOwner); }
+		public TPopupMenu(Component AOwner) { TComponentHelper.Create(this, AOwner); AutoPopup = true; }
 
 		public TMenuItem Items { get { return FItems; } }
+		/// <summary>Whether a right click on the control the menu belongs to opens it.</summary>
+		public bool AutoPopup { get; set; }
+		/// <summary>The component the menu was last opened for.</summary>
+		public Component PopupComponent { get; set; }
+
+		/// <summary>Opens the menu at X, Y on the screen.</summary>
+		public void Popup(int X, int Y) { NativeMenu.Show(new global::System.Drawing.Point(X, Y)); }
 
 		/// <summary>The native menu, filled from the items whenever it opens.</summary>
 		internal ContextMenuStrip NativeMenu

@@ -8,6 +8,7 @@ namespace Borland.Vcl
   [Borland.Delphi.TUnitName("Borland.Vcl.DBCtrls")]
   public partial class TDBCheckBox : TCustomCheckBox, IDataControl
   {
+    internal TFieldDataLink FDataLink;
     internal TPaintControl FPaintControl;
     internal String FValueCheck;
     internal String FValueUncheck;
@@ -984,6 +985,30 @@ namespace Borland.Vcl
         Message.Result = this.FOwner.Perform((uint)Message.Msg, Message.WParam, Message.LParam);
       else
         Message.Result = Units.Windows.CallWindowProc(this.FDefWindowProc, this.FHandle.Handle, (uint)Message.Msg, Message.WParam, Message.LParam);
+    }
+    /// <summary>
+    /// The paint window is made when first asked for, and made again after DestroyHandle.
+    /// </summary>
+    internal IntPtr GetHandle()
+    {
+      if (this.FHandle == null)
+        this.FHandle = new THwndWrapper(this.FClassName, this.FCtl3dButton);
+      return this.FHandle.Handle;
+    }
+    internal void DestroyHandle()
+    {
+      if (this.FHandle != null)
+      {
+        this.FHandle.Free();
+        this.FHandle = null;
+      }
+    }
+    public class PaintControlClassRef : ClassMetaType
+    {
+      public PaintControlClassRef()
+      {
+        this.FInstanceTypeHandle = typeof(TPaintControl).TypeHandle;
+      }
     }
     /// <summary>
     /// Stores the owner and window class only. No window exists until Handle is first requested.

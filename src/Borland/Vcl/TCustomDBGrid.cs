@@ -114,6 +114,105 @@ namespace Borland.Vcl
 		
 		protected internal bool FAcquireFocus;
 		
+		internal TDBGridColumns FColumns;
+		
+		internal TGridDataLink FDataLink;
+		
+		internal TDrawDataCellEvent FOnDrawDataCell;
+		
+		/// <summary>
+		/// A new grid shows titles, the indicator and lines, sizes columns, tabs between them and
+		/// edits. The indicator images are the 12-pixel squares of the DBGridIndicators resource, in
+		/// the order DrawCell numbers them; white is transparent in them.
+		/// </summary>
+		public TCustomDBGrid( Component AOwner ) : base( AOwner )
+		{
+			FTitleFont = new TFont( );
+			FTitleFont.OnChange = TitleFontChanged;
+			FColumns = CreateColumns( );
+			FVisibleColumns = new TList( );
+			FDataLink = CreateDataLink( );
+			FBookmarks = new TBookmarkList( this );
+			FIndicators = new TImageList( this );
+			FIndicators.Width = 12;
+			FIndicators.Height = 12;
+			TBitmap Bmp = new TBitmap( );
+			try
+			{
+				Bmp.LoadFromStream( ( TStream ) typeof( TCustomDBGrid ).Assembly.GetManifestResourceStream( "DBGridIndicators.bmp" ) );
+				FIndicators.AddMasked( Bmp, TColor.clWhite );
+			}
+			finally
+			{
+				Bmp.Free( );
+			}
+			Borland.Vcl.Units.DBGrids.UsesBitmap( );
+			FDefaultDrawing = true;
+			FAcquireFocus = true;
+			Options = TDBGridOptions.dgEditing | TDBGridOptions.dgTitles | TDBGridOptions.dgIndicator | TDBGridOptions.dgColumnResize | TDBGridOptions.dgColLines | TDBGridOptions.dgRowLines | TDBGridOptions.dgTabs | TDBGridOptions.dgConfirmDelete | TDBGridOptions.dgCancelOnExit;
+		}
+		
+		/// <summary>
+		/// Makes RawCol the current column. With a Direction, columns that are not showing are passed
+		/// over that way. The edit of the column left is written into its field first.
+		/// </summary>
+		internal void MoveCol( int RawCol, int Direction )
+		{
+			if ( RawCol >= base.ColCount ) RawCol = base.ColCount - 1;
+			if ( RawCol < FIndicatorOffset ) RawCol = FIndicatorOffset;
+			while ( ( Direction != 0 ) && ( RawCol >= FIndicatorOffset ) && ( RawCol < base.ColCount ) && !Columns[ RawToDataColumn( RawCol ) ].Showing ) RawCol += Direction;
+			if ( ( RawCol < FIndicatorOffset ) || ( RawCol >= base.ColCount ) || ( RawCol == Col ) ) return;
+			FDataLink.UpdateData( );
+			ColExit( );
+			base.MoveColRow( RawCol, Row, true, true );
+			ColEnter( );
+		}
+		
+		internal TField GetFields( int FieldIndex )
+		{
+			TField res = FDataLink[ FieldIndex ];
+			return res;
+		}
+		
+		/// <summary>
+		/// Each raw column takes the width of its column, or is hidden and skipped by Tab when the
+		/// column is not showing; the indicator column is as wide as its images.
+		/// </summary>
+		internal void SetColumnAttributes()
+		{
+			for ( int idx = 0; idx < FColumns.Count; idx++ )
+			{
+				base.set_ColWidths( DataToRawColumn( idx ), FColumns[idx].Showing ? FColumns[idx].Width : -1 );
+				base.set_TabStops( DataToRawColumn( idx ), FColumns[idx].Showing );
+			}
+			if ( (Options & TDBGridOptions.dgIndicator) != 0 )
+			{
+				base.set_ColWidths( 0, FIndicators.Width + 4 );
+			}
+		}
+		
+		/// <summary>
+		/// Every key is taken here; a descendant may refuse some.
+		/// </summary>
+		protected internal virtual bool CanGridAcceptKey( System.UInt16 Key, TShiftState Shift )
+		{
+			return true;
+		}
+		
+		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
+		public class CustomDBGridFactory : ClassMetaType
+		{
+			public CustomDBGridFactory( )
+			{
+				FInstanceTypeHandle = typeof( TCustomDBGrid ).TypeHandle;
+			}
+			
+			public virtual object __n44d8890f883820620ec58307( Component AOwner )
+			{
+				return Activator.CreateInstance( InstanceType, AOwner );
+			}
+		}
+		
 		/// <summary>
 		/// Returns true when focus is not requested, so callers go on unless focusing was tried and
 		/// failed. Focus may land on the in-place editor instead of the grid.
@@ -3848,6 +3947,30 @@ namespace Borland.Vcl
 			
 		}
 		
+		/// <summary>
+		/// Default columns are made again, one for each field of the map, and are not stored;
+		/// customized columns look their field up again by name.
+		/// </summary>
+		private static void PrepareColumnLayout([System.Runtime.InteropServices.In]TCustomDBGrid Self)
+		{
+			if ( Self.FColumns.State == TDBGridColumnsState.csDefault )
+			{
+				Self.FColumns.Clear( );
+				for ( int i = 0; i < Self.FDataLink.FieldCount; i++ )
+				{
+					TColumn Column = Self.FColumns.Add( );
+					Column.IsStored = false;
+					Column.Field = Self.FDataLink[i];
+				}
+			}
+			else
+			{
+				for ( int i = 0; i < Self.FColumns.Count; i++ )
+				{
+					Self.FColumns[i].FField = null;
+				}
+			}
+		}
 		private static void CalcTitleRowHeights([System.Runtime.InteropServices.In]TCustomDBGrid Self)
 		{
 			int ButtonHeight;

@@ -1255,5 +1255,13 @@ namespace Borland.Vcl
                 : base(AOwner)
         {
         }
+        
+        public class DBGridFactory : CustomDBGridFactory
+        {
+            public DBGridFactory()
+            {
+                FInstanceTypeHandle = typeof(TDBGrid).TypeHandle;
+            }
+        }
     }
 }

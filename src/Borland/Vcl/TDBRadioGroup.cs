@@ -10,6 +10,8 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.DBCtrls")]
 	public partial class TDBRadioGroup : TCustomRadioGroup, IDataControl
 	{
+		internal TFieldDataLink FDataLink;
+		
 		internal string FValue;
 		
 		internal TStrings FValues;

@@ -15,6 +15,20 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitNameAttribute("Borland.Vcl.DBCtrls")]
 	public class TFieldDataLink: TDataLink
 	{
+		internal TField FField;
+		internal String FFieldName;
+		internal System.ComponentModel.Component FControl;
+		internal Boolean FEditing, FModified;
+		internal TNotifyEvent FOnDataChange, FOnEditingChange, FOnUpdateData, FOnActiveChange;
+		
+		/// <summary>
+		/// The control's alignment follows the bound field's, so the control is drawn again.
+		/// </summary>
+		internal void UpdateRightToLeft()
+		{
+			if (FControl is TControl) ((TControl)FControl).Invalidate();
+		}
+		
 		/// <summary>
 		/// Modification is allowed only when the link is not read-only, a field is bound, and that
 		/// field allows changes.
@@ -406,6 +420,11 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitNameAttribute("Borland.Vcl.DBGrids")]
 	public class TGridDataLink: TDataLink
 	{
+		internal TCustomDBGrid FGrid;
+		internal int[] FFieldMap;
+		internal int FFieldCount;
+		internal Boolean FSparseMap, FModified, FInUpdateData;
+		
 		/// <summary>
 		/// In a sparse map a single unresolved column (index -1) means the columns are no longer
 		/// the dataset's default fields.
