@@ -3,7 +3,9 @@
 // made when first needed; a TWinControl's child controls are its native control's children;
 // TCustomControl and TGraphicControl paint through a TCanvas over the native control's Graphics
 // (their Paint is called from the native paint). Mouse, key, focus and size events of the native
-// control reach the VCL methods (MouseDown, Click, KeyDown, message methods, ...). Called members only.
+// control reach the VCL methods (MouseDown, Click, KeyDown, message methods, ...); a message sent
+// with Perform goes through WndProc to the message method for it. TImageList holds the images of a
+// control, drawn by index. Called members only.
 namespace Borland.Vcl
 {
 	using global::System;
@@ -566,7 +568,7 @@ namespace Borland.Vcl
 			TWinControl.SetField(Rec, "ScrollBar", Message.LParam);
 			TWinControl.SetField(Rec, "DC", Message.WParam);
 			object[] Args = { Rec };
-			M.Invoke(this, Args);
+			TWinControl.Invoke(M, this, Args);
 			FieldInfo R = Args[0].GetType().GetField("Result");
 			if (R != null) Message.Result = (IntPtr)R.GetValue(Args[0]);
 		}
@@ -733,7 +735,14 @@ namespace Borland.Vcl
 			object Rec = Activator.CreateInstance(M.GetParameters()[0].ParameterType.GetElementType());
 			SetField(Rec, "Msg", Msg);
 			if (Fill != null) Fill(Rec);
-			M.Invoke(this, new[] { Rec });
+			Invoke(M, this, new[] { Rec });
+		}
+
+		/// <summary>Calls a message method; what it raises comes out as it was raised.</summary>
+		internal static void Invoke(MethodInfo M, object Self, object[] Args)
+		{
+			try { M.Invoke(Self, Args); }
+			catch (TargetInvocationException E) { global::System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(E.InnerException).Throw(); }
 		}
 
 		internal static void SetField(object Rec, string Name, object Value)

@@ -88,9 +88,6 @@ namespace Borland.Vcl
 		}
 
 		public string DataField { get { return FDataLink.FieldName; } set { FDataLink.FieldName = value; } }
-		public bool ReadOnly { get { return FDataLink.ReadOnly; } set { FDataLink.ReadOnly = value; } }
-		[Browsable(false)]
-		public TField Field { get { return FDataLink.Field; } }
 
 		public override void Destroy()
 		{

@@ -1054,7 +1054,8 @@ namespace Borland.Vcl
 		{
 			if (!Disposed_)
 			{
-				FDataSourceFixed = false;
+				// A link being freed tells its control nothing more.
+				FActive = FEditing = FDataSourceFixed = false;
 				DataSource = null;
 				Disposed_ = true;
 			}

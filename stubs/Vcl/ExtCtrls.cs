@@ -129,11 +129,13 @@ namespace Borland.Vcl
 		protected internal virtual bool CanModify() { return true; }
 		protected internal new virtual void Click() { base.Click(); }
 
+		/// <summary>The buttons show ItemIndex again whatever the native button did with the click.</summary>
 		private void ButtonClick(TRadioButton B)
 		{
-			if (B.Checked || !CanModify()) return;
-			ItemIndex = FButtons.IndexOf(B);
-			Click();
+			int I = FButtons.IndexOf(B);
+			bool Change = I != FItemIndex && CanModify();
+			ItemIndex = Change ? I : FItemIndex;
+			if (Change) Click();
 		}
 
 		/// <summary>One button per item, in Columns columns spread evenly over the group, the ItemIndex one checked.</summary>
@@ -177,7 +179,7 @@ namespace Borland.Vcl
 		public TRadioGroup(Component AOwner) : base(AOwner) { }
 	}
 
-	/// <summary>A panel: a container with a raised border.</summary>
+	/// <summary>A panel: a container with a border.</summary>
 	public class TPanel : TWinControl
 	{
 		public TPanel(Component AOwner) : base(AOwner) { }

@@ -38,7 +38,7 @@ namespace Borland.Vcl
 				get
 				{
 					CreateParams P = base.CreateParams;
-					if (((TCustomGrid)FOwner).BorderStyle == TBorderStyle.bsSingle) P.ExStyle |= 0x200; // WS_EX_CLIENTEDGE
+					if (FOwner != null && ((TCustomGrid)FOwner).BorderStyle == TBorderStyle.bsSingle) P.ExStyle |= 0x200; // WS_EX_CLIENTEDGE
 					return P;
 				}
 			}
@@ -486,6 +486,10 @@ namespace Borland.Vcl
 			}
 		}
 
+		/// <summary>The current cell is drawn as focused or not.</summary>
+		public override void WMSetFocus(ref TWMSetFocus Message) { base.WMSetFocus(ref Message); InvalidateRow(FRow); }
+		public override void WMKillFocus(ref TWMKillFocus Message) { base.WMKillFocus(ref Message); InvalidateRow(FRow); }
+
 		/// <summary>Tells a form designer of a change; there is none at run time.</summary>
 		protected internal void UpdateDesigner() { }
 	}
@@ -501,6 +505,7 @@ namespace Borland.Vcl
 		{
 			TextBox T = new TextBox { BorderStyle = global::System.Windows.Forms.BorderStyle.None, AutoSize = false };
 			T.TextChanged += (S, E) => FGrid.SetEditText(FGrid.Col, FGrid.Row, T.Text);
+			T.PreviewKeyDown += (S, E) => { if (E.KeyCode == Keys.Tab && (FGrid.Options & TGridOptions.goTabs) != 0) E.IsInputKey = true; };
 			return T;
 		}
 

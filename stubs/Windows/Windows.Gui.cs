@@ -1,7 +1,8 @@
 // Stand-in for the window and drawing functions of the Windows API as Delphi's Windows unit
 // declares them (Borland.Vcl.Units.Windows), and the message records and numbers of the Messages
 // unit, over Windows Forms and System.Drawing: a window handle is a native control's Handle, a
-// device context is a TCanvas's Handle. Called members only.
+// device context is a TCanvas's Handle; a message sent or posted to a window goes to the WndProc of
+// its VCL control. Called members only.
 namespace Borland.Vcl
 {
 	using global::System;
@@ -418,7 +419,6 @@ namespace Borland.Vcl.Units
 	{
 		public const int WM_VSCROLL = 0x0115;
 		public const int WM_RBUTTONUP = 0x0205;
-		public const int CM_DEFERLAYOUT = 0x0464;
 		public const int CM_FONTCHANGED = 0xB00E;
 		public const int CM_EXIT = 0xB01B;
 		public const int CM_BIDIMODECHANGED = 0xB03C;
