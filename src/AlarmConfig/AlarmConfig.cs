@@ -7,6 +7,8 @@ using ConfigModule_Pas;
 
 namespace AlarmConfig
 {
+    // The full unit class stands in src/AlarmConfig/Units/AlarmConfig.cs; this empty repeat is left out of the build.
+#if false
     namespace Units
     {
         [Borland.Delphi.TUnitNameAttribute("AlarmConfig")]
@@ -14,6 +16,7 @@ namespace AlarmConfig
         {
         }
     }
+#endif
 
     [Borland.Delphi.TUnitNameAttribute("AlarmConfig")]
     public partial class TAlarmConfigForm : Borland.Vcl.TForm
@@ -34,6 +37,20 @@ namespace AlarmConfig
         {
         }
 
+        public Borland.Vcl.TADOTable Alarms;
+        public Borland.Vcl.TDataSource DataSource1;
+        public Borland.Vcl.TDateTimeField AlarmsdbStartDate;
+        public Borland.Vcl.TDateTimeField AlarmsdbEndDate;
+        public Borland.Vcl.TField AlarmsdbTime;
+        public Borland.Vcl.TIntegerField AlarmsdbRepeatMode;
+        public Borland.Vcl.TBooleanField AlarmsdbMonday;
+        public Borland.Vcl.TBooleanField AlarmsdbTuesday;
+        public Borland.Vcl.TBooleanField AlarmsdbWednesday;
+        public Borland.Vcl.TBooleanField AlarmsdbThursday;
+        public Borland.Vcl.TBooleanField AlarmsdbFriday;
+        public Borland.Vcl.TBooleanField AlarmsdbSataday;
+        public Borland.Vcl.TBooleanField AlarmsdbSunday;
+        public Borland.Vcl.TField AlarmsdbSoundFile;
         public Borland.Vcl.TLabel Label1;
         public Borland.Vcl.TLabel Label2;
         public Borland.Vcl.TLabel Label7;
@@ -303,6 +320,8 @@ namespace AlarmConfig
 
 namespace NorteNix.LANVATO.Vcl
 {
+    // The full unit class stands in src/NorteNix/LANVATO/Vcl/Units/dbDateTimePicker.cs; this empty repeat is left out of the build.
+#if false
     namespace Units
     {
         [Borland.Delphi.TUnitNameAttribute("NorteNix.LANVATO.Vcl.dbDateTimePicker")]
@@ -310,10 +329,13 @@ namespace NorteNix.LANVATO.Vcl
         {
         }
     }
+#endif
 
     [Borland.Delphi.TUnitNameAttribute("NorteNix.LANVATO.Vcl.dbDateTimePicker")]
     public partial class TDBDateTimePicker : Borland.Vcl.TDateTimePicker
     {
+        internal Borland.Vcl.TFieldDataLink FDataLink;
+
         static TDBDateTimePicker()
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NorteNix.LANVATO.Vcl.Units.dbDateTimePicker).TypeHandle);
@@ -324,8 +346,8 @@ namespace NorteNix.LANVATO.Vcl
         {
             FDataLink = new Borland.Vcl.TFieldDataLink();
             FDataLink.Control = (Borland.Vcl.TWinControl)this;
-            FDataLink.OnDataChange = this.DataChange;
-            FDataLink.OnUpdateData = this.UpdateData;
+            FDataLink.OnDataChange += this.DataChange;
+            FDataLink.OnUpdateData += this.UpdateData;
         }
 
         /// <summary>
