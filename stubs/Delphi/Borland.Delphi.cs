@@ -150,8 +150,8 @@ namespace Borland.Delphi
 	/// <summary>The members Delphi's TObject adds to System.Object.</summary>
 	public static class TObjectHelper
 	{
-		/// <summary>Delphi's Free: nil is ignored; otherwise the object's own Dispose runs.</summary>
-		public static void Free(object Self)
+		/// <summary>Delphi's Free, which may be called on nil: nil is ignored; otherwise the object's own Dispose runs.</summary>
+		public static void Free(this object Self)
 		{
 			if (Self == null) return;
 			MethodInfo M = FindDispose(Self.GetType());

@@ -54,7 +54,6 @@ namespace Borland.Vcl
 		}
 
 		public IEnumerator GetEnumerator() { return FList.GetEnumerator(); }
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { if (!Disposed_) { Clear(); Disposed_ = true; } }
 	}
 
@@ -142,7 +141,6 @@ namespace Borland.Vcl
 		public void SaveToFile(string FileName) { File.WriteAllText(SysUtils.NativePath(FileName), Text, Encoding.Default); }
 
 		public IEnumerator GetEnumerator() { for (int I = 0; I < Count; I++) yield return get_Strings(I); }
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Disposed_ = true; }
 	}
 

@@ -7,6 +7,7 @@ namespace Borland.Vcl
 	using global::System.ComponentModel;
 	using global::System.Drawing;
 	using global::System.Windows.Forms;
+	using Borland.Delphi;
 
 	public enum TButtonState : byte { bsUp, bsDisabled, bsDown, bsExclusive }
 

@@ -350,7 +350,6 @@ namespace Borland.Vcl
 		protected internal virtual MarshalByRefObject GetOwner() { return FCollection; }
 		MarshalByRefObject IPersistent.GetOwner() { return GetOwner(); }
 
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Destroy(); }
 		public virtual void Destroy()
 		{
@@ -461,7 +460,6 @@ namespace Borland.Vcl
 		MarshalByRefObject IPersistent.GetOwner() { return GetOwner(); }
 
 		public IEnumerator GetEnumerator() { return FItems.GetEnumerator(); }
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Destroy(); }
 		public virtual void Destroy()
 		{

@@ -596,7 +596,6 @@ namespace Borland.Vcl
 		MarshalByRefObject IPersistent.GetOwner() { return TComponentHelper.get_Owner(this); }
 		TPopupMenu IControl.GetPopupMenu() { return FPopupMenu; }
 
-		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
 
 		/// <summary>Leaves the parent, lets go of the native control and frees the owned components.</summary>
@@ -855,7 +854,6 @@ namespace Borland.Vcl
 			else ControlPaint.DrawImageDisabled(Canvas.Graphics, FImages[Index], X, Y, Borland.Vcl.Units.Graphics.ColorOf(BkColor));
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
 
 		public virtual void Destroy()

@@ -124,7 +124,6 @@ namespace Borland.Vcl
 		}
 
 		public IntPtr Handle { get { return FControl.Handle; } }
-		public void Free() { TObjectHelper.Free(this); }
 		public void Dispose() { FControl.Dispose(); }
 	}
 
@@ -436,7 +435,6 @@ namespace Borland.Vcl
 		/// <summary>The bookmarks are of the data set that was open: they go when it closes.</summary>
 		internal void LinkActive(bool Value) { if (!Value) FList.Clear(); }
 
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Disposed_ = true; }
 	}
 

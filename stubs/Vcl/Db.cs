@@ -1061,7 +1061,6 @@ namespace Borland.Vcl
 			}
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 
 		public TDataSource DataSource
 		{

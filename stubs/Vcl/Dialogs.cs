@@ -24,7 +24,6 @@ namespace Borland.Vcl
 
 		public abstract bool Execute();
 
-		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
 		public virtual void Destroy() { if (!Disposed_) { base.Dispose(); Disposed_ = true; } }
 	}

@@ -70,7 +70,6 @@ namespace Borland.Vcl
 			}
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
 
 		public virtual void Destroy()
@@ -215,6 +214,18 @@ namespace Borland.Vcl
 			FIcon.Icon = global::System.Drawing.SystemIcons.Application;
 			FIcon.Click += (S, E) => { if (OnClick != null) OnClick(this); };
 			FIcon.DoubleClick += (S, E) => { if (OnDblClick != null) OnDblClick(this); };
+			// The menu opens above and left of the pointer, as a notification area's menu does, so
+			// it stays on the screen when the tray is at the bottom right.
+			FIcon.MouseUp += (S, E) =>
+			{
+				if (E.Button != MouseButtons.Right || FPopupMenu == null) return;
+				ContextMenuStrip M = FPopupMenu.NativeMenu;
+				global::System.Drawing.Point P = Cursor.Position;
+				global::System.Drawing.Rectangle Area = global::System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+				M.Show(P);
+				M.Location = new global::System.Drawing.Point(global::System.Math.Max(Area.Left, global::System.Math.Min(P.X, Area.Right - M.Width)),
+					P.Y + M.Height > Area.Bottom ? global::System.Math.Max(Area.Top, P.Y - M.Height) : P.Y);
+			};
 		}
 
 		public bool Visible { get { return FIcon.Visible; } set { FIcon.Visible = value; } }
@@ -229,10 +240,9 @@ namespace Borland.Vcl
 		public TPopupMenu PopupMenu
 		{
 			get { return FPopupMenu; }
-			set { FPopupMenu = value; FIcon.ContextMenuStrip = value == null ? null : value.NativeMenu; }
+			set { FPopupMenu = value; }
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
 
 		public virtual void Destroy()

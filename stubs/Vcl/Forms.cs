@@ -289,7 +289,6 @@ namespace Borland.Vcl
 			if (OnCreate != null) OnCreate(this);
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
 
 		public virtual void Destroy()

@@ -61,7 +61,6 @@ namespace Borland.Vcl
 		void IPersistent.AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
 		void IPersistent.DefineProperties(TFiler Filer) { }
 		MarshalByRefObject IPersistent.GetOwner() { return null; }
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Disposed_ = true; }
 	}
 
@@ -254,7 +253,6 @@ namespace Borland.Vcl
 		public void StretchDraw(TRect Rect, TGraphic Graphic) { if (Graphic != null) Graphic.Draw(this, Rect); }
 		public void Draw(int X, int Y, TGraphic Graphic) { if (Graphic != null) Graphic.Draw(this, new TRect(X, Y, X + Graphic.Width, Y + Graphic.Height)); }
 
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { if (!Disposed_) { FreeGraphics(); Disposed_ = true; } }
 	}
 
@@ -277,7 +275,6 @@ namespace Borland.Vcl
 		void IPersistent.AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
 		void IPersistent.DefineProperties(TFiler Filer) { }
 		MarshalByRefObject IPersistent.GetOwner() { return null; }
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Disposed_ = true; }
 	}
 
@@ -545,7 +542,6 @@ namespace Borland.Vcl
 		void IPersistent.AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
 		void IPersistent.DefineProperties(TFiler Filer) { }
 		MarshalByRefObject IPersistent.GetOwner() { return null; }
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { if (!Disposed_) { if (FGraphic != null) FGraphic.Free(); Disposed_ = true; } }
 	}
 }

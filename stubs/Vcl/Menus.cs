@@ -46,7 +46,6 @@ namespace Borland.Vcl
 			return N;
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
 
 		public virtual void Destroy()
@@ -98,7 +97,6 @@ namespace Borland.Vcl
 			}
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 		public new virtual void Dispose() { Destroy(); }
 
 		public virtual void Destroy()

@@ -76,7 +76,6 @@ namespace Borland.Vcl
 		/// <summary>The .NET stream under a TStream made from one.</summary>
 		public static explicit operator Stream(TStream S) { return S == null ? null : ((TClrStream)S).FStream; }
 
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Disposed_ = true; }
 	}
 
@@ -146,7 +145,6 @@ namespace Borland.Vcl
 			if (P != null) P.DefineProperties(this);
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { Disposed_ = true; }
 	}
 

@@ -165,7 +165,6 @@ namespace Borland.Vcl
 			catch (Exception) { return false; }
 		}
 
-		public void Free() { TObjectHelper.Free(this); }
 		public virtual void Dispose() { if (!Disposed_) { CloseKey(); Disposed_ = true; } }
 
 		private static string DisplayName(TimeZoneInfo Z)

@@ -63,6 +63,7 @@ namespace Borland.Vcl.Units
 	using global::System.Drawing;
 	using global::System.Drawing.Imaging;
 	using global::System.Windows.Forms;
+	using Borland.Delphi;
 	using Borland.Vcl;
 
 	public sealed partial class Windows

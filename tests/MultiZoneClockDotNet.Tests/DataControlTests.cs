@@ -1,3 +1,4 @@
+using Borland.Delphi;
 using System;
 using System.IO;
 using System.Reflection;

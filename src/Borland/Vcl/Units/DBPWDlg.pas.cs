@@ -1,3 +1,4 @@
+using Borland.Delphi;
 using Borland.Delphi.Units;
 using Borland.Vcl.Units;
 using Borland.Vcl;

@@ -1,3 +1,4 @@
+using Borland.Delphi;
 namespace NorteNix.Core.Classes.BasicClasses
 {
     public partial class TDSCustomImage
