@@ -102,7 +102,8 @@ namespace Borland.Vcl
 		protected internal override void HookNative(Control N)
 		{
 			base.HookNative(N);
-			((ComboBox)N).SelectionChangeCommitted += (S, E) => { if (OnChange != null) OnChange(this); };
+			// OnChange follows the user's choice, by mouse or keyboard, not a change made by the program.
+			((ComboBox)N).SelectedIndexChanged += (S, E) => { if (!FSelecting && OnChange != null) OnChange(this); };
 		}
 
 		private ComboBox Combo { get { return (ComboBox)NativeControl; } }
@@ -110,7 +111,16 @@ namespace Borland.Vcl
 		public TListControlItems ItemsEx { get { return FItemsEx; } }
 		public TStrings Items { get { return FItems; } }
 
-		public int ItemIndex { get { return Combo.SelectedIndex; } set { Combo.SelectedIndex = value; } }
+		private bool FSelecting;
+
+		private void Select(int Index)
+		{
+			FSelecting = true;
+			try { Combo.SelectedIndex = Index; }
+			finally { FSelecting = false; }
+		}
+
+		public int ItemIndex { get { return Combo.SelectedIndex; } set { Select(value); } }
 
 		public void Clear() { FItemsEx.Clear(); }
 
@@ -120,11 +130,16 @@ namespace Borland.Vcl
 			if (FItemsEx == null || FItemsEx.UpdateCount > 0) return;
 			int Index = Combo.SelectedIndex;
 			string Caption = Index >= 0 ? Combo.Items[Index] as string : null;
-			Combo.BeginUpdate();
-			Combo.Items.Clear();
-			foreach (TListControlItem I in FItemsEx) Combo.Items.Add(I.Caption);
-			Combo.EndUpdate();
-			if (Caption != null) Combo.SelectedIndex = Combo.Items.IndexOf(Caption);
+			FSelecting = true;
+			try
+			{
+				Combo.BeginUpdate();
+				Combo.Items.Clear();
+				foreach (TListControlItem I in FItemsEx) Combo.Items.Add(I.Caption);
+				Combo.EndUpdate();
+				if (Caption != null) Combo.SelectedIndex = Combo.Items.IndexOf(Caption);
+			}
+			finally { FSelecting = false; }
 		}
 	}
 }

@@ -59,7 +59,7 @@ namespace Borland.Vcl
 			if (FRootKey != Windows.HKEY_LOCAL_MACHINE || !Path.StartsWith(TimeZonesPath, StringComparison.OrdinalIgnoreCase)) return false;
 			string Rest = Path.Substring(TimeZonesPath.Length).Trim('\\');
 			if (Rest.Length == 0) { FZonesRoot = true; return true; }
-			foreach (TimeZoneInfo Z in TimeZoneInfo.GetSystemTimeZones())
+			foreach (TimeZoneInfo Z in Zones())
 			{
 				if (string.Equals(Z.Id, Rest, StringComparison.OrdinalIgnoreCase)) { FZone = Z; return true; }
 			}
@@ -134,7 +134,7 @@ namespace Borland.Vcl
 			if (FZonesRoot)
 			{
 				List<string> Ids = new List<string>();
-				foreach (TimeZoneInfo Z in TimeZoneInfo.GetSystemTimeZones()) Ids.Add(Z.Id);
+				foreach (TimeZoneInfo Z in Zones()) Ids.Add(Z.Id);
 				Ids.Sort(StringComparer.OrdinalIgnoreCase);
 				foreach (string Id in Ids) Strings.Add(Id);
 			}
@@ -166,6 +166,14 @@ namespace Borland.Vcl
 		}
 
 		public virtual void Dispose() { if (!Disposed_) { CloseKey(); Disposed_ = true; } }
+
+		/// <summary>The zones of this system; the local zone is one of them, as it is on Windows.</summary>
+		private static List<TimeZoneInfo> Zones()
+		{
+			List<TimeZoneInfo> R = new List<TimeZoneInfo>(TimeZoneInfo.GetSystemTimeZones());
+			if (!R.Exists(Z => Z.Id == TimeZoneInfo.Local.Id)) R.Add(TimeZoneInfo.Local);
+			return R;
+		}
 
 		private static string DisplayName(TimeZoneInfo Z)
 		{
