@@ -560,8 +560,7 @@ namespace ConfigModule_Pas {
         }
         
         public void SaveClock(Frame.TClockFrame Clock) {
-            // New clocks insert a row. Existing clocks are located by ID, and a failed Locate
-            // would edit whatever the current row is.
+            // New clocks insert a row. Existing clocks are located by ID.
             if (Clock.NewClock) {
                 Clocks.Insert();
             }
@@ -580,6 +579,9 @@ namespace ConfigModule_Pas {
             ClocksPosition.Value = Clock.Position;
             ClocksdbClockMode.Value = Clock.ClockMode;
             Clocks.Post();
+            // A new row gets its ID when posted; the frame keeps it, so later saves, moves and
+            // removal find the row.
+            Clock.ClockID = ClocksID.Value;
         }
         
         public void UpdateDatabasePosition(Frame.TClockFrame Clock) {
