@@ -560,7 +560,8 @@ namespace ConfigModule_Pas {
         }
         
         public void SaveClock(Frame.TClockFrame Clock) {
-            // New clocks insert a row. Existing clocks are located by ID.
+            // New clocks insert a row. Existing clocks are located by ID, and a failed Locate
+            // would edit whatever the current row is.
             if (Clock.NewClock) {
                 Clocks.Insert();
             }
