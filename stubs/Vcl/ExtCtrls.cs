@@ -212,6 +212,9 @@ namespace Borland.Vcl
 		{
 			TComponentHelper.Create(this, AOwner);
 			FIcon.Icon = global::System.Drawing.SystemIcons.Application;
+			// Destroy removes the icon; at the end of the process the icon goes with the
+			// connection to the display, where mono's finalizer of the icon would fail.
+			global::System.GC.SuppressFinalize(FIcon);
 			FIcon.Click += (S, E) => { if (OnClick != null) OnClick(this); };
 			FIcon.DoubleClick += (S, E) => { if (OnDblClick != null) OnDblClick(this); };
 			// The menu opens above and left of the pointer, as a notification area's menu does, so

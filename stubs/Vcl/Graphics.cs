@@ -157,6 +157,7 @@ namespace Borland.Vcl
 			if (FHandle == IntPtr.Zero) return;
 			lock (Handles) Handles.Remove(FHandle);
 			FGraphics.ReleaseHdc(FHandle);
+			GC.ReRegisterForFinalize(FGraphics);
 			FHandle = IntPtr.Zero;
 		}
 
@@ -189,6 +190,9 @@ namespace Borland.Vcl
 				if (FHandle == IntPtr.Zero)
 				{
 					FHandle = Graphics.GetHdc();
+					// A Graphics whose HDC is out cannot be disposed: its finalizer would fail
+					// and end the program, so it has none until the HDC is released.
+					GC.SuppressFinalize(FGraphics);
 					lock (Handles) Handles[FHandle] = this;
 				}
 				return FHandle;
