@@ -24,14 +24,26 @@ namespace Borland.Vcl
 		protected internal override void HookNative(Control N)
 		{
 			base.HookNative(N);
-			((DateTimePicker)N).ValueChanged += (S, E) => Change();
+			// As Windows tells only of the user's changes, OnChange follows those, not the program's.
+			((DateTimePicker)N).ValueChanged += (S, E) => { if (!FSetting) Change(); };
 		}
 
 		private DateTimePicker Picker { get { return (DateTimePicker)NativeControl; } }
 
 		protected internal virtual void Change() { if (OnChange != null) OnChange(this); }
 
-		public TDateTime DateTime { get { return SysUtils.FromDateTime(Picker.Value); } set { Picker.Value = SysUtils.ToDateTime(value); } }
+		private bool FSetting;
+
+		public TDateTime DateTime
+		{
+			get { return SysUtils.FromDateTime(Picker.Value); }
+			set
+			{
+				FSetting = true;
+				try { Picker.Value = SysUtils.ToDateTime(value); }
+				finally { FSetting = false; }
+			}
+		}
 
 		/// <summary>The date part; setting it keeps the time.</summary>
 		public TDateTime Date
