@@ -434,7 +434,7 @@ namespace ConfigModule_Pas {
                         R.WriteString(@"Multi_Zone_Clock", string.Concat("\"", Borland.Vcl.Units.Forms.Application.ExeName, "\""));
                     }
                     else {
-                        R.DeleteKey(@"Multi_Zone_Clock");
+                        R.DeleteValue(@"Multi_Zone_Clock");
                     }
                 }
             }

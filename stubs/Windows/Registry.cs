@@ -151,18 +151,13 @@ namespace Borland.Vcl
 			FCurrentKey.Flush();
 		}
 
-		/// <summary>Deletes the subkey Key (and what is under it); false when there is none.</summary>
-		public bool DeleteKey(string Key)
+		/// <summary>Deletes the value Name of the open key; false when there is none.</summary>
+		public bool DeleteValue(string Name)
 		{
-			try
-			{
-				RegistryKey Parent = FCurrentKey != null && !Key.StartsWith("\\") ? FCurrentKey : Root();
-				string Path = FCurrentKey != null && !Key.StartsWith("\\") ? Key.Trim('\\') : FullPath(Key);
-				using (RegistryKey K = Parent.OpenSubKey(Path)) { if (K == null) return false; }
-				Parent.DeleteSubKeyTree(Path);
-				return true;
-			}
-			catch (Exception) { return false; }
+			if (FCurrentKey == null || FCurrentKey.GetValue(Name) == null) return false;
+			FCurrentKey.DeleteValue(Name);
+			FCurrentKey.Flush();
+			return true;
 		}
 
 		public virtual void Dispose() { if (!Disposed_) { CloseKey(); Disposed_ = true; } }
