@@ -15,6 +15,7 @@ namespace Borland.Vcl
 	{
 		private TDateTimeKind FKind;
 		private string FFormat = "";
+		private bool FSetting;
 		public TNotifyEvent OnChange { get; set; }
 
 		public TDateTimePicker(Component AOwner) : base(AOwner) { }
@@ -24,14 +25,19 @@ namespace Borland.Vcl
 		protected internal override void HookNative(Control N)
 		{
 			base.HookNative(N);
-			((DateTimePicker)N).ValueChanged += (S, E) => Change();
+			// OnChange follows the user's changes, not a value set by the program.
+			((DateTimePicker)N).ValueChanged += (S, E) => { if (!FSetting) Change(); };
 		}
 
 		private DateTimePicker Picker { get { return (DateTimePicker)NativeControl; } }
 
 		protected internal virtual void Change() { if (OnChange != null) OnChange(this); }
 
-		public TDateTime DateTime { get { return SysUtils.FromDateTime(Picker.Value); } set { Picker.Value = SysUtils.ToDateTime(value); } }
+		public TDateTime DateTime
+		{
+			get { return SysUtils.FromDateTime(Picker.Value); }
+			set { FSetting = true; try { Picker.Value = SysUtils.ToDateTime(value); } finally { FSetting = false; } }
+		}
 
 		/// <summary>The date part; setting it keeps the time.</summary>
 		public TDateTime Date

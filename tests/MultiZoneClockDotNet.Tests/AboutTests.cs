@@ -33,6 +33,7 @@ namespace MultiZoneClockDotNet.Tests
 			NativeMouse(Form.Close.NativeControl, "OnMouseUp");
 			Assert.False(Form.Visible);
 			Assert.False(Form.NativeControl.Visible);
+			Borland.Delphi.TObjectHelper.Free(Form);
 		}
 	}
 

@@ -44,7 +44,8 @@ namespace MultiZoneClockDotNet.Tests
 			File.Copy(Pristine, Db, true);
 			Watch.Tick += (S, E) => Answer();
 			Watch.Start();
-			Start();
+			try { Start(); }
+			catch { Dispose(); throw; }
 		}
 
 		static string FindPristine()
@@ -93,7 +94,7 @@ namespace MultiZoneClockDotNet.Tests
 		public void Stop()
 		{
 			foreach (object F in OpenForms<TCustomForm>()) if (F is messageDisplay.TMassageDisplay || F is AlarmConfig.TAlarmConfigForm) F.Free();
-			for (int I = Module.ClockList.Count - 1; I >= 0; I--)
+			for (int I = Module == null ? -1 : Module.ClockList.Count - 1; I >= 0; I--)
 			{
 				object Clock = Module.ClockList[I];
 				Module.ClockList.Delete(I);
@@ -109,6 +110,7 @@ namespace MultiZoneClockDotNet.Tests
 			Form.Units.Display.DisplayForm = null;
 			AlarmMain.Units.AlarmMain.AlarmsForm = null;
 			About.Units.About.AboutForm = null;
+			Module = null;
 			Lock.Dispose();
 		}
 
