@@ -252,7 +252,7 @@ namespace AlarmConfig
             // the classic open dialog and its result is written the same way.
             try
             {
-                this.FileOpenDialog1.FileName = (System.String)this.AlarmsdbSoundFile.Value;
+                this.FileOpenDialog1.FileName = this.AlarmsdbSoundFile.AsString;
                 if (this.FileOpenDialog1.Execute())
                 {
                     Borland.Vcl.TDataSetState S = this.Alarms.State;
@@ -269,7 +269,7 @@ namespace AlarmConfig
             }
             catch (System.Exception)
             {
-                this.OpenDialog1.FileName = (System.String)this.AlarmsdbSoundFile.Value;
+                this.OpenDialog1.FileName = this.AlarmsdbSoundFile.AsString;
                 if (this.OpenDialog1.Execute())
                 {
                     Borland.Vcl.TDataSetState W = this.Alarms.State;

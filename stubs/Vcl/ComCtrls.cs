@@ -15,6 +15,7 @@ namespace Borland.Vcl
 	{
 		private TDateTimeKind FKind;
 		private string FFormat = "";
+		private bool FSetting;
 		public TNotifyEvent OnChange { get; set; }
 
 		public TDateTimePicker(Component AOwner) : base(AOwner) { }
@@ -31,8 +32,6 @@ namespace Borland.Vcl
 		private DateTimePicker Picker { get { return (DateTimePicker)NativeControl; } }
 
 		protected internal virtual void Change() { if (OnChange != null) OnChange(this); }
-
-		private bool FSetting;
 
 		public TDateTime DateTime
 		{
