@@ -631,7 +631,8 @@ namespace ConfigModule_Pas {
         }
         
         public void ReSincAlrms(object Sneder) {
-            // The current Alarms row is saved and restored around the requery, even if it fails.
+            // The current Alarms row is saved and restored around the requery, even if it fails,
+            // when it is still there: the alarm just deleted may have been that row.
             string Cur = Alarms.Bookmark;
             try {
                 Alarms.Requery(default(Borland.Vcl.TExecuteOptions));
@@ -639,7 +640,8 @@ namespace ConfigModule_Pas {
                 AlarmSystem.Resync(default(Borland.Vcl.TResyncMode));
             }
             finally {
-                Alarms.Bookmark = Cur;
+                if (Alarms.BookmarkValid(Cur))
+                    Alarms.Bookmark = Cur;
             }
         }
         

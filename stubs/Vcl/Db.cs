@@ -792,6 +792,12 @@ namespace Borland.Vcl
 			}
 		}
 
+		/// <summary>Whether the row of Bookmark is still in the data set.</summary>
+		public bool BookmarkValid(string Bookmark)
+		{
+			return FRows.Exists(R => FOrdinals[R].ToString(CultureInfo.InvariantCulture) == Bookmark);
+		}
+
 		/// <summary>-1, 0 or 1 as the row of Bookmark1 comes before, is, or comes after the row of Bookmark2.</summary>
 		public int CompareBookmarks(string Bookmark1, string Bookmark2)
 		{
