@@ -138,7 +138,7 @@ namespace Borland.Vcl
 		}
 
 		public void LoadFromFile(string FileName) { Text = File.ReadAllText(SysUtils.NativePath(FileName), Encoding.Default); }
-		public void SaveToFile(string FileName) { File.WriteAllText(SysUtils.NativePath(FileName), Text, Encoding.Default); }
+		public void SaveToFile(string FileName) { File.WriteAllBytes(SysUtils.NativePath(FileName), Encoding.Default.GetBytes(Text)); }
 
 		public IEnumerator GetEnumerator() { for (int I = 0; I < Count; I++) yield return get_Strings(I); }
 		public virtual void Dispose() { Disposed_ = true; }

@@ -105,7 +105,14 @@ namespace Borland.Vcl
 		public TCustomForm(Component AOwner) : this(AOwner, 0, CreateNewOption.fsNormal)
 		{
 			TLayouts.Read(this);
-			if (OnCreate != null) OnCreate(this);
+			DoCreate(this, OnCreate);
+		}
+
+		/// <summary>Runs OnCreate; as VCL does, an exception in it goes to the application's handler.</summary>
+		internal static void DoCreate(Component Sender, TNotifyEvent Handler)
+		{
+			try { if (Handler != null) Handler(Sender); }
+			catch (Exception E) { Borland.Vcl.Units.Forms.Application.HandleException(Sender, E); }
 		}
 
 		/// <summary>Creates the form without reading a layout.</summary>
@@ -286,7 +293,7 @@ namespace Borland.Vcl
 		{
 			TComponentHelper.Create(this, AOwner);
 			TLayouts.Read(this);
-			if (OnCreate != null) OnCreate(this);
+			TCustomForm.DoCreate(this, OnCreate);
 		}
 
 		public new virtual void Dispose() { Destroy(); }
