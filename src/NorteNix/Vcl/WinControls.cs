@@ -1,3 +1,2 @@
 // The namespace of the NorteNix window controls, which src/ names in its using directives.
 namespace NorteNix.Vcl.WinControls { }
-namespace NorteNix.LANVATO.NoneVis { }
