@@ -42,7 +42,7 @@ namespace Borland.Delphi.Units
 			Environment.Exit(ExitCode);
 		}
 
-		public static void ChDir(string S) { Environment.CurrentDirectory = S; }
+		public static void ChDir(string S) { Environment.CurrentDirectory = Borland.Vcl.Units.SysUtils.NativePath(S); }
 
 		/// <summary>Resource strings are not in the project: the key is the text.</summary>
 		public static string LoadResString(Type UnitType, string Ident) { return Ident; }
