@@ -123,11 +123,15 @@ namespace MultiZoneClockDotNet.Tests
 				Module.AlarmSystem.Post();
 			}
 
-			// The module noted this minute when it started: nothing fires until a new minute.
+			// The module has scanned this minute already: nothing fires until a new minute.
+			var OldTime = typeof(ConfigModule_Pas.TConfigModule).GetField("OldTime", BindingFlags.NonPublic | BindingFlags.Instance);
+			ushort H = 0, M = 0, S = 0, MS = 0;
+			SysUtils.DecodeTime(SysUtils.Time(), ref H, ref M, ref S, ref MS);
+			OldTime.SetValue(Module, SysUtils.EncodeTime(H, M, 0, 0));
 			Module.AlarmTimerTimer(null);
 			Assert.Empty(OpenForms<TMassageDisplay>());
 			// A minute later, as far as the module knows.
-			typeof(ConfigModule_Pas.TConfigModule).GetField("OldTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Module, (TDateTime)(Now - 1.0 / 1440));
+			OldTime.SetValue(Module, (TDateTime)(Now - 1.0 / 1440));
 			Module.AlarmTimerTimer(null);
 			var Shown = OpenForms<TMassageDisplay>();
 			Assert.Equal(Alarms.Where(A => A.Name.StartsWith("fires")).Select(A => A.Name), Shown.Select(F => F.Memo1.Text).OrderBy(N => Array.FindIndex(Alarms, A => A.Name == N)));
