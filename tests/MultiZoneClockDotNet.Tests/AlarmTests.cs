@@ -90,6 +90,13 @@ namespace MultiZoneClockDotNet.Tests
 			Assert.False(Edit.Visible);
 			Assert.Equal(new object[] { "Gym" }, Stored().Select(R => R["dbName"]));
 			Assert.Equal(1, Module.Alarms.RecordCount);
+
+			// The last row of the list goes too, without an error.
+			Edit = Editor(AlarmsForm.SpeedButton2.Click);
+			OnModal(Reply(DialogResult.Yes));
+			Edit.SpeedButtonEx2.Click();
+			Assert.False(Edit.Visible);
+			Assert.Empty(Stored());
 		}
 
 		[Fact]
