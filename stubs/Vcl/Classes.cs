@@ -433,12 +433,6 @@ namespace Borland.Vcl
 		protected internal void Changed() { if (FUpdateCount == 0) Update(null); }
 		protected internal virtual void Update(TCollectionItem Item) { }
 
-		public TCollectionItem FindItemID(int ID)
-		{
-			foreach (TCollectionItem I in FItems) if (I.ID == ID) return I;
-			return null;
-		}
-
 		public virtual void Assign(MarshalByRefObject Source)
 		{
 			TCollection S = Source as TCollection;

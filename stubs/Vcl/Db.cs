@@ -728,7 +728,6 @@ namespace Borland.Vcl
 		public void First() { CheckBrowseMode(); MoveCursor(0, true, false); }
 		public void Last() { CheckBrowseMode(); MoveCursor(FRows.Count - 1, false, true); }
 		public void Next() { MoveBy(1); }
-		public void Prior() { MoveBy(-1); }
 
 		/// <summary>Moves the cursor; at either end it stops there and sets Eof or Bof. Returns how far it moved.</summary>
 		public int MoveBy(int Distance)
@@ -969,7 +968,7 @@ namespace Borland.Vcl
 		private TDataSet FDataSet;
 		internal readonly List<TDataLink> FDataLinks = new List<TDataLink>();
 		private TDataSetState FState = TDataSetState.dsInactive;
-		private bool FEnabled = true, FAutoEdit = true;
+		private bool FEnabled = true;
 
 		public event TDataChangeEvent OnDataChange;
 
@@ -1004,16 +1003,12 @@ namespace Borland.Vcl
 		[Browsable(true)]
 		[DefaultValue(true)]
 		public bool Enabled { get { return FEnabled; } set { FEnabled = value; UpdateState(); } }
-		/// <summary>Whether a control may put the data set into edit mode when the user types.</summary>
-		[Browsable(true)]
-		[DefaultValue(true)]
-		public bool AutoEdit { get { return FAutoEdit; } set { FAutoEdit = value; } }
 		[Browsable(false)]
 		public TDataSetState State { get { return FState; } }
 
 		public void Edit()
 		{
-			if (FAutoEdit && FState == TDataSetState.dsBrowse) FDataSet.Edit();
+			if (FState == TDataSetState.dsBrowse) FDataSet.Edit();
 		}
 
 		private void UpdateState()
@@ -1202,7 +1197,6 @@ namespace Borland.Vcl
 		}
 
 		protected internal virtual TDataSet GetDetailDataSet() { return null; }
-		public TDataSet DetailDataSet { get { return GetDetailDataSet(); } }
 	}
 
 	// ---- named definitions and parameters ----

@@ -35,8 +35,6 @@ namespace Borland.Vcl
 			set { CloseKey(); FRootKey = value; }
 		}
 
-		public string CurrentPath { get { return FCurrentPath; } }
-
 		private RegistryKey Root()
 		{
 			switch (FRootKey)
