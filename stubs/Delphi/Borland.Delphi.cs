@@ -24,10 +24,10 @@ namespace Borland.Delphi
 	[AttributeUsage(AttributeTargets.All)] public class TSetElementTypeAttribute : Attribute { public TSetElementTypeAttribute(Type T) { } }
 	[AttributeUsage(AttributeTargets.All)] public class TIdentifierAttribute : Attribute { public TIdentifierAttribute(string Name) { } }
 	[AttributeUsage(AttributeTargets.All)] public class MessageMethodAttribute : Attribute { public readonly int Msg; public MessageMethodAttribute(int Msg) { this.Msg = Msg; } }
-	[AttributeUsage(AttributeTargets.All)] public class TSubrangeAttribute : Attribute { public TSubrangeAttribute() { } public TSubrangeAttribute(long Min, long Max) { } }
+	[AttributeUsage(AttributeTargets.All)] public class TSubrangeAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.All)] public class TUInt32SubrangeAttribute : Attribute { public TUInt32SubrangeAttribute(uint Min, uint Max, Type BaseType) { } }
 
-	public enum TMethodKind : uint { mkProcedure, mkFunction, mkConstructor, mkDestructor, mkClassProcedure, mkClassFunction, StaticMethod }
+	public enum TMethodKind : uint { mkClassFunction, StaticMethod }
 
 	[AttributeUsage(AttributeTargets.All)]
 	public class TMethodAttribute : Attribute
@@ -55,7 +55,6 @@ namespace Borland.Delphi
 		public override bool Equals(object Obj) { return Obj is TDateTime && ((TDateTime)Obj).FValue == FValue; }
 		public override int GetHashCode() { return FValue.GetHashCode(); }
 		public int CompareTo(object Obj) { return FValue.CompareTo(Convert.ToDouble(Obj is TDateTime ? (double)(TDateTime)Obj : Obj)); }
-		public global::System.DateTime ToDateTime() { return global::System.DateTime.FromOADate(FValue); }
 		public override string ToString() { return Borland.Vcl.Units.SysUtils.DateTimeToStr(this); }
 	}
 
@@ -70,12 +69,10 @@ namespace Borland.Delphi
 		public static implicit operator Currency(long Value) { return new Currency(Value); }
 		public static implicit operator decimal(Currency Value) { return Value.FValue; }
 		public static explicit operator double(Currency Value) { return (double)Value.FValue; }
-		public static explicit operator long(Currency Value) { return (long)Value.FValue; }
 		public static Currency operator +(Currency A, Currency B) { return new Currency(A.FValue + B.FValue); }
 		public static Currency operator -(Currency A, Currency B) { return new Currency(A.FValue - B.FValue); }
 		public static Currency operator -(Currency A) { return new Currency(-A.FValue); }
 		public static Currency operator *(Currency A, Currency B) { return new Currency(A.FValue * B.FValue); }
-		public static Currency operator /(Currency A, Currency B) { return new Currency(A.FValue / B.FValue); }
 		public static bool operator ==(Currency A, Currency B) { return A.FValue == B.FValue; }
 		public static bool operator !=(Currency A, Currency B) { return A.FValue != B.FValue; }
 		public static bool operator <(Currency A, Currency B) { return A.FValue < B.FValue; }
@@ -114,8 +111,6 @@ namespace Borland.Delphi
 		private short FValue;
 		public WordBool(short Value) { FValue = Value; }
 		public static implicit operator WordBool(bool Value) { return new WordBool((short)(Value ? -1 : 0)); }
-		public static implicit operator bool(WordBool Value) { return Value.FValue != 0; }
-		public static explicit operator short(WordBool Value) { return Value.FValue; }
 	}
 
 	/// <summary>
@@ -144,7 +139,6 @@ namespace Borland.Delphi
 			return R;
 		}
 
-		public static explicit operator ClassMetaType(Type T) { return Of(T); }
 	}
 
 	/// <summary>The members Delphi's TObject adds to System.Object.</summary>
@@ -170,7 +164,6 @@ namespace Borland.Delphi
 		}
 
 		public static ClassMetaType ClassType(object Self) { return ClassMetaType.Of(Self.GetType()); }
-		public static string ClassName(object Self) { return Self.GetType().Name; }
 		public static string ClassName(ClassMetaType Self) { return Self.InstanceType.Name; }
 		public static bool ClassNameIs(ClassMetaType Self, string Name) { return string.Equals(ClassName(Self), Name, StringComparison.OrdinalIgnoreCase); }
 		public static ClassMetaType ClassParent(ClassMetaType Self) { return Self.FClassParent ?? ClassMetaType.Of(Self.InstanceType.BaseType); }
@@ -186,11 +179,9 @@ namespace Borland.Delphi
 		public static void Dispatch(object Self, ref object Message) { }
 	}
 
-	public class EAbort : Exception { public EAbort(string Msg) : base(Msg) { } }
+	public class EAbort : Exception { }
 	public class EConvertError : Exception { public EConvertError(string Msg) : base(Msg) { } }
-	public class EOverflow : Exception { public EOverflow(string Msg) : base(Msg) { } }
-	public class ERangeError : Exception { public ERangeError(string Msg) : base(Msg) { } public ERangeError() : base("Range check error") { } }
-	public class EInvalidCast : Exception { public EInvalidCast(string Msg) : base(Msg) { } }
+	public class ERangeError : Exception { public ERangeError(string Msg) : base(Msg) { } }
 	public class EVariantError : Exception { public EVariantError(string Msg) : base(Msg) { } }
 }
 

@@ -32,7 +32,6 @@ namespace Borland.Vcl
 
 		public object get_Items(int Index) { CheckIndex(Index); return FList[Index]; }
 		public int Add(object Item) { FList.Add(Item); return FList.Count - 1; }
-		public void Insert(int Index, object Item) { FList.Insert(Index, Item); }
 		public int IndexOf(object Item) { return FList.IndexOf(Item); }
 		public virtual void Delete(int Index) { CheckIndex(Index); FList.RemoveAt(Index); }
 		public int Remove(object Item) { int I = IndexOf(Item); if (I >= 0) Delete(I); return I; }
@@ -61,7 +60,6 @@ namespace Borland.Vcl
 	public class TObjectList : TList
 	{
 		public bool OwnsObjects;
-		public TObjectList() : this(true) { }
 		public TObjectList(bool AOwnsObjects) { OwnsObjects = AOwnsObjects; }
 
 		public override void Delete(int Index)
@@ -81,18 +79,15 @@ namespace Borland.Vcl
 
 	public abstract class TStrings : MarshalByRefObject, IEnumerable
 	{
-		protected internal bool Disposed_;
 		public abstract int Count { get; }
 		public abstract string get_Strings(int Index);
 		public abstract void set_Strings(int Index, string S);
 		public abstract object get_Objects(int Index);
 		public abstract void set_Objects(int Index, object AObject);
 		public abstract void Insert(int Index, string S);
-		public abstract void Delete(int Index);
 		public abstract void Clear();
 
 		public string this[int Index] { get { return get_Strings(Index); } set { set_Strings(Index, value); } }
-		public string Strings(int Index) { return get_Strings(Index); }
 
 		public virtual int Add(string S) { int I = Count; Insert(I, S); return I; }
 		public int AddObject(string S, object AObject) { int I = Add(S); set_Objects(I, AObject); return I; }
@@ -141,7 +136,6 @@ namespace Borland.Vcl
 		public void SaveToFile(string FileName) { File.WriteAllBytes(SysUtils.NativePath(FileName), Encoding.Default.GetBytes(Text)); }
 
 		public IEnumerator GetEnumerator() { for (int I = 0; I < Count; I++) yield return get_Strings(I); }
-		public virtual void Dispose() { Disposed_ = true; }
 	}
 
 	public class TStringList : TStrings
@@ -155,7 +149,6 @@ namespace Borland.Vcl
 		public override object get_Objects(int Index) { CheckIndex(Index); return FItems[Index].Value; }
 		public override void set_Objects(int Index, object AObject) { CheckIndex(Index); FItems[Index] = new KeyValuePair<string, object>(FItems[Index].Key, AObject); }
 		public override void Insert(int Index, string S) { FItems.Insert(Index, new KeyValuePair<string, object>(S, null)); }
-		public override void Delete(int Index) { CheckIndex(Index); FItems.RemoveAt(Index); }
 		public override void Clear() { FItems.Clear(); }
 
 		private void CheckIndex(int Index)

@@ -15,8 +15,6 @@ namespace Borland.Vcl
 
 	public struct TSearchRec
 	{
-		public int Time;
-		public long Size;
 		public int Attr;
 		public string Name;
 		internal string[] FEntries;
@@ -497,7 +495,6 @@ namespace Borland.Vcl.Units
 				if (IsDir && (F.FMask & 16) == 0) continue;
 				F.Name = global::System.IO.Path.GetFileName(E);
 				F.Attr = IsDir ? 16 : (int)(File.GetAttributes(E) & (FileAttributes.ReadOnly | FileAttributes.Hidden | FileAttributes.System | FileAttributes.Archive));
-				F.Size = IsDir ? 0 : new FileInfo(E).Length;
 				return 0;
 			}
 			return 18; // ERROR_NO_MORE_FILES

@@ -237,8 +237,6 @@ namespace Borland.Vcl
 		private TCommandType FCommandType = TCommandType.cmdText;
 		private int FConnectionFlags;
 
-		public TADOCommand(Component AOwner) { TComponentHelper.Create(this, AOwner); }
-
 		[Browsable(false)]
 		public _Command CommandObject
 		{

@@ -16,7 +16,7 @@ namespace Borland.Vcl
 	[Flags]
 	public enum TComponentState : ushort
 	{
-		csLoading = 1, csReading = 2, csWriting = 4, csDestroying = 8, csDesigning = 16,
+		csLoading = 1, csReading = 2, csDestroying = 8, csDesigning = 16,
 		Destroying = csDestroying, Designing = csDesigning
 	}
 
@@ -79,13 +79,9 @@ namespace Borland.Vcl
 		public object GetService(Type ServiceType) { return null; }
 	}
 
+	/// <summary>The enumerator of a component's owned components: the program hands it out from GetEnumerator but never steps through it.</summary>
 	public class TComponentEnumerator
 	{
-		private readonly Component FComponent;
-		private int FIndex = -1;
-		public TComponentEnumerator(Component AComponent) { FComponent = AComponent; }
-		public Component Current { get { return TComponentHelper.get_Components(FComponent, FIndex); } }
-		public bool MoveNext() { return ++FIndex < TComponentHelper.get_ComponentCount(FComponent); }
 	}
 
 	/// <summary>An action a component may execute; the program names it only in signatures.</summary>
@@ -167,7 +163,7 @@ namespace Borland.Vcl
 		public static string GetName(Component Self) { return get_Name(Self); }
 		public static int get_ComponentCount(Component Self) { return Data(Self).Components.Count; }
 		public static Component get_Components(Component Self, int Index) { return Data(Self).Components[Index]; }
-		public static TComponentEnumerator GetEnumerator(Component Self) { return new TComponentEnumerator(Self); }
+		public static TComponentEnumerator GetEnumerator(Component Self) { return new TComponentEnumerator(); }
 		public static bool stored_Name(Component Self) { return true; }
 
 		public static void SetName(Component Self, string NewName)
@@ -339,7 +335,6 @@ namespace Borland.Vcl
 			if (FCollection != null) FCollection.Update(AllItems ? null : this);
 		}
 
-		public virtual string DisplayName { get { return GetDisplayName(); } set { } }
 		protected internal virtual string GetDisplayName() { return GetType().Name; }
 
 		public virtual void Assign(MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }
@@ -417,8 +412,6 @@ namespace Borland.Vcl
 
 		protected internal virtual void Notify(TCollectionItem Item, TCollectionNotification Action) { }
 
-		public void Delete(int Index) { TObjectHelper.Free(FItems[Index]); }
-
 		public virtual void Clear()
 		{
 			BeginUpdate();
@@ -466,7 +459,7 @@ namespace Borland.Vcl
 		}
 	}
 
-	public enum TCollectionNotification : byte { cnAdded, cnExtracting, cnDeleting }
+	public enum TCollectionNotification : byte { cnAdded, cnExtracting }
 
 	/// <summary>A collection that knows its owner, as a published property of a component.</summary>
 	public class TOwnedCollection : TCollection
@@ -483,7 +476,6 @@ namespace Borland.Vcl
 		public TOwnedCollection(MarshalByRefObject AOwner, TCollectionItem.CollectionItemClass ItemClass) : base(ItemClass) { FOwner = AOwner; }
 
 		protected internal override MarshalByRefObject GetOwner() { return FOwner; }
-		public MarshalByRefObject Owner { get { return FOwner; } }
 	}
 
 	/// <summary>An item with a caption and a data object, as list controls (TComboBoxEx) hold them.</summary>

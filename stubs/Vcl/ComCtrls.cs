@@ -16,7 +16,6 @@ namespace Borland.Vcl
 		private TDateTimeKind FKind;
 		private string FFormat = "";
 		private bool FSetting;
-		public TNotifyEvent OnChange { get; set; }
 
 		public TDateTimePicker(Component AOwner) : base(AOwner) { }
 
@@ -25,13 +24,14 @@ namespace Borland.Vcl
 		protected internal override void HookNative(Control N)
 		{
 			base.HookNative(N);
-			// As Windows tells only of the user's changes, OnChange follows those, not the program's.
+			// As Windows tells only of the user's changes, Change follows those, not the program's.
 			((DateTimePicker)N).ValueChanged += (S, E) => { if (!FSetting) Change(); };
 		}
 
 		private DateTimePicker Picker { get { return (DateTimePicker)NativeControl; } }
 
-		protected internal virtual void Change() { if (OnChange != null) OnChange(this); }
+		/// <summary>The user changed the value; a descendant reacts (the program sets no OnChange).</summary>
+		protected internal virtual void Change() { }
 
 		public TDateTime DateTime
 		{
@@ -98,7 +98,6 @@ namespace Borland.Vcl
 			public override object get_Objects(int Index) { return FItems.get_Items(Index).Data; }
 			public override void set_Objects(int Index, object AObject) { FItems.get_Items(Index).Data = AObject; }
 			public override void Insert(int Index, string S) { TListControlItem I = FItems.Add(); I.Caption = S; I.Index = Index; }
-			public override void Delete(int Index) { FItems.Delete(Index); }
 			public override void Clear() { FItems.Clear(); }
 		}
 

@@ -16,25 +16,25 @@ namespace Borland.Vcl
 	using global::System.Windows.Forms;
 	using Borland.Delphi;
 
-	public enum TAlign : byte { alNone, alTop, alBottom, alLeft, alRight, alClient, alCustom }
+	public enum TAlign : byte { alNone, alTop, alBottom, alLeft, alRight, alClient }
 	[Flags] public enum TAnchors : byte { akLeft = 1, akTop = 2, akRight = 4, akBottom = 8 }
 	public enum TMouseButton : byte { mbLeft, mbRight, mbMiddle }
 	[Flags] public enum TShiftState : byte { ssShift = 1, ssAlt = 2, ssCtrl = 4, ssLeft = 8, ssRight = 16, ssMiddle = 32, ssDouble = 64 }
 	public enum TCursor : short { crSQLWait = -17, crDrag = -12, crHourGlass = -11, crDefault = 0 }
-	public enum TDragMode : byte { dmManual, dmAutomatic }
+	public enum TDragMode : byte { dmManual }
 	public enum TDragKind : byte { dkDrag, dkDock }
-	public enum TDragState : byte { dsDragEnter, dsDragLeave, dsDragMove }
-	public enum TMouseActivate : byte { maDefault, maActivate, maActivateAndEat, maNoActivate, maNoActivateAndEat }
+	public enum TDragState : byte { }
+	public enum TMouseActivate : byte { }
 	[Flags] public enum TControlStyle : int { csAcceptsControls = 1, csFramed = 16, csSetCaption = 32, csOpaque = 64, csReplicatable = 128 }
 	/// <summary>csPaintCopy: the control is being painted as a picture of another record (in a grid of controls).</summary>
 	[Flags] public enum TControlState : int { csPaintCopy = 1 }
-	public enum TImeMode : byte { imDisable, imClose, imOpen, imDontCare }
+	public enum TImeMode : byte { imDontCare }
 	public enum TBorderStyle : byte { bsNone, bsSingle }
 	/// <summary>A tab position, -1 when the control is not in the tab order yet.</summary>
 	public enum TTabOrder : short { }
 
-	/// <summary>A modal result: mrNone .. mrNo as Windows' dialog results, or a program's own value.</summary>
-	public enum TModalResult : int { mrNone = 0, mrOk = 1, mrCancel = 2, mrYes = 6, mrNo = 7 }
+	/// <summary>A modal result: mrNone .. mrYes as Windows' dialog results, or a program's own value.</summary>
+	public enum TModalResult : int { mrNone = 0, mrOk = 1, mrCancel = 2, mrYes = 6 }
 
 	public class TDragObject : MarshalByRefObject { }
 	public class TDragDockObject : TDragObject { }
@@ -60,9 +60,9 @@ namespace Borland.Vcl
 	public delegate void TAlignPositionEvent(TWinControl Sender, TControl Control, ref int NewLeft, ref int NewTop, ref int NewWidth, ref int NewHeight, ref TRect AlignRect, TAlignInfo AlignInfo);
 	public delegate bool TAlignInsertBeforeEvent(TWinControl Sender, TControl C1, TControl C2);
 
-	public struct TAlignInfo { public TList AlignList; public int ControlIndex; public TAlign Align; public int Scratch; }
+	public struct TAlignInfo { }
 
-	public enum TBiDiMode : byte { bdLeftToRight, bdRightToLeft, bdRightToLeftNoAlign, bdRightToLeftReadingOnly }
+	public enum TBiDiMode : byte { bdLeftToRight, bdRightToLeft }
 
 	/// <summary>The smallest and largest size a control may take (0 = no limit).</summary>
 	public class TSizeConstraints : MarshalByRefObject
@@ -243,6 +243,27 @@ namespace Borland.Vcl
 		/// <summary>Paints the control on G; only self-painted controls do.</summary>
 		protected internal virtual void PaintWindow(Graphics G) { }
 
+		private TCanvas FCanvas;
+
+		/// <summary>The canvas of a self-painted control (TCustomControl, TGraphicControl), made when first needed.</summary>
+		internal TCanvas PaintCanvas
+		{
+			get { if (FCanvas == null) FCanvas = new TCanvas(() => NativeControl.CreateGraphics()); return FCanvas; }
+		}
+
+		/// <summary>Runs Paint with the canvas on G, in the control's font and colour.</summary>
+		internal void PaintOn(Graphics G, Action Paint)
+		{
+			PaintCanvas.Attach(G);
+			try
+			{
+				FCanvas.Font.Assign(Font);
+				FCanvas.Brush.Color = Color;
+				Paint();
+			}
+			finally { FCanvas.FreeGraphics(); }
+		}
+
 		// ---- events ----
 
 		public virtual void Click() { if (OnClick != null) OnClick(this); }
@@ -329,7 +350,7 @@ namespace Borland.Vcl
 			set
 			{
 				FAlign = value;
-				DockStyle[] Docks = { DockStyle.None, DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right, DockStyle.Fill, DockStyle.None };
+				DockStyle[] Docks = { DockStyle.None, DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right, DockStyle.Fill };
 				NativeControl.Dock = Docks[(int)value];
 			}
 		}
@@ -561,11 +582,9 @@ namespace Borland.Vcl
 			if (M == null) { object Boxed = Message; DefaultHandler(ref Boxed); Message = (TMessage)Boxed; return; }
 			Type T = M.GetParameters()[0].ParameterType.GetElementType();
 			object Rec = T == typeof(object) || T == typeof(TMessage) ? (object)Message : Activator.CreateInstance(T);
-			foreach (string F in new[] { "Msg", "WParam", "LParam" }) TWinControl.SetField(Rec, F, typeof(TMessage).GetField(F).GetValue(Message));
-			// The fields the records of the messages sent here read from WParam and LParam.
+			// The fields the records of the messages sent here read from WParam.
 			TWinControl.SetField(Rec, "ScrollCode", (int)((long)Message.WParam & 0xFFFF));
 			TWinControl.SetField(Rec, "Pos", (int)(((long)Message.WParam >> 16) & 0xFFFF));
-			TWinControl.SetField(Rec, "ScrollBar", Message.LParam);
 			TWinControl.SetField(Rec, "DC", Message.WParam);
 			object[] Args = { Rec };
 			TWinControl.Invoke(M, this, Args);
@@ -598,11 +617,12 @@ namespace Borland.Vcl
 
 		public new virtual void Dispose() { Destroy(); }
 
-		/// <summary>Leaves the parent, lets go of the native control and frees the owned components.</summary>
+		/// <summary>Frees the canvas, leaves the parent, lets go of the native control and frees the owned components.</summary>
 		public virtual void Destroy()
 		{
 			if (!Disposed_)
 			{
+				if (FCanvas != null) FCanvas.Free();
 				TComponentHelper.Destroying(this);
 				Parent = null;
 				base.Dispose();
@@ -670,7 +690,7 @@ namespace Borland.Vcl
 			N.Leave += (S, E) => Perform(Borland.Vcl.Units.Messages.CM_EXIT, null);
 			N.GotFocus += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_SETFOCUS, null);
 			N.LostFocus += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_KILLFOCUS, null);
-			N.SizeChanged += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_SIZE, Rec => { SetField(Rec, "Width", (short)N.Width); SetField(Rec, "Height", (short)N.Height); });
+			N.SizeChanged += (S, E) => Perform(Borland.Vcl.Units.Messages.WM_SIZE, null);
 		}
 
 		internal void InsertControl(TControl AControl)
@@ -876,73 +896,19 @@ namespace Borland.Vcl
 	/// <summary>A windowed control that draws itself on its Canvas in Paint.</summary>
 	public class TCustomControl : TWinControl
 	{
-		private TCanvas FCanvas;
-
 		public TCustomControl(Component AOwner) : base(AOwner) { }
-
-		public TCanvas Canvas
-		{
-			get { if (FCanvas == null) FCanvas = new TCanvas(() => NativeControl.CreateGraphics()); return FCanvas; }
-		}
-
+		public TCanvas Canvas { get { return PaintCanvas; } }
 		protected internal virtual void Paint() { }
-
-		protected internal override void PaintWindow(Graphics G)
-		{
-			Canvas.Attach(G);
-			try
-			{
-				FCanvas.Font.Assign(Font);
-				FCanvas.Brush.Color = Color;
-				Paint();
-			}
-			finally { FCanvas.FreeGraphics(); }
-		}
-
-		public override void Destroy()
-		{
-			if (!Disposed_)
-			{
-				if (FCanvas != null) FCanvas.Free();
-				base.Destroy();
-			}
-		}
+		protected internal override void PaintWindow(Graphics G) { PaintOn(G, Paint); }
 	}
 
 	/// <summary>A control without focus that draws itself on its Canvas in Paint.</summary>
 	public class TGraphicControl : TControl
 	{
-		private TCanvas FCanvas;
-
 		public TGraphicControl(Component AOwner) : base(AOwner) { }
-
-		public TCanvas Canvas
-		{
-			get { if (FCanvas == null) FCanvas = new TCanvas(() => NativeControl.CreateGraphics()); return FCanvas; }
-		}
-
+		public TCanvas Canvas { get { return PaintCanvas; } }
 		protected internal virtual void Paint() { }
-
-		protected internal override void PaintWindow(Graphics G)
-		{
-			Canvas.Attach(G);
-			try
-			{
-				FCanvas.Font.Assign(Font);
-				FCanvas.Brush.Color = Color;
-				Paint();
-			}
-			finally { FCanvas.FreeGraphics(); }
-		}
-
-		public override void Destroy()
-		{
-			if (!Disposed_)
-			{
-				if (FCanvas != null) FCanvas.Free();
-				base.Destroy();
-			}
-		}
+		protected internal override void PaintWindow(Graphics G) { PaintOn(G, Paint); }
 	}
 }
 

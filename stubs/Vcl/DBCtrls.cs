@@ -247,7 +247,6 @@ namespace Borland.Vcl
 		}
 
 		public TColumnTitle Title { get { return FTitle; } }
-		public bool Visible { get { return FVisible; } set { FVisible = value; Changed(false); } }
 		/// <summary>The column is on screen: the tables here have no nested fields, so no parent column hides it.</summary>
 		public bool Showing { get { return FVisible; } }
 		public int Depth() { return 0; }
@@ -378,7 +377,6 @@ namespace Borland.Vcl
 	/// <summary>The rows selected in a grid with dgMultiSelect: their bookmarks, in the order of the rows.</summary>
 	public class TBookmarkList : MarshalByRefObject
 	{
-		protected internal bool Disposed_;
 		private readonly TCustomDBGrid FGrid;
 		private readonly List<string> FList = new List<string>();
 
@@ -434,8 +432,6 @@ namespace Borland.Vcl
 
 		/// <summary>The bookmarks are of the data set that was open: they go when it closes.</summary>
 		internal void LinkActive(bool Value) { if (!Value) FList.Clear(); }
-
-		public virtual void Dispose() { Disposed_ = true; }
 	}
 
 	/// <summary>The editor of a data grid's cells.</summary>

@@ -427,22 +427,9 @@ namespace Borland.Vcl
 	/// <summary>The fields of a data set, in their order.</summary>
 	public class TFields
 	{
-		private readonly TDataSet FDataSet;
 		internal readonly List<TField> FList = new List<TField>();
 
-		public TFields(TDataSet ADataSet) { FDataSet = ADataSet; }
-
 		public int Count { get { return FList.Count; } }
-		public TDataSet DataSet { get { return FDataSet; } }
-
-		public TField this[int Index]
-		{
-			get
-			{
-				if (Index < 0 || Index >= FList.Count) Db.TFieldsGetFieldError(Index, FDataSet);
-				return FList[Index];
-			}
-		}
 
 		public TField FindField(string FieldName)
 		{
@@ -485,7 +472,7 @@ namespace Borland.Vcl
 
 		public TDataSet(Component AOwner)
 		{
-			FFields = new TFields(this);
+			FFields = new TFields();
 			TComponentHelper.Create(this, AOwner);
 		}
 
@@ -530,8 +517,6 @@ namespace Borland.Vcl
 		public bool Eof { get { return FEof; } }
 		[Browsable(false)]
 		public bool Bof { get { return FBof; } }
-		[Browsable(false)]
-		public TFields Fields { get { return FFields; } }
 
 		/// <summary>The fields, by name, as they are now.</summary>
 		[Browsable(false)]
@@ -550,8 +535,6 @@ namespace Borland.Vcl
 		public bool ObjectView { get { return false; } }
 		/// <summary>This stand-in never stops telling the controls of changes.</summary>
 		public bool ControlsDisabled() { return false; }
-		[Browsable(false)]
-		public int FieldCount { get { return FFields.Count; } }
 		[Browsable(false)]
 		public bool DefaultFields { get { return FDefaultFields; } }
 		/// <summary>The rows are kept as .NET objects, never in native record buffers.</summary>
@@ -968,7 +951,6 @@ namespace Borland.Vcl
 		private TDataSet FDataSet;
 		internal readonly List<TDataLink> FDataLinks = new List<TDataLink>();
 		private TDataSetState FState = TDataSetState.dsInactive;
-		private bool FEnabled = true;
 
 		public event TDataChangeEvent OnDataChange;
 
@@ -1000,9 +982,6 @@ namespace Borland.Vcl
 			}
 		}
 
-		[Browsable(true)]
-		[DefaultValue(true)]
-		public bool Enabled { get { return FEnabled; } set { FEnabled = value; UpdateState(); } }
 		[Browsable(false)]
 		public TDataSetState State { get { return FState; } }
 
@@ -1013,7 +992,7 @@ namespace Borland.Vcl
 
 		private void UpdateState()
 		{
-			TDataSetState NewState = FEnabled && FDataSet != null ? FDataSet.State : TDataSetState.dsInactive;
+			TDataSetState NewState = FDataSet != null ? FDataSet.State : TDataSetState.dsInactive;
 			if (NewState == FState) return;
 			FState = NewState;
 			foreach (TDataLink L in FDataLinks.ToArray()) L.UpdateState();
@@ -1234,7 +1213,6 @@ namespace Borland.Vcl
 		public TDefCollection(TDataSet ADataSet, MarshalByRefObject AOwner, TCollectionItem.CollectionItemClass AClass) : base(AOwner, AClass) { FDataSet = ADataSet; }
 
 		public TDataSet DataSet { get { return FDataSet; } }
-		public bool Updated { get { return FUpdated; } set { FUpdated = value; } }
 
 		public new TNamedItem this[int Index] { get { return (TNamedItem)get_Items(Index); } set { SetItem(Index, value); } }
 

@@ -8,12 +8,12 @@ namespace Borland.Vcl
 	using global::System.Windows.Forms;
 	using Borland.Delphi;
 
-	public enum TMsgDlgType : byte { mtWarning, mtError, mtInformation, mtConfirmation, mtCustom }
-	public enum TMsgDlgBtn : byte { mbYes, mbNo, mbOK, mbCancel, mbAbort, mbRetry, mbIgnore, mbAll, mbNoToAll, mbYesToAll, mbHelp }
+	public enum TMsgDlgType : byte { mtWarning, mtError, mtInformation, mtConfirmation }
+	public enum TMsgDlgBtn : byte { mbYes, mbNo, mbOK, mbCancel, mbAbort, mbRetry, mbIgnore, mbHelp }
 
 	/// <summary>A set of TMsgDlgBtn: bit N is button N.</summary>
 	[Flags]
-	public enum TMsgDlgButtons : ushort { mbYes = 1, mbNo = 2, mbOK = 4, mbCancel = 8, mbAbort = 16, mbRetry = 32, mbIgnore = 64 }
+	public enum TMsgDlgButtons : ushort { mbYes = 1, mbNo = 2, mbOK = 4, mbCancel = 8, mbAbort = 16, mbRetry = 32 }
 
 	/// <summary>The base of the dialog components: Execute shows the native dialog and tells whether the user accepted it.</summary>
 	public abstract class TCommonDialog : Component
@@ -88,7 +88,7 @@ namespace Borland.Vcl.Units
 			else if ((Buttons & TMsgDlgButtons.mbRetry) != 0) { B = MessageBoxButtons.RetryCancel; Order = new[] { TMsgDlgBtn.mbRetry, TMsgDlgBtn.mbCancel }; }
 			else if ((Buttons & TMsgDlgButtons.mbCancel) != 0) { B = MessageBoxButtons.OKCancel; Order = new[] { TMsgDlgBtn.mbOK, TMsgDlgBtn.mbCancel }; }
 			else { B = MessageBoxButtons.OK; Order = new[] { TMsgDlgBtn.mbOK }; }
-			MessageBoxIcon[] Icons = { MessageBoxIcon.Warning, MessageBoxIcon.Error, MessageBoxIcon.Information, MessageBoxIcon.Question, MessageBoxIcon.None };
+			MessageBoxIcon[] Icons = { MessageBoxIcon.Warning, MessageBoxIcon.Error, MessageBoxIcon.Information, MessageBoxIcon.Question };
 			MessageBoxDefaultButton[] Defaults = { MessageBoxDefaultButton.Button1, MessageBoxDefaultButton.Button2, MessageBoxDefaultButton.Button3 };
 			int D = global::System.Math.Max(0, Array.IndexOf(Order, DefaultButton));
 			return (int)MessageBox.Show(Msg, Forms.Application.Title, B, Icons[(int)DlgType], Defaults[D]);

@@ -99,7 +99,6 @@ namespace Borland.Vcl
 			private readonly TCustomRadioGroup FGroup;
 			public TRadioGroupItems(TCustomRadioGroup Group) { FGroup = Group; }
 			public override void Insert(int Index, string S) { base.Insert(Index, S); FGroup.ArrangeButtons(); }
-			public override void Delete(int Index) { base.Delete(Index); FGroup.ArrangeButtons(); }
 			public override void Clear() { base.Clear(); FGroup.ArrangeButtons(); }
 			public override void set_Strings(int Index, string S) { base.set_Strings(Index, S); FGroup.ArrangeButtons(); }
 		}
@@ -205,9 +204,6 @@ namespace Borland.Vcl
 		private readonly NotifyIcon FIcon = new NotifyIcon();
 		private TPopupMenu FPopupMenu;
 
-		public TNotifyEvent OnClick { get; set; }
-		public TNotifyEvent OnDblClick { get; set; }
-
 		public TTrayIcon(Component AOwner)
 		{
 			TComponentHelper.Create(this, AOwner);
@@ -215,8 +211,6 @@ namespace Borland.Vcl
 			// Destroy removes the icon; at the end of the process the icon goes with the
 			// connection to the display, where mono's finalizer of the icon would fail.
 			global::System.GC.SuppressFinalize(FIcon);
-			FIcon.Click += (S, E) => { if (OnClick != null) OnClick(this); };
-			FIcon.DoubleClick += (S, E) => { if (OnDblClick != null) OnDblClick(this); };
 			// The menu opens above and left of the pointer, as a notification area's menu does, so
 			// it stays on the screen when the tray is at the bottom right.
 			FIcon.MouseUp += (S, E) =>

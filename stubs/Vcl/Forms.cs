@@ -14,9 +14,9 @@ namespace Borland.Vcl
 	using global::System.Windows.Forms;
 	using Borland.Delphi;
 
-	public enum TFormBorderStyle : byte { bsNone, bsSingle, bsSizeable, bsDialog, bsToolWindow, bsSizeToolWin }
+	public enum TFormBorderStyle : byte { bsNone, bsSingle, bsSizeable, bsDialog }
 
-	public enum TPosition : byte { poDesigned, poDefault, poDefaultPosOnly, poDefaultSizeOnly, poScreenCenter, poDesktopCenter, poMainFormCenter, poOwnerFormCenter }
+	public enum TPosition : byte { poDesigned, poScreenCenter, poDesktopCenter }
 
 	public delegate void TExceptionEvent(object Sender, Exception E);
 
@@ -210,7 +210,7 @@ namespace Borland.Vcl
 			set
 			{
 				FBorderStyle = value;
-				FormBorderStyle[] Styles = { FormBorderStyle.None, FormBorderStyle.FixedSingle, FormBorderStyle.Sizable, FormBorderStyle.FixedDialog, FormBorderStyle.FixedToolWindow, FormBorderStyle.SizableToolWindow };
+				FormBorderStyle[] Styles = { FormBorderStyle.None, FormBorderStyle.FixedSingle, FormBorderStyle.Sizable, FormBorderStyle.FixedDialog };
 				NativeForm.FormBorderStyle = Styles[(int)value];
 			}
 		}

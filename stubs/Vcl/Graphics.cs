@@ -19,40 +19,23 @@ namespace Borland.Vcl
 	/// <summary>A colour as $00BBGGRR, or a system colour as $80000000 + the COLOR_ index.</summary>
 	public enum TColor : int
 	{
-		clBlack = 0x000000, clMaroon = 0x000080, clGreen = 0x008000, clOlive = 0x008080,
-		clNavy = 0x800000, clPurple = 0x800080, clTeal = 0x808000, clGray = 0x808080,
-		clSilver = 0xC0C0C0, clRed = 0x0000FF, clLime = 0x00FF00, clYellow = 0x00FFFF,
-		clBlue = 0xFF0000, clFuchsia = 0xFF00FF, clAqua = 0xFFFF00, clWhite = 0xFFFFFF,
-		clNone = 0x1FFFFFFF, clDefault = 0x20000000,
-		clScrollBar = unchecked((int)0x80000000), clBackground = unchecked((int)0x80000001),
-		clActiveCaption = unchecked((int)0x80000002), clInactiveCaption = unchecked((int)0x80000003),
-		clMenu = unchecked((int)0x80000004), clWindow = unchecked((int)0x80000005),
-		clWindowFrame = unchecked((int)0x80000006), clMenuText = unchecked((int)0x80000007),
-		clWindowText = unchecked((int)0x80000008), clCaptionText = unchecked((int)0x80000009),
-		clActiveBorder = unchecked((int)0x8000000A), clInactiveBorder = unchecked((int)0x8000000B),
-		clAppWorkSpace = unchecked((int)0x8000000C), clHighlight = unchecked((int)0x8000000D),
-		clHighlightText = unchecked((int)0x8000000E), clBtnFace = unchecked((int)0x8000000F),
-		clBtnShadow = unchecked((int)0x80000010), clGrayText = unchecked((int)0x80000011),
-		clBtnText = unchecked((int)0x80000012), clInactiveCaptionText = unchecked((int)0x80000013),
-		clBtnHighlight = unchecked((int)0x80000014), cl3DDkShadow = unchecked((int)0x80000015),
-		cl3DLight = unchecked((int)0x80000016), clInfoText = unchecked((int)0x80000017),
-		clInfoBk = unchecked((int)0x80000018)
+		clBlack = 0x000000, clSilver = 0xC0C0C0, clWhite = 0xFFFFFF, clNone = 0x1FFFFFFF,
+		clWindow = unchecked((int)0x80000005), clWindowText = unchecked((int)0x80000008), clBtnFace = unchecked((int)0x8000000F)
 	}
 
-	public enum TFontStyle : byte { fsBold, fsItalic, fsUnderline, fsStrikeOut }
+	public enum TFontStyle : byte { fsBold }
 
 	[Flags]
 	public enum TFontStyles : byte { fsBold = 1, fsItalic = 2, fsUnderline = 4, fsStrikeOut = 8 }
 
 	public enum TCanvasOrientation : byte { coLeftToRight, coRightToLeft }
-	public enum TBrushStyle : byte { bsSolid, bsClear, bsHorizontal, bsVertical, bsFDiagonal, bsBDiagonal, bsCross, bsDiagCross }
+	public enum TBrushStyle : byte { bsSolid, bsClear }
 
 	public enum TPixelFormat : byte { pfDevice, pf1bit, pf4bit, pf8bit, pf15bit, pf16bit, pf24bit, pf32bit, pfCustom }
 
 	/// <summary>The base of TFont and TBrush: a persistent object that tells of its changes.</summary>
 	public class TGraphicsObject : MarshalByRefObject, IPersistent
 	{
-		protected internal bool Disposed_;
 		public TNotifyEvent OnChange;
 
 		protected void Changed() { if (OnChange != null) OnChange(this); }
@@ -61,7 +44,6 @@ namespace Borland.Vcl
 		void IPersistent.AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
 		void IPersistent.DefineProperties(TFiler Filer) { }
 		MarshalByRefObject IPersistent.GetOwner() { return null; }
-		public virtual void Dispose() { Disposed_ = true; }
 	}
 
 	public class TFont : TGraphicsObject

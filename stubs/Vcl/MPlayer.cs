@@ -1,13 +1,13 @@
 // Stand-in for VCL.NET's MPlayer unit (Borland.Vcl.MPlayer): TMediaPlayer, which drives an MCI
 // sound device. The device is a host part that is not rebuilt: Open checks the file as MCI does
-// (a missing file raises EMCIDeviceError), and Play, Stop and Close change Mode; no audio is played.
+// (a missing file raises EMCIDeviceError), and Play, Stop and Close change its mode; no audio is played.
 namespace Borland.Vcl
 {
 	using global::System;
 	using global::System.ComponentModel;
 	using Borland.Vcl.Units;
 
-	public enum TMPModes : byte { mpNotReady, mpStopped, mpPlaying, mpRecording, mpSeeking, mpPaused, mpOpen }
+	public enum TMPModes : byte { mpNotReady, mpStopped, mpPlaying }
 
 	public class EMCIDeviceError : Exception { public EMCIDeviceError(string Msg) : base(Msg) { } }
 
@@ -19,7 +19,6 @@ namespace Borland.Vcl
 		public TMediaPlayer(Component AOwner) : base(AOwner) { }
 
 		public string FileName { get { return FFileName; } set { FFileName = value ?? ""; } }
-		public TMPModes Mode { get { return FMode; } }
 
 		public void Open()
 		{

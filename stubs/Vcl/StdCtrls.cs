@@ -25,7 +25,7 @@ namespace Borland.Vcl
 		public void Clear() { Text = ""; }
 	}
 
-	public enum TScrollStyle : byte { ssNone, ssHorizontal, ssVertical, ssBoth }
+	public enum TScrollStyle : byte { ssNone, ssHorizontal, ssVertical }
 
 	public class TMemo : TWinControl
 	{
@@ -57,7 +57,6 @@ namespace Borland.Vcl
 		public override object get_Objects(int Index) { return null; }
 		public override void set_Objects(int Index, object AObject) { }
 		public override void Insert(int Index, string S) { List<string> L = Get(); L.Insert(Index, S); Put(L); }
-		public override void Delete(int Index) { List<string> L = Get(); L.RemoveAt(Index); Put(L); }
 		public override void Clear() { FMemo.Text = ""; }
 	}
 

@@ -119,11 +119,10 @@ namespace Borland.Vcl
 	public delegate void TReaderProc(TReader Reader);
 	public delegate void TWriterProc(TWriter Writer);
 
-	public enum TValueType : byte { vaNull, vaList, vaInt8, vaInt16, vaInt32, vaExtended, vaString, vaIdent, vaFalse, vaTrue, vaBinary, vaSet, vaLString, vaNil, vaCollection }
+	public enum TValueType : byte { vaNull, vaList, vaInt32, vaExtended, vaString, vaIdent, vaFalse, vaTrue, vaBinary, vaSet, vaNil, vaCollection }
 
 	public class TFiler
 	{
-		protected internal bool Disposed_;
 		internal readonly TStream FStream;
 		internal readonly Dictionary<string, KeyValuePair<TReaderProc, TWriterProc>> FDefined =
 			new Dictionary<string, KeyValuePair<TReaderProc, TWriterProc>>(StringComparer.OrdinalIgnoreCase);
@@ -144,8 +143,6 @@ namespace Borland.Vcl
 			IPersistent P = Instance as IPersistent;
 			if (P != null) P.DefineProperties(this);
 		}
-
-		public virtual void Dispose() { Disposed_ = true; }
 	}
 
 	public class TReader : TFiler
@@ -376,8 +373,6 @@ namespace Borland.Vcl
 			}
 			return Root;
 		}
-
-		public Component Root { get { return FRoot; } }
 
 		/// <summary>The root component named Name, once it has been read.</summary>
 		internal static Component FindRoot(string Name)

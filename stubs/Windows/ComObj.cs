@@ -48,7 +48,6 @@ namespace Borland.Vcl
 	public class EOleSysError : Exception
 	{
 		public EOleSysError(string Msg, int ErrorCode) : base(Msg) { HResult = ErrorCode; }
-		public int ErrorCode { get { return HResult; } }
 	}
 
 	public class EOleException : EOleSysError

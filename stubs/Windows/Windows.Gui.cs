@@ -26,31 +26,31 @@ namespace Borland.Vcl
 		public byte rgbReserved;
 	}
 
-	public struct TWMSize { public int Msg; public int SizeType; public short Width; public short Height; public IntPtr Result; }
-	public struct TWMSetFocus { public int Msg; public IntPtr FocusedWnd; public IntPtr Result; }
-	public struct TWMKillFocus { public int Msg; public IntPtr FocusedWnd; public IntPtr Result; public TMessage OriginalMessage; }
-	public struct TWMNoParams { public int Msg; public IntPtr Result; }
+	public struct TWMSize { public IntPtr Result; }
+	public struct TWMSetFocus { public IntPtr FocusedWnd; }
+	public struct TWMKillFocus { public TMessage OriginalMessage; }
+	public struct TWMNoParams { public IntPtr Result; }
 	public struct TMessage { public int Msg; public IntPtr WParam; public IntPtr LParam; public IntPtr Result; }
-	public struct TWMPaint { public int Msg; public IntPtr DC; public IntPtr Result; }
-	public struct TWMSetCursor { public int Msg; public IntPtr CursorWnd; public short HitTest; public short MouseMsg; public IntPtr Result; }
-	public struct TWMScroll { public int Msg; public int ScrollCode; public int Pos; public IntPtr ScrollBar; public IntPtr Result; }
-	public struct TCMParentFontChanged { public int Msg; public IntPtr WParam; public IntPtr Result; }
+	public struct TWMPaint { public IntPtr DC; }
+	public struct TWMSetCursor { }
+	public struct TWMScroll { public int ScrollCode; public int Pos; }
+	public struct TCMParentFontChanged { }
 	public struct TSmallPoint { public short X; public short Y; }
 
 	/// <summary>A mouse message: the position is the low and high word of LParam.</summary>
 	public struct TWMMouse
 	{
-		public int Msg; public int Keys; public short XPos; public short YPos; public IntPtr Result;
+		public short XPos; public short YPos; public IntPtr Result;
 		public TWMMouse(TMessage Message)
 		{
-			Msg = Message.Msg; Keys = (int)Message.WParam; Result = Message.Result;
+			Result = Message.Result;
 			XPos = (short)((long)Message.LParam & 0xFFFF); YPos = (short)(((long)Message.LParam >> 16) & 0xFFFF);
 		}
 		public TSmallPoint Pos { get { return new TSmallPoint { X = XPos, Y = YPos }; } }
 	}
 
 	[StructLayout(LayoutKind.Sequential)]
-	public struct tagMSG { public IntPtr hwnd; public uint message; public IntPtr wParam; public IntPtr lParam; public uint time; public TPoint pt; }
+	public struct tagMSG { public IntPtr hwnd; public uint message; public IntPtr wParam; }
 
 	[StructLayout(LayoutKind.Sequential)]
 	public struct tagSCROLLINFO { public uint cbSize; public uint fMask; public int nMin; public int nMax; public uint nPage; public int nPos; public int nTrackPos; }
@@ -224,7 +224,7 @@ namespace Borland.Vcl.Units
 		{
 			Control C = Window(hWnd);
 			if (C == null) return false;
-			tagMSG M = new tagMSG { hwnd = hWnd, message = Msg, wParam = wParam, lParam = lParam };
+			tagMSG M = new tagMSG { hwnd = hWnd, message = Msg, wParam = wParam };
 			lock (Posted) Posted.Add(M);
 			C.BeginInvoke((Action)(() =>
 			{
