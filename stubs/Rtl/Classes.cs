@@ -22,31 +22,32 @@ namespace Borland.Vcl
 		public object this[int Index]
 		{
 			get { return get_Items(Index); }
-			set { CheckIndex(Index); FList[Index] = value; }
+			set { CheckIndex(Index, FList.Count); FList[Index] = value; }
 		}
 
-		protected void CheckIndex(int Index)
+		/// <summary>Raises EListError for an index outside 0 .. Count - 1.</summary>
+		internal static void CheckIndex(int Index, int Count)
 		{
-			if (Index < 0 || Index >= FList.Count) throw new EListError(SysUtils.Format("List index out of bounds (%d)", new object[] { Index }));
+			if (Index < 0 || Index >= Count) throw new EListError(SysUtils.Format("List index out of bounds (%d)", new object[] { Index }));
 		}
 
-		public object get_Items(int Index) { CheckIndex(Index); return FList[Index]; }
+		public object get_Items(int Index) { CheckIndex(Index, FList.Count); return FList[Index]; }
 		public int Add(object Item) { FList.Add(Item); return FList.Count - 1; }
 		public int IndexOf(object Item) { return FList.IndexOf(Item); }
-		public virtual void Delete(int Index) { CheckIndex(Index); FList.RemoveAt(Index); }
+		public virtual void Delete(int Index) { CheckIndex(Index, FList.Count); FList.RemoveAt(Index); }
 		public int Remove(object Item) { int I = IndexOf(Item); if (I >= 0) Delete(I); return I; }
 		public virtual void Clear() { FList.Clear(); }
 
 		public void Exchange(int Index1, int Index2)
 		{
-			CheckIndex(Index1); CheckIndex(Index2);
+			CheckIndex(Index1, FList.Count); CheckIndex(Index2, FList.Count);
 			object T = FList[Index1]; FList[Index1] = FList[Index2]; FList[Index2] = T;
 		}
 
 		public void Move(int CurIndex, int NewIndex)
 		{
 			if (CurIndex == NewIndex) return;
-			CheckIndex(CurIndex); CheckIndex(NewIndex);
+			CheckIndex(CurIndex, FList.Count); CheckIndex(NewIndex, FList.Count);
 			object T = FList[CurIndex];
 			FList.RemoveAt(CurIndex);
 			FList.Insert(NewIndex, T);
@@ -151,10 +152,7 @@ namespace Borland.Vcl
 		public override void Insert(int Index, string S) { FItems.Insert(Index, new KeyValuePair<string, object>(S, null)); }
 		public override void Clear() { FItems.Clear(); }
 
-		private void CheckIndex(int Index)
-		{
-			if (Index < 0 || Index >= FItems.Count) throw new EListError(SysUtils.Format("List index out of bounds (%d)", new object[] { Index }));
-		}
+		private void CheckIndex(int Index) { TList.CheckIndex(Index, FItems.Count); }
 
 		public override int Add(string S)
 		{

@@ -802,11 +802,7 @@ namespace Borland.Vcl
 		{
 			TCanvas C = TCanvas.FromHandle(Message.DC);
 			if (C == null) { Refresh(); return; }
-			using (Bitmap B = new Bitmap(Math.Max(1, Width), Math.Max(1, Height)))
-			{
-				NativeControl.DrawToBitmap(B, new Rectangle(0, 0, B.Width, B.Height));
-				C.Graphics.DrawImage(B, 0, 0);
-			}
+			C.DrawControl(NativeControl);
 		}
 
 		/// <summary>CM_EXIT: the focus has left the control.</summary>

@@ -236,6 +236,16 @@ namespace Borland.Vcl
 		public void Lock() { global::System.Threading.Monitor.Enter(this); }
 		public void Unlock() { global::System.Threading.Monitor.Exit(this); }
 
+		/// <summary>Draws the picture of a native control at the top left.</summary>
+		internal void DrawControl(global::System.Windows.Forms.Control C)
+		{
+			using (Bitmap B = new Bitmap(Math.Max(1, C.Width), Math.Max(1, C.Height)))
+			{
+				C.DrawToBitmap(B, new Rectangle(0, 0, B.Width, B.Height));
+				Graphics.DrawImage(B, 0, 0);
+			}
+		}
+
 		public void StretchDraw(TRect Rect, TGraphic Graphic) { if (Graphic != null) Graphic.Draw(this, Rect); }
 		public void Draw(int X, int Y, TGraphic Graphic) { if (Graphic != null) Graphic.Draw(this, new TRect(X, Y, X + Graphic.Width, Y + Graphic.Height)); }
 

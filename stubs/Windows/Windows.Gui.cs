@@ -260,12 +260,7 @@ namespace Borland.Vcl.Units
 			if (Owner != null) return Owner.Perform(Msg, wParam, lParam);
 			if (Msg == 241 && C is CheckBox) ((CheckBox)C).CheckState = (CheckState)(int)wParam;
 			TCanvas Canvas = TCanvas.FromHandle(wParam);
-			if (Msg == 15 && Canvas != null)
-				using (Bitmap B = new Bitmap(global::System.Math.Max(1, C.Width), global::System.Math.Max(1, C.Height)))
-				{
-					C.DrawToBitmap(B, new Rectangle(0, 0, B.Width, B.Height));
-					Canvas.Graphics.DrawImage(B, 0, 0);
-				}
+			if (Msg == 15 && Canvas != null) Canvas.DrawControl(C);
 			return IntPtr.Zero;
 		}
 
