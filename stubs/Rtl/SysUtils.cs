@@ -43,10 +43,37 @@ namespace Borland.Vcl.Units
 		public static byte CurrencyFormat = (byte)CultureInfo.CurrentCulture.NumberFormat.CurrencyPositivePattern;
 		public static byte NegCurrFormat = (byte)CultureInfo.CurrentCulture.NumberFormat.CurrencyNegativePattern;
 		public static byte CurrencyDecimals = (byte)CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalDigits;
-		public static string ShortDateFormat = "dd/mm/yyyy";
-		public static string LongDateFormat = "dddd, d mmmm yyyy";
-		public static string LongTimeFormat = "hh:nn:ss";
-		public static TSysLocale SysLocale;
+		// The formats of the system's locale, as Delphi reads them at start-up.
+		public static string ShortDateFormat = FromPattern(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern);
+		public static string LongDateFormat = FromPattern(CultureInfo.CurrentCulture.DateTimeFormat.LongDatePattern);
+		public static string LongTimeFormat = FromPattern(CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern);
+
+		/// <summary>A .NET date/time pattern in Delphi's letters: months m, minutes n, hours h, fractions z, tt ampm.</summary>
+		private static string FromPattern(string Pattern)
+		{
+			StringBuilder R = new StringBuilder();
+			for (int I = 0; I < Pattern.Length; I++)
+			{
+				char C = Pattern[I];
+				switch (C)
+				{
+					case 'M': R.Append('m'); break;
+					case 'm': R.Append('n'); break;
+					case 'H': R.Append('h'); break;
+					case 'f': case 'F': R.Append('z'); break;
+					case 't': R.Append("ampm"); while (I + 1 < Pattern.Length && Pattern[I + 1] == 't') I++; break;
+					case '\\': if (I + 1 < Pattern.Length) R.Append('"').Append(Pattern[++I]).Append('"'); break;
+					default: R.Append(C); break;
+				}
+			}
+			return R.ToString();
+		}
+		public static TSysLocale SysLocale = new TSysLocale
+		{
+			PriLangID = CultureInfo.CurrentCulture.LCID & 0x3FF,
+			FarEast = global::System.Array.IndexOf(new[] { "zh", "ja", "ko" }, CultureInfo.CurrentCulture.TwoLetterISOLanguageName) >= 0,
+			MiddleEast = CultureInfo.CurrentCulture.TextInfo.IsRightToLeft
+		};
 
 		// ---- dates and times ----
 
