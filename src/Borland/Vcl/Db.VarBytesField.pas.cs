@@ -96,7 +96,7 @@ namespace Borland.Vcl
                     {
                         // -1 means no length is known yet, as after construction, so the whole
                         // DataSize is read.
-                        if( FActualSize == -1 )
+                        if( FActualSize == -1 || FActualSize > DataSize )
                         {
                             FActualSize = DataSize;
                         }
