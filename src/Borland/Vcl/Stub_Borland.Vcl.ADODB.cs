@@ -357,9 +357,9 @@ namespace Borland.Vcl
 			// The method name is looked up on every call and not cached, because CommandText can
 			// name a different method each time.
 			ComObj.OleCheck(Dispatch.GetIDsOfNames(global::System.Guid.Parse("00000000-0000-0000-0000-000000000000"), ref MethodName, 1, 0, out DispID));
-			// Calls the method with no arguments; flag 2 requests a property get, and a failure
+			// Calls the method with no arguments; flag 1 makes this a method call, and a failure
 			// status is turned into an exception from the returned exception info.
-			Status = Dispatch.Invoke(DispID, global::System.Guid.Parse("00000000-0000-0000-0000-000000000000"), 1024, 2, ref Params, out Result, out ExcepInfo, IntPtr.Zero);
+			Status = Dispatch.Invoke(DispID, global::System.Guid.Parse("00000000-0000-0000-0000-000000000000"), 1024, 1, ref Params, out Result, out ExcepInfo, IntPtr.Zero);
 			if (Status != 0)
 				ComObj.DispatchInvokeError(Status, ExcepInfo);
 			return ((_Recordset) Result);
