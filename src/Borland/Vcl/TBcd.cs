@@ -1102,7 +1102,7 @@ namespace Borland.Vcl
 		private static string InternalDivide([In] string A, [In] string B)
 		{
 			string result = null;
-			if ( BlankArgument(A) && BlankArgument(B) )
+			if ( BlankArgument(B) )
 			{
 				if ( CompareStrings(A, "") == 0 || CompareStrings(A, "0") == 0 )
 				{
@@ -1656,6 +1656,10 @@ namespace Borland.Vcl
 		private static Currency PutCurrencyDigit(byte Value, int Digit)
 		{
 			Currency result;
+			if ( Digit < -10 )
+			{
+				return (Currency)0;
+			}
 			result = FMTBcdUnit.DValue[Digit + 10] * (Currency)(int)Value;
 			return result;
 		}
@@ -2944,9 +2948,9 @@ namespace Borland.Vcl
 		public static int op_IntDivide([In] TBcd Left, [In] TBcd Right)
 		{
 			int result;
-			// The quotient is truncated through ToString and StrToInt64. A value outside the int
-			// range throws.
-			long T1 = ToInt64(Left / Right, false);
+			// The quotient is truncated to its integer digits. A value outside the int range
+			// throws.
+			long T1 = ToInt64(Left / Right, true);
 			result = checked( (int)T1 );
 			return result;
 		}
