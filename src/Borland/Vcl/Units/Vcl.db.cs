@@ -404,6 +404,10 @@ namespace Borland.Vcl.Units
                                         {
                                             p++;
                                         } while ((p <= l) && (b.SQL[p - 1] != '*' || (p >= l || b.SQL[p + 1 - 1] != '/')));
+                                        if (p <= l)
+                                        {
+                                            p = p + 2;
+                                        }
                                     }
                                     else
                                     { // comment is a // comment, find end of line
