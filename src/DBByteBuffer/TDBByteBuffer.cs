@@ -69,11 +69,11 @@ namespace DBByteBuffer
         }
         public void SetString(string Value)
         {
-            // The buffer is sized to the character count of Value. Append then checks that the
-            // byte form fits, so a string whose byte form is longer than its character count would
-            // still copy only len bytes.
-            TDByteBuffer_Construct(Value != null ? Value.Length : 0);
+            // The buffer is sized to the byte count of Value's byte form, so Append can copy all
+            // of those bytes.
+            TDByteBuffer_Construct(Value != null ? Borland.Delphi.Units.System.BytesOf(Value).Length : 0);
             this.FOffset = 0;
+            this.FUsed = 0;
             this.Append(Value);
         }
         /// <summary>
@@ -86,15 +86,16 @@ namespace DBByteBuffer
         public void Append(string Value)
         {
             int len = 0;
-            len = (Value != null ? Value.Length : 0);
+            byte[] _b = Borland.Delphi.Units.System.BytesOf(Value);
+            len = (_b != null ? _b.Length : 0);
             CheckSpace(len);
             {
-                // len comes from the string's character count, not from the length of this byte
-                // array. The copy takes len bytes starting at index 0.
-                byte[] _r = Borland.Delphi.Units.System.BytesOf(Value); {
-                    // Writes always start at index 0 of FBuffer, so each append overwrites earlier
-                    // contents instead of following them.
-                    System.Array.Copy(_r, 0, this.FBuffer, 0, len);
+                // len comes from the length of this byte array. The copy takes len bytes and
+                // places them after the bytes already used.
+                byte[] _r = _b; {
+                    // Writes start at FUsed, so each append follows earlier contents.
+                    System.Array.Copy(_r, 0, this.FBuffer, this.FUsed, len);
+                    this.FUsed += len;
                 }
             }
         }
@@ -105,7 +106,8 @@ namespace DBByteBuffer
             CheckSpace(len);
             {
                 byte[] _r = Value; {
-                    System.Array.Copy(_r, 0, this.FBuffer, 0, len);
+                    System.Array.Copy(_r, 0, this.FBuffer, this.FUsed, len);
+                    this.FUsed += len;
                 }
             }
         }
@@ -247,7 +249,10 @@ namespace DBByteBuffer
             }
             
             this.FOffset = 0;
-            this.Append(AnUpTo);
+            this.FUsed = 0;
+            if (AnUpTo != null) {
+                this.Append(AnUpTo);
+            }
         }
 
         /// <summary>
