@@ -191,6 +191,7 @@ namespace Frame
 			TZoneCount = Lib.Units.DateTime.GetTmeZones(ref TimeZones);
 			ComboBoxTimeZone.Clear();
 			long Ndx;
+			long Match = -1;
 			TListControlItem Item;
 			int I;
 			_TIME_ZONE_INFORMATION TzInfo;
@@ -205,13 +206,14 @@ namespace Frame
 					// If more than one zone matches, the last match wins.
 					if (string.CompareOrdinal(TzInfo.StandardName, TimeZones[Ndx].TimeZone.StandardName) == (int)(0))
 					{
-						TimeZone = TimeZones[Ndx];
+						Match = Ndx;
 					}
 				}
 			}
 			// Sorting happens after items are added, so Data stays attached to each item and the
 			// zone lookup in ComboBoxTimeZoneChange still works.
 			ComboBoxTimeZone.ItemsEx.Sort();
+			if (Match >= 0) TimeZone = TimeZones[Match];
 		}
 
         #endregion
