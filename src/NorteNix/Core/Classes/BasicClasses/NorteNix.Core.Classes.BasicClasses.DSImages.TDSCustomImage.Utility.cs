@@ -376,8 +376,8 @@ namespace NorteNix.Core.Classes.BasicClasses
         }
 
         /// <summary>
-        /// FImage is filled before OnChange is hooked, so InternalImage stays empty until the
-        /// picture changes again. Width/Height are also not resynced here, since SetAutoSize calls
+        /// OnChange is hooked before FImage is filled, so InternalImage is built from the
+        /// picture. Width/Height are also not resynced here, since SetAutoSize calls
         /// ImageChange with a null sender.
         /// </summary>
         [global::Borland.Delphi.TIdentifierAttribute("FromBitmap")]
@@ -392,8 +392,8 @@ namespace NorteNix.Core.Classes.BasicClasses
             this.Proportional = false;
             this.InternalImage = new global::Borland.Vcl.TBitmap();
             this.FImage = new global::Borland.Vcl.TBitmap();
-            this.FImage.Assign(inBitmap);
             this.FImage.OnChange = this.ImageChange;
+            this.FImage.Assign(inBitmap);
             this.AlphaValue = 255;
             this.Visible = true;
             this.AutoSize = true;
@@ -872,8 +872,8 @@ namespace NorteNix.Core.Classes.BasicClasses
 
         /// <summary>
         /// The origin is moved to the rotation point and then rotated by Angle in degrees. The
-        /// image is drawn relative to that point, so subtracting inTop here gives an offset from
-        /// the pivot.
+        /// image is drawn relative to that point, so subtracting the pivot from inTop here gives
+        /// an offset from the pivot.
         /// </summary>
         public virtual void RotateDraw(global::Borland.Vcl.TCanvas Canvas, global::NorteNix.Core.Classes.BasicClasses.TDSRotateData Rotate, global::Borland.Vcl.TSize inSize, global::Borland.Vcl.TPoint inTop)
         {
@@ -899,7 +899,7 @@ namespace NorteNix.Core.Classes.BasicClasses
                         {
                             Img.MakeTransparent();
                         }
-                        MainGraphics.DrawImage(Img, (global::System.Single)((double)Rotate.RotateX - inTop.X), (global::System.Single)((double)Rotate.RotareY - inTop.Y), (global::System.Single)inSize.cx, (global::System.Single)inSize.cy);
+                        MainGraphics.DrawImage(Img, (global::System.Single)((double)inTop.X - Rotate.RotateX), (global::System.Single)((double)inTop.Y - Rotate.RotareY), (global::System.Single)inSize.cx, (global::System.Single)inSize.cy);
                     }
                     finally
                     {
