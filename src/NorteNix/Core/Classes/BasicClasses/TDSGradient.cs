@@ -126,17 +126,17 @@ namespace NorteNix.Core.Classes.BasicClasses
         protected internal void MakeBrush()
         {
             // Any GDI+ failure here is swallowed; for example, a zero-width or zero-height layout
-            // makes the LinearGradientBrush constructor throw, and the brush just stays at
-            // whatever state it reached.
+            // makes the LinearGradientBrush constructor throw, and the previous brush is kept.
             try
             {
-                // The old brush is freed before the new one is built, so if construction throws,
-                // FGDIPBrush can still refer to the freed brush.
-                Borland.Delphi.TObjectHelper.Free(this.FGDIPBrush);
-                this.FGDIPBrush = new System.Drawing.Drawing2D.LinearGradientBrush(this.Layout, this.Colour1.Colour32Bit, this.Colour2.Colour32Bit, this.Angle, this.AngleScalable);
+                // The new brush is built before the old one is freed, so if construction throws,
+                // FGDIPBrush still refers to the previous, live brush.
+                System.Drawing.Drawing2D.LinearGradientBrush NewBrush = new System.Drawing.Drawing2D.LinearGradientBrush(this.Layout, this.Colour1.Colour32Bit, this.Colour2.Colour32Bit, this.Angle, this.AngleScalable);
                 // WrapMode is applied after construction because the constructor takes no wrap
                 // argument.
-                this.FGDIPBrush.WrapMode = this.TextureWrapMode;
+                NewBrush.WrapMode = this.TextureWrapMode;
+                Borland.Delphi.TObjectHelper.Free(this.FGDIPBrush);
+                this.FGDIPBrush = NewBrush;
             }
             catch (System.Exception)
             {
