@@ -88,15 +88,15 @@ namespace NorteNix.Core.Classes.BasicClasses
         // -----------------------------------------------------------------
         public override void Assign(System.MarshalByRefObject Source)
         {
-            // There is no BeginUpdate/EndUpdate around this method. The colour copies rebuild
-            // through OnSubComponentChange, but the hatch-style copy that follows them does not
-            // trigger a rebuild.
+            // The copies from another hatch effect sit inside a BeginUpdate/EndUpdate pair, so
+            // the brush is rebuilt once, after the hatch style has been copied as well.
             base.Assign(Source);
 
             {
                 TDSHatchEffect SourceHatch = ((object)Source) as TDSHatchEffect;
                 if (!(SourceHatch == null))
                 {
+                    BeginUpdate();
                     this.FColour.Assign(SourceHatch.FColour);
                     this.FBackGroundColour.Assign(SourceHatch.FBackGroundColour);
                     this.FHatchStyle = SourceHatch.FHatchStyle;
@@ -104,6 +104,7 @@ namespace NorteNix.Core.Classes.BasicClasses
                     // copies go through whatever handlers were present before.
                     this.FColour.set_OnChange(new Borland.Vcl.TNotifyEvent(OnSubComponentChange));
                     this.FBackGroundColour.set_OnChange(new Borland.Vcl.TNotifyEvent(OnSubComponentChange));
+                    this.EndUpdate();
                 }
             }
         }
