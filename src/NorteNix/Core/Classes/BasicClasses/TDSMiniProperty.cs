@@ -26,18 +26,16 @@ namespace NorteNix.Core.Classes.BasicClasses
         /// </summary>
         protected internal virtual void AssignTo(System.MarshalByRefObject Dest)
         {
-            Borland.Vcl.TPersistentHelper.AssignTo(this, Dest);
-            ((NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)Dest).BeginUpdate();
             if (Dest is NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)
             {
+                ((NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)Dest).BeginUpdate();
                 ((NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)Dest).set_OnChange(get_OnChange());
+                ((NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)Dest).EndUpdate();
             }
             else
             {
                 Borland.Vcl.TPersistentHelper.AssignTo(this, Dest);
             }
-
-            ((NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)Dest).EndUpdate();
         }
 
         void Borland.Vcl.IPersistent.AssignTo(System.MarshalByRefObject Dest) => AssignTo(Dest);
