@@ -52,13 +52,15 @@ namespace NorteNix.Core.Classes.BasicClasses {
 
     /// <summary>
     /// Rebuilds the GDI+ image and brush from the current bitmap, freeing the old ones first. If
-    /// building fails, the exception is swallowed, but BrushOK is still set to true, so the brush
-    /// left in place, which may be null, keeps being returned until the next change.
+    /// building fails, the exception is swallowed, but BrushOK is still set to true, so a null
+    /// brush keeps being returned until the next change.
     /// </summary>
     protected internal void MakeBrush() {
       try {
         TObjectHelper.Free((object) this.IntGpImage);
         TObjectHelper.Free((object) this.FGDIPBrush);
+        this.IntGpImage = (Image)null;
+        this.FGDIPBrush = (TextureBrush)null;
         // The image is made from the bitmap's handle at this moment, so later edits to the bitmap
         // only show up after the brush is rebuilt.
         this.IntGpImage = Image.FromHbitmap((IntPtr) this.FTexture.Handle);
