@@ -92,11 +92,12 @@ namespace NorteNix.LANVATO.NoneVis
         }
 
         /// <summary>
-        /// This setter only stores the flag and does not call BuildAttrib.
+        /// This setter stores the flag and then calls BuildAttrib.
         /// </summary>
         internal void SetReadOnlyFolder([global::System.Runtime.InteropServices.InAttribute()] bool Value)
         {
             FReadOnlyFolder = Value;
+            BuildAttrib();
         }
 
         internal void SetSystem([global::System.Runtime.InteropServices.InAttribute()] bool Value)
@@ -112,7 +113,7 @@ namespace NorteNix.LANVATO.NoneVis
         }
 
         /// <summary>
-        /// The property setters run in order, and each one except ReadOnlyFolder rebuilds the word.
+        /// The property setters run in order, and each one rebuilds the word.
         /// The last rebuild comes from Temporary, so AttributeWord reflects every default once
         /// construction ends.
         /// </summary>
