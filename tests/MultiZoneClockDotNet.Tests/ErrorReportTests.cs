@@ -51,6 +51,8 @@ namespace MultiZoneClockDotNet.Tests
 		[Fact]
 		public void AnUnhandledErrorIsLoggedAndMailedWithTheLogAttached()
 		{
+			// As on a fresh install, the ErrorLogs folder is not there yet.
+			Directory.Delete(Logs, true);
 			Forms.Application.HandleException(null, new InvalidOperationException("Database.mdb is unreadable"));
 			string Log = Path.Combine(Logs, "Errors.Log");
 			Assert.Contains("System.InvalidOperationException: Database.mdb is unreadable", File.ReadAllText(Log));

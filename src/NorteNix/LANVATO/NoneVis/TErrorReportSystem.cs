@@ -35,13 +35,15 @@ namespace NorteNix.LANVATO.NoneVis {
                     // The handler installed before this one is saved so that disabling can put it
                     // back. It is never called from ProssesError, so while enabled this component
                     // is the only one to see unhandled exceptions.
-                    this.FPrevHandleException = Forms.Application.OnException;
-                    Forms.Application.OnException = this.ProssesError;
+                    if (((Forms.Application.OnException == null) || (Forms.Application.OnException.Target != (object)this))) {
+                        this.FPrevHandleException = Forms.Application.OnException;
+                        Forms.Application.OnException = this.ProssesError;
+                    }
                 }
                 else {
-                    // When nothing was installed earlier, disabling leaves ProssesError hooked.
-                    // Enabling twice overwrites the saved handler with ProssesError itself.
-                    if ((this.FPrevHandleException != null)) {
+                    // Disabling puts back the saved handler, which may be none, only while
+                    // ProssesError is the one installed.
+                    if (((Forms.Application.OnException != null) && (Forms.Application.OnException.Target == (object)this))) {
                         Forms.Application.OnException = this.FPrevHandleException;
                     }
                 }
@@ -247,9 +249,9 @@ namespace NorteNix.LANVATO.NoneVis {
             TStringList sl;
             string fp;
             // The log path is relative to the executable's folder. With the default ErrorLogName
-            // it sits in an ErrorLogs subfolder, which must already exist for SaveToFile to
-            // succeed.
+            // it sits in an ErrorLogs subfolder, which is created if it does not exist yet.
             fp = (SysUtils.ExtractFilePath(Forms.Application.ExeName) + this.ErrorLogName);
+            System.IO.Directory.CreateDirectory(SysUtils.ExtractFilePath(fp));
             sl = new TStringList();
             try {
                 // The header line is written only when the log file is first created. A rotated
