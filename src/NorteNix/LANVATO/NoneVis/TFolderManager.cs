@@ -137,7 +137,7 @@ namespace NorteNix.LANVATO.NoneVis
             // Directory bit 16 is always added to the mask so that subfolders are returned and can
             // be descended into. Folder entries are still excluded from the output by the check
             // below.
-            if (SysUtils.FindFirst(RootDirIn+FileName,Arrib+16,ref f)==0)
+            if (SysUtils.FindFirst(RootDirIn+FileName,Arrib | 16,ref f)==0)
                 try
                 {
                     do {
@@ -175,7 +175,7 @@ namespace NorteNix.LANVATO.NoneVis
             RootDirIn = SysUtils.IncludeTrailingPathDelimiter(RootDir);
             RootDirIn = GetFullDir(RootDirIn);
             if (CompareStr(FileName,"")==0) FileName = "*.*";
-            if (SysUtils.FindFirst(RootDirIn+FileName,Arrib+16,ref f)==0)
+            if (SysUtils.FindFirst(RootDirIn+FileName,Arrib | 16,ref f)==0)
                 try
                 {
                     do {
