@@ -184,6 +184,8 @@ namespace Borland.Vcl.Units
 {
 	public sealed class Classes
 	{
+		/// <summary>The TFileStream mode that creates the file, or empties it when it exists.</summary>
+		public const ushort fmCreate = 0xFF00;
 		/// <summary>Whether two collections hold as many items of one class with the same plain property values.</summary>
 		public static bool CollectionsEqual(Borland.Vcl.TCollection C1, Borland.Vcl.TCollection C2, global::System.ComponentModel.Component Owner1, global::System.ComponentModel.Component Owner2)
 		{

@@ -355,8 +355,8 @@ namespace NorteNix.Vcl
 		
 		public override void SaveComponentResToFile([System.Runtime.InteropServices.In] String FileName)
 		{
-			// Mode 1 opens the file for writing, so it must already exist.
-			Borland.Vcl.TFileStream fs=new Borland.Vcl.TFileStream((String)FileName, (UInt16)1);
+			// fmCreate creates the file, or empties it when it already exists.
+			Borland.Vcl.TFileStream fs=new Borland.Vcl.TFileStream((String)FileName, (UInt16)Borland.Vcl.Units.Classes.fmCreate);
 			try
 			{
 				SaveComponentResToStream(fs,true);
