@@ -104,9 +104,9 @@ namespace NorteNix.Core.Classes.ComplexClasses {
     }
 
     public virtual void SaveComponentResToFile([In] string FileName) {
-      // Mode value 1 is passed for the save path and 0 for the load path below. The stream is
-      // freed in the finally block even if writing fails.
-      TFileStream fileStream = new TFileStream(FileName, (ushort) 1);
+      // fmCreate creates the file, or empties it when it already exists. The stream is freed in
+      // the finally block even if writing fails.
+      TFileStream fileStream = new TFileStream(FileName, Borland.Vcl.Units.Classes.fmCreate);
       try {
         this.SaveComponentResToStream((TStream) fileStream, true);
       }
