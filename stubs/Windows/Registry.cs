@@ -3,6 +3,8 @@
 // HKLM\SOFTWARE\Microsoft\Windows NT\CurrentVersion\Time Zones is Windows' time-zone database,
 // which this machine lacks: it is served from System.TimeZoneInfo, one subkey per zone id with
 // the values Display, Std, Dlt and TZI (REG_TZI_FORMAT, from the zone's rule for this year).
+// Std is the zone id, as Windows names a zone's key after its standard name, so no two zones
+// share one (zone abbreviations such as CET do).
 namespace Borland.Vcl
 {
 	using global::System;
@@ -102,7 +104,7 @@ namespace Borland.Vcl
 				switch (Name.ToUpperInvariant())
 				{
 					case "DISPLAY": return DisplayName(FZone);
-					case "STD": return FZone.StandardName;
+					case "STD": return FZone.Id;
 					case "DLT": return FZone.DaylightName;
 					case "TZI": return TziBytes(FZone);
 				}

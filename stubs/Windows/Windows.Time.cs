@@ -142,7 +142,7 @@ namespace Borland.Vcl.Units
 		private static _TIME_ZONE_INFORMATION Compute(TimeZoneInfo Zone, int Year)
 		{
 			_TIME_ZONE_INFORMATION R = new _TIME_ZONE_INFORMATION();
-			R.StandardName = Zone.StandardName;
+			R.StandardName = Zone.Id;
 			R.DaylightName = Zone.DaylightName;
 			DateTime From = new DateTime(Year, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 			DateTime Until = From.AddYears(1);

@@ -29,14 +29,17 @@ namespace MultiZoneClockDotNet.Tests
 		[Fact]
 		public void ANewClockIsSavedAsARowAndAnEditSavesThatRowAgain()
 		{
+			string Preselected = null;
 			OnModal(On<TClockOptions>(O =>
 			{
+				Preselected = O.ClockConfig.TimeZone.RegPath;
 				PickZone(O.ClockConfig, "Asia/Tokyo");
 				O.ClockConfig.DisplayNAme.Text = "Tokyo";
 				O.ClockConfig.ClockType.ItemIndex = 1;
 				O.ClockConfig.Save.Click();
 			}));
 			Module.AddNewClock1.Click();
+			Assert.Equal(System.TimeZoneInfo.Local.Id, Preselected);
 			Assert.Equal(1, Module.ClockList.Count);
 			TClockFrame Tokyo = Clock(0);
 			Assert.False(Tokyo.NewClock);
