@@ -28,7 +28,7 @@ namespace Borland.Vcl
 
 		public class ClassFactory : ClassMetaType
 		{
-			public static ClassFactory ow = new ClassFactory();
+			public static ClassFactory Instance = new ClassFactory();
 			public ClassFactory() { FInstanceTypeHandle = typeof(TCustomConnection).TypeHandle; }
 			public virtual object CreateInstance(Component AOwner) { return new TCustomConnection(AOwner); }
 		}

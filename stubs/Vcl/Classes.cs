@@ -469,7 +469,6 @@ namespace Borland.Vcl
 		public class OwnedCollectionBase : ClassMetaType
 		{
 			public static readonly OwnedCollectionBase __nb235c1e93c71e7796b98d39c = new OwnedCollectionBase();
-			public static OwnedCollectionBase ou;
 			public OwnedCollectionBase() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
 		}
 

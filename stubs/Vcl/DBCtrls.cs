@@ -205,7 +205,7 @@ namespace Borland.Vcl
 
 		public class ColumnFactory : TCollectionItem.CollectionItemClass
 		{
-			public static readonly ColumnFactory rc = new ColumnFactory();
+			public static readonly ColumnFactory Instance = new ColumnFactory();
 			public ColumnFactory() { FInstanceTypeHandle = typeof(TColumn).TypeHandle; }
 		}
 

@@ -1025,8 +1025,7 @@ namespace Borland.Vcl
 
 		public class DataLinkClassFactory : ClassMetaType
 		{
-			public static DataLinkClassFactory mv = new DataLinkClassFactory();
-			public static DataLinkClassFactory qr, ra;
+			public static DataLinkClassFactory Instance = new DataLinkClassFactory();
 			public DataLinkClassFactory() { FInstanceTypeHandle = typeof(TDataLink).TypeHandle; }
 		}
 
@@ -1171,8 +1170,8 @@ namespace Borland.Vcl
 	{
 		public class DataLinkFactory : DataLinkClassFactory
 		{
-			public static DataLinkFactory nn = new DataLinkFactory();
-			public DataLinkFactory() { FInstanceTypeHandle = typeof(TDetailDataLink).TypeHandle; FClassParent = mv; }
+			public static new DataLinkFactory Instance = new DataLinkFactory();
+			public DataLinkFactory() { FInstanceTypeHandle = typeof(TDetailDataLink).TypeHandle; FClassParent = DataLinkClassFactory.Instance; }
 		}
 
 		protected internal virtual TDataSet GetDetailDataSet() { return null; }

@@ -192,6 +192,7 @@ namespace Borland.Vcl
 		[ComVisible(false), CLSCompliant(false)]
 		public class ParametersFactory : TOwnedCollection.OwnedCollectionBase
 		{
+			public static new ParametersFactory Instance;
 			public ParametersFactory()
 			{
 				FInstanceTypeHandle = typeof(TParameters).TypeHandle;
@@ -200,7 +201,7 @@ namespace Borland.Vcl
 			
 			static ParametersFactory()
 			{
-				ou = new TParameters.ParametersFactory();
+				Instance = new TParameters.ParametersFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TParameters).TypeHandle);
 			}
 			

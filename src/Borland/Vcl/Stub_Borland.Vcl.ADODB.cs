@@ -369,17 +369,17 @@ namespace Borland.Vcl
 		[System.CLSCompliant(false)]
 		public partial class ConnectionFactory : TCustomConnection.ClassFactory
 		{
-			public static ConnectionFactory oz;
+			public static new ConnectionFactory Instance;
 
 			public ConnectionFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TRDSConnection).TypeHandle;
-				this.FClassParent = TCustomConnection.ClassFactory.ow;
+				this.FClassParent = TCustomConnection.ClassFactory.Instance;
 			}
 			
 			static ConnectionFactory()
 			{
-				oz = new ConnectionFactory();
+				Instance = new ConnectionFactory();
 				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TRDSConnection).TypeHandle);
 			}
 			

@@ -218,17 +218,17 @@ namespace Borland.Vcl
 		[System.CLSCompliant(false)]
 		public partial class MasterDataLinkFactory : TDetailDataLink.DataLinkFactory
 		{
-			public static MasterDataLinkFactory pa;
+			public static new MasterDataLinkFactory Instance;
 
 			public MasterDataLinkFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TMasterDataLink).TypeHandle;
-				this.FClassParent = TDetailDataLink.DataLinkFactory.nn;
+				this.FClassParent = TDetailDataLink.DataLinkFactory.Instance;
 			}
 			
 			static MasterDataLinkFactory()
 			{
-				pa = new MasterDataLinkFactory();
+				Instance = new MasterDataLinkFactory();
 				global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMasterDataLink).TypeHandle);
 			}
 			

@@ -1408,7 +1408,7 @@ namespace Borland.Vcl
 		
 		protected internal virtual TDBGridColumns CreateColumns()
 		{
-			TDBGridColumns res = new TDBGridColumns( this, TColumn.ColumnFactory.rc );
+			TDBGridColumns res = new TDBGridColumns( this, TColumn.ColumnFactory.Instance );
 			return res;
 		}
 		

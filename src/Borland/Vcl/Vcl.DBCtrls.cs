@@ -389,15 +389,16 @@ namespace Borland.Vcl
 		[System.CLSCompliant(false)]
 		public class FieldDataLinkFactory: TDataLink.DataLinkClassFactory
 		{
+			public static new FieldDataLinkFactory Instance;
 			public FieldDataLinkFactory()
 			{
 				FInstanceTypeHandle=typeof(Borland.Vcl.TFieldDataLink).TypeHandle;
-				this.FClassParent = TDataLink.DataLinkClassFactory.mv;
+				this.FClassParent = TDataLink.DataLinkClassFactory.Instance;
 			}
 			
 			static FieldDataLinkFactory()
 			{
-				qr = new Borland.Vcl.TFieldDataLink.FieldDataLinkFactory();
+				Instance = new Borland.Vcl.TFieldDataLink.FieldDataLinkFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.TFieldDataLink).TypeHandle);
 			}
 			
@@ -746,15 +747,16 @@ namespace Borland.Vcl
 		[System.CLSCompliant(false)]
 		public class GridDataLinkFactory: TDataLink.DataLinkClassFactory
 		{
+			public static new GridDataLinkFactory Instance;
 			public GridDataLinkFactory()
 			{
 				FInstanceTypeHandle=typeof(Borland.Vcl.TGridDataLink).TypeHandle;
-				this.FClassParent = TDataLink.DataLinkClassFactory.mv;
+				this.FClassParent = TDataLink.DataLinkClassFactory.Instance;
 			}
 			
 			static GridDataLinkFactory()
 			{
-				ra = new Borland.Vcl.TGridDataLink.GridDataLinkFactory();
+				Instance = new Borland.Vcl.TGridDataLink.GridDataLinkFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.TGridDataLink).TypeHandle);
 			}
 			

@@ -510,8 +510,8 @@ namespace NorteNix.Vcl
 		[System.CLSCompliant(false)]
 		public class ClockHandFactory: NorteNix.Core.Classes.ComplexClasses.TDSProperty.PropertyClass
 		{
-			public static ClockHandFactory qh;
-			public static ClockHandFactory Prototype { get { return qh; } }
+			public static ClockHandFactory FPrototype;
+			public static ClockHandFactory Prototype { get { return FPrototype; } }
 			public ClockHandFactory()
 			{
 				FInstanceTypeHandle=typeof(NorteNix.Vcl.TClockHand).TypeHandle;
@@ -520,7 +520,7 @@ namespace NorteNix.Vcl
 			
 			static ClockHandFactory()
 			{
-				qh = new NorteNix.Vcl.TClockHand.ClockHandFactory();
+				FPrototype = new NorteNix.Vcl.TClockHand.ClockHandFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NorteNix.Vcl.TClockHand).TypeHandle);
 			}
 			

@@ -128,7 +128,7 @@ namespace NorteNix.LANVATO.NoneVis
 		/// </summary>
 		public class DirConfigItemFactory : TListControlItem.ListControlItemClass
 		{
-			public static readonly DirConfigItemFactory ph = new DirConfigItemFactory();
+			public static readonly DirConfigItemFactory Instance = new DirConfigItemFactory();
 			
 			public DirConfigItemFactory()
 			{

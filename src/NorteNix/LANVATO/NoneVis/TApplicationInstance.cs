@@ -632,15 +632,15 @@ namespace NorteNix.LANVATO.NoneVis
         [CLSCompliant(false)]
         public class ClassReference : ClassMetaType
         {
-            public static ClassReference pc;
+            public static ClassReference Instance;
             public ClassReference() { FInstanceTypeHandle = typeof(TApplicationInstance).TypeHandle; }
             /// <summary>
-            /// The static constructor creates the shared reference pc. It also forces the
+            /// The static constructor creates the shared reference Instance. It also forces the
             /// component's static constructor to run, which in turn initializes the unit class.
             /// </summary>
             static ClassReference()
             {
-                pc = new ClassReference();
+                Instance = new ClassReference();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
                     typeof(TApplicationInstance).TypeHandle);
             }

@@ -109,7 +109,7 @@ namespace NorteNix.LANVATO.NoneVis
             FOutPutList = new TStringList();
             // This is the collection that DirListEx exposes unless it is replaced through
             // SetDirListEx.
-            FDirListEx = new TDirConfigItems(this, TDirConfigItem.DirConfigItemFactory.ph);
+            FDirListEx = new TDirConfigItems(this, TDirConfigItem.DirConfigItemFactory.Instance);
         }
 
         public virtual void Dispose()
@@ -786,7 +786,7 @@ namespace NorteNix.LANVATO.NoneVis
 
       [ComVisible(false)][CLSCompliant(false)]public partial class FolderManagerClass: ClassMetaType
       {
-         public static FolderManagerClass pg;
+         public static FolderManagerClass Instance;
 
          public FolderManagerClass()
          {
@@ -796,7 +796,7 @@ namespace NorteNix.LANVATO.NoneVis
 
          static FolderManagerClass()
          {
-            pg = new TFolderManager.FolderManagerClass();
+            Instance = new TFolderManager.FolderManagerClass();
          }
 
          public virtual object CreateInstance(TComponent AOwner)

@@ -225,7 +225,7 @@ namespace NorteNix.LANVATO.NoneVis
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class EmailDataMeta : ClassMetaType
         {
-            public static EmailDataMeta pe;
+            public static EmailDataMeta Instance;
             public EmailDataMeta()
             {
                 this.FInstanceTypeHandle = typeof(TSDEmailData).TypeHandle;
@@ -236,7 +236,7 @@ namespace NorteNix.LANVATO.NoneVis
             /// </summary>
             static EmailDataMeta()
             {
-                pe = new TSDEmailData.EmailDataMeta();
+                Instance = new TSDEmailData.EmailDataMeta();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSDEmailData).TypeHandle);
             }
             /// <summary>

@@ -24,7 +24,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         public class ImageClassFactory :
             global::NorteNix.Core.Classes.BasicClasses.TDSMiniProperty.MiniPropertyClass
         {
-            public static ImageClassFactory qb;
+            public static ImageClassFactory Instance;
             /// <summary>
             /// The factory records this type and chains to the base prototype, so the mini-property
             /// class hierarchy can create images by reflection.
@@ -40,7 +40,7 @@ namespace NorteNix.Core.Classes.BasicClasses
             /// </summary>
             static ImageClassFactory()
             {
-                qb = new global::NorteNix.Core.Classes.BasicClasses.TDSCustomImage.ImageClassFactory();
+                Instance = new global::NorteNix.Core.Classes.BasicClasses.TDSCustomImage.ImageClassFactory();
                 global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDSCustomImage).TypeHandle);
             }
             public override object CreateInstance()

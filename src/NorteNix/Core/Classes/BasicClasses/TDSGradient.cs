@@ -23,7 +23,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         [CLSCompliant(false)]
         public partial class GradientFactory : TDSMiniProperty.MiniPropertyClass
         {
-            public static GradientFactory py;
+            public static GradientFactory Instance;
             /// <summary>
             /// Creates a gradient with default settings: two fresh colours, angle 0, not scalable,
             /// Tile wrap, and a brush already built by the constructor's closing EndUpdate.
@@ -47,7 +47,7 @@ namespace NorteNix.Core.Classes.BasicClasses
                 // Registers a single shared factory instance, then forces TDSGradient's static
                 // constructor to run so its unit initialisation happens before any instance is
                 // made.
-                py = new TDSGradient.GradientFactory();
+                Instance = new TDSGradient.GradientFactory();
                 RuntimeHelpers.RunClassConstructor((typeof(TDSGradient)).TypeHandle);
             }
         }

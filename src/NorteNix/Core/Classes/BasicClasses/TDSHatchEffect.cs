@@ -20,7 +20,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         [ComVisible(false)]
         public partial class HatchEffectFactory : TDSMiniProperty.MiniPropertyClass
         {
-            public static HatchEffectFactory pz;
+            public static HatchEffectFactory Instance;
             public override System.Object CreateInstance()
             {
                 System.Object Result = new TDSHatchEffect();
@@ -39,7 +39,7 @@ namespace NorteNix.Core.Classes.BasicClasses
             {
                 // Registers a single shared factory, then runs TDSHatchEffect's static constructor
                 // so its unit initialisation happens first.
-                pz = new TDSHatchEffect.HatchEffectFactory();
+                Instance = new TDSHatchEffect.HatchEffectFactory();
                 RuntimeHelpers.RunClassConstructor((typeof(TDSHatchEffect)).TypeHandle);
             }
         }

@@ -14,7 +14,7 @@ namespace NorteNix.Core.Classes.BasicClasses
         [ComVisible(false)]
         public partial class MiniImageFactory : TDSCustomImage.ImageClassFactory
         {
-            public static MiniImageFactory qa;
+            public static new MiniImageFactory Instance;
             /// <summary>
             /// Creates an empty image through the parameterless constructor.
             /// </summary>
@@ -36,17 +36,17 @@ namespace NorteNix.Core.Classes.BasicClasses
 
             public MiniImageFactory()
             {
-                // Links this factory to TDSMiniImage, with the base image factory's qb as the
+                // Links this factory to TDSMiniImage, with the base image factory's Instance as the
                 // parent class.
                 this.FInstanceTypeHandle = typeof(TDSMiniImage).TypeHandle;
-                this.FClassParent = TDSCustomImage.ImageClassFactory.qb;
+                this.FClassParent = TDSCustomImage.ImageClassFactory.Instance;
             }
 
             static MiniImageFactory()
             {
                 // Registers a single shared factory, then forces TDSMiniImage's static
                 // initialisation to run.
-                qa = new TDSMiniImage.MiniImageFactory();
+                Instance = new TDSMiniImage.MiniImageFactory();
                 RuntimeHelpers.RunClassConstructor((typeof(TDSMiniImage)).TypeHandle);
             }
         }

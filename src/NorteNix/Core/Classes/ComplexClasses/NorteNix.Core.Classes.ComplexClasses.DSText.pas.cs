@@ -408,15 +408,15 @@ namespace NorteNix.Core.Classes.ComplexClasses
         public TDSCustomText() {}
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public class TextClassFactory : TDSProperty.PropertyClass {
-            public static TextClassFactory pu;
-            public static TextClassFactory Prototype { get { return pu; } }
+            public static TextClassFactory FPrototype;
+            public static TextClassFactory Prototype { get { return FPrototype; } }
             public override object CreateInstance(System.ComponentModel.Component AOwner) { object classInstance = new TDSCustomText(AOwner); return classInstance; }
             public virtual object CreateInstance() { object classInstance = new TDSCustomText(); return classInstance; }
             /// <summary>
             /// The static constructor creates the shared factory instance and forces
             /// TDSCustomText's class constructor to run first.
             /// </summary>
-            static TextClassFactory() { pu = new TextClassFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDSCustomText).TypeHandle); }
+            static TextClassFactory() { FPrototype = new TextClassFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TDSCustomText).TypeHandle); }
             public TextClassFactory() { FInstanceTypeHandle = typeof(TDSCustomText).TypeHandle; FClassParent = TDSProperty.PropertyClass.DSPropertyPrototype; }
         }
     }

@@ -24,22 +24,22 @@ namespace NorteNix.Core.Classes.ComplexClasses {
         [CLSCompliant(false)]
         [ComVisible(false)]
         public class TextFactory : TDSCustomText.TextClassFactory {
-            public static TextFactory pt;
-            public static new TextFactory Prototype { get { return pt; } }
+            public static new TextFactory FPrototype;
+            public static new TextFactory Prototype { get { return FPrototype; } }
             public TextFactory() {
                 FInstanceTypeHandle = typeof(TDSText).TypeHandle;
                 // Linking the parent factory keeps the class hierarchy that the VCL.NET class
                 // reference model expects, so TDSText is treated as a descendant of TDSCustomText.
-                FClassParent = TDSCustomText.TextClassFactory.pu;
+                FClassParent = TDSCustomText.TextClassFactory.Prototype;
             }
 
             /// <summary>
-            /// The static constructor stores the singleton factory in pt before forcing TDSText's
+            /// The static constructor stores the singleton factory in FPrototype before forcing TDSText's
             /// class constructor, so the factory is in place before any class-level setup of
             /// TDSText runs.
             /// </summary>
             static TextFactory() {
-                pt = new TextFactory();
+                FPrototype = new TextFactory();
                 // RunClassConstructor runs TDSText's static constructor at most once, so calling
                 // it here is harmless if it has already run.
                 RuntimeHelpers.RunClassConstructor(typeof(TDSText).TypeHandle);
