@@ -1,6 +1,6 @@
 // Stand-in for Delphi for .NET's System unit (Borland.Delphi.Units.System): string routines with
 // Delphi's 1-based indices, byte/string conversion, Halt, ChDir, resource strings and the
-// finalization list. The hashed names are runtime members that src/ calls under those names.
+// finalization list.
 namespace Borland.Delphi.Units
 {
 	using global::System;
@@ -13,7 +13,6 @@ namespace Borland.Delphi.Units
 
 		/// <summary>The exception being raised, as the compiler's try/except code records it.</summary>
 		public static object ExceptionObject;
-		public static object __n27183e02080b4dd4d85181a9;
 
 		public static readonly Encoding AnsiEncoding = Encoding.Default;
 
@@ -46,19 +45,18 @@ namespace Borland.Delphi.Units
 
 		/// <summary>Resource strings are not in the project: the key is the text.</summary>
 		public static string LoadResString(Type UnitType, string Ident) { return Ident; }
-		public static string __n1ed976cf218efd4876055e6d(Type UnitType, string Ident) { return LoadResString(UnitType, Ident); }
 		public static string ResString(Type UnitType, string Ident) { return LoadResString(UnitType, Ident); }
 
 		/// <summary>Registers a unit's finalization section.</summary>
-		public static void __na72c6c8fc57917a5275fac75(_FinalizeHandler Handler) { Finalizers.Add(Handler); }
+		public static void AddFinalization(_FinalizeHandler Handler) { Finalizers.Add(Handler); }
 
 		/// <summary>Compares two strings ordinally; nil and '' are equal.</summary>
-		public static int __n5c13c701d68c16d38d30a747(string S1, string S2) { return string.CompareOrdinal(S1 ?? "", S2 ?? ""); }
+		public static int CompareStrings(string S1, string S2) { return string.CompareOrdinal(S1 ?? "", S2 ?? ""); }
 
-		public static string __n52585a4b315c98648166f32b(char C) { return C.ToString(); }
+		public static string CharToStr(char C) { return C.ToString(); }
 
 		/// <summary>Copy(S, Index, Count) with 1-based Index.</summary>
-		public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count)
+		public static string Copy(string S, int Index, int Count)
 		{
 			if (S == null) return "";
 			if (Index < 1) Index = 1;
@@ -67,7 +65,7 @@ namespace Borland.Delphi.Units
 		}
 
 		/// <summary>Insert(Source, S, Index) with 1-based Index.</summary>
-		public static void __n82cadd7a30a501b551c24b94(string Source, ref string S, int Index)
+		public static void Insert(string Source, ref string S, int Index)
 		{
 			S = S ?? "";
 			if (Index < 1) Index = 1;
@@ -76,14 +74,14 @@ namespace Borland.Delphi.Units
 		}
 
 		/// <summary>Delete(S, Index, Count) with 1-based Index.</summary>
-		public static void __n69a0037439630d3c9fbaef53(ref string S, int Index, int Count)
+		public static void Delete(ref string S, int Index, int Count)
 		{
 			if (S == null || Index < 1 || Index > S.Length || Count <= 0) return;
 			S = S.Remove(Index - 1, Math.Min(Count, S.Length - Index + 1));
 		}
 
 		/// <summary>S[Index + 1] := C: the compiler passes the 0-based index of the .NET string.</summary>
-		public static void __ncafe2d68e7e29d260da0ace1(ref string S, int Index, char C)
+		public static void SetCharAt(ref string S, int Index, char C)
 		{
 			char[] A = S.ToCharArray();
 			A[Index] = C;
@@ -91,7 +89,7 @@ namespace Borland.Delphi.Units
 		}
 
 		/// <summary>Widens each byte to a character.</summary>
-		public static char[] __n16eb5097114ff07bbe98cdfa(byte[] Bytes)
+		public static char[] BytesToChars(byte[] Bytes)
 		{
 			char[] Result = new char[Bytes.Length];
 			for (int i = 0; i < Bytes.Length; i++) Result[i] = (char)Bytes[i];
@@ -99,6 +97,6 @@ namespace Borland.Delphi.Units
 		}
 
 		/// <summary>Converts a floating value to Comp (Int64), truncating.</summary>
-		public static long __nc995c433d07adee8dfab3c3e(double Value) { return (long)Math.Truncate(Value); }
+		public static long Trunc(double Value) { return (long)Math.Truncate(Value); }
 	}
 }

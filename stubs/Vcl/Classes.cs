@@ -314,8 +314,6 @@ namespace Borland.Vcl
 			public CollectionItemClass() { FInstanceTypeHandle = typeof(TCollectionItem).TypeHandle; }
 		}
 
-		public class __n60825413b35711fca7359582 : CollectionItemClass { }
-
 		public TCollectionItem(TCollection Collection) { SetCollection(Collection); }
 
 		public TCollection Collection { get { return FCollection; } set { SetCollection(value); } }
@@ -468,7 +466,7 @@ namespace Borland.Vcl
 
 		public class OwnedCollectionBase : ClassMetaType
 		{
-			public static readonly OwnedCollectionBase __nb235c1e93c71e7796b98d39c = new OwnedCollectionBase();
+			public static readonly OwnedCollectionBase Instance = new OwnedCollectionBase();
 			public OwnedCollectionBase() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
 		}
 
@@ -482,7 +480,7 @@ namespace Borland.Vcl
 	{
 		private string FCaption = "";
 
-		public class ListControlItemClass : TCollectionItem.__n60825413b35711fca7359582
+		public class ListControlItemClass : TCollectionItem.CollectionItemClass
 		{
 			public ListControlItemClass() { FInstanceTypeHandle = typeof(TListControlItem).TypeHandle; }
 		}
@@ -503,15 +501,15 @@ namespace Borland.Vcl
 
 	public class TListControlItems : TOwnedCollection
 	{
-		public class __n473faea01e78152c17517ac1 : OwnedCollectionBase
+		public class ListControlItemsClass : OwnedCollectionBase
 		{
-			public new static readonly __n473faea01e78152c17517ac1 __nb235c1e93c71e7796b98d39c = new __n473faea01e78152c17517ac1();
+			public new static readonly ListControlItemsClass Instance = new ListControlItemsClass();
 			public static ClassMetaType Prototype;
-			public __n473faea01e78152c17517ac1() { FInstanceTypeHandle = typeof(TListControlItems).TypeHandle; }
-			public virtual object CreateInstance(MarshalByRefObject AOwner, TCollectionItem.__n60825413b35711fca7359582 ItemClass) { return new TListControlItems(AOwner, ItemClass); }
+			public ListControlItemsClass() { FInstanceTypeHandle = typeof(TListControlItems).TypeHandle; }
+			public virtual object CreateInstance(MarshalByRefObject AOwner, TCollectionItem.CollectionItemClass ItemClass) { return new TListControlItems(AOwner, ItemClass); }
 		}
 
-		public TListControlItems(MarshalByRefObject AOwner, TCollectionItem.__n60825413b35711fca7359582 ItemClass) : base(AOwner, ItemClass) { }
+		public TListControlItems(MarshalByRefObject AOwner, TCollectionItem.CollectionItemClass ItemClass) : base(AOwner, ItemClass) { }
 
 		public new TListControlItem Add() { return (TListControlItem)base.Add(); }
 		public new TListControlItem get_Items(int Index) { return (TListControlItem)base.get_Items(Index); }

@@ -331,7 +331,7 @@ namespace Borland.Vcl
 		public TPoint ClientToScreen(TPoint Point) { global::System.Drawing.Point P = NativeControl.PointToScreen(new global::System.Drawing.Point(Point.X, Point.Y)); return new TPoint(P.X, P.Y); }
 
 		/// <summary>The class of form that hosts the control when it floats.</summary>
-		public TWinControl.__n5ba6374a88a2a02f3be7817a FloatingDockSiteClass { get; set; }
+		public TWinControl.WinControlClass FloatingDockSiteClass { get; set; }
 
 		/// <summary>Floats the control: puts it into a new form of FloatingDockSiteClass over ScreenPos.</summary>
 		public void ManualFloat(TRect ScreenPos)
@@ -655,9 +655,9 @@ namespace Borland.Vcl
 		public string ImeName { get; set; }
 
 		/// <summary>A class reference to a windowed control class; CreateInstance makes one with an owner.</summary>
-		public class __n5ba6374a88a2a02f3be7817a : ClassMetaType
+		public class WinControlClass : ClassMetaType
 		{
-			public __n5ba6374a88a2a02f3be7817a() { FInstanceTypeHandle = typeof(TWinControl).TypeHandle; }
+			public WinControlClass() { FInstanceTypeHandle = typeof(TWinControl).TypeHandle; }
 			public virtual object CreateInstance(Component AOwner) { return Activator.CreateInstance(InstanceType, AOwner); }
 		}
 

@@ -257,10 +257,10 @@ namespace Borland.Vcl
 	{
 		public TCustomDockForm(Component AOwner) : base(AOwner, 0, CreateNewOption.fsNormal) { }
 
-		public class __ndbace885b3d44000446a4aac : TWinControl.__n5ba6374a88a2a02f3be7817a
+		public class CustomDockFormClass : TWinControl.WinControlClass
 		{
-			public static readonly __ndbace885b3d44000446a4aac __nb235c1e93c71e7796b98d39c = new __ndbace885b3d44000446a4aac();
-			public __ndbace885b3d44000446a4aac() { FInstanceTypeHandle = typeof(TCustomDockForm).TypeHandle; }
+			public static readonly CustomDockFormClass Instance = new CustomDockFormClass();
+			public CustomDockFormClass() { FInstanceTypeHandle = typeof(TCustomDockForm).TypeHandle; }
 		}
 	}
 

@@ -134,8 +134,8 @@ namespace Borland.Vcl
 			{
 				object ExceptObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
 				{
-					Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ExceptObject;
-					Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					Borland.Delphi.Units.System.ExceptionObject = ExceptObject;
+					Borland.Delphi.Units.System.ExceptionObject = null;
 				}
 			}
 		}
@@ -196,7 +196,7 @@ namespace Borland.Vcl
 			public ParametersFactory()
 			{
 				FInstanceTypeHandle = typeof(TParameters).TypeHandle;
-				FClassParent = TOwnedCollection.OwnedCollectionBase.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TOwnedCollection.OwnedCollectionBase.Instance;
 			}
 			
 			static ParametersFactory()
@@ -237,11 +237,11 @@ namespace Borland.Vcl
 			switch (Index)
 			{
 				case 0:
-					Result = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.ADOConst), "Borland.Vcl.ADOConst:sNameAttr");
+					Result = Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.ADOConst), "Borland.Vcl.ADOConst:sNameAttr");
 					break;
 				
 				case 1:
-					Result = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.ADOConst), "Borland.Vcl.ADOConst:sValueAttr");
+					Result = Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.ADOConst), "Borland.Vcl.ADOConst:sValueAttr");
 					break;
 			}
 			return Result;
@@ -255,7 +255,7 @@ namespace Borland.Vcl
 				case 0:
 					Result = ((TParameter)get_Items(ItemIndex)).Name;
 					// An unnamed parameter shows its index as its name.
-					if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Result, "") == 0)
+					if (Borland.Delphi.Units.System.CompareStrings(Result, "") == 0)
 						Result = System.Convert.ToString(ItemIndex);
 					break;
 				
@@ -350,7 +350,7 @@ namespace Borland.Vcl
 			TParameter Result;
 			Result = FindParam(Value);
 			if (Result == null)
-				Borland.Vcl.Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.DBConsts), "Borland.Vcl.DBConsts:SParameterNotFound"), new object[]{Value}, GetCollectionOwner(this));
+				Borland.Vcl.Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.DBConsts), "Borland.Vcl.DBConsts:SParameterNotFound"), new object[]{Value}, GetCollectionOwner(this));
 			return Result;
 		}
 
@@ -455,8 +455,8 @@ namespace Borland.Vcl
 				{
 					object ExceptObject = E is RuntimeWrappedException ? ((RuntimeWrappedException)E).WrappedException : E;
 					{
-						Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ExceptObject;
-						Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+						Borland.Delphi.Units.System.ExceptionObject = ExceptObject;
+						Borland.Delphi.Units.System.ExceptionObject = null;
 					}
 				}
 				for (I = 0; I <= Count - 1; I++)

@@ -53,7 +53,7 @@ namespace Borland.Vcl
 				else
 					E = Error;
 				{
-					Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = E;
+					Borland.Delphi.Units.System.ExceptionObject = E;
 					((TList) this.FFields).Clear();
 					throw;
 				}}

@@ -3503,37 +3503,37 @@ namespace Borland.Vcl
 		
 		private static string CharToStr(char C)
 		{
-			return DelphiSystem.__n52585a4b315c98648166f32b(C);
+			return DelphiSystem.CharToStr(C);
 		}
 		
 		private static int CompareStrings(string S1, string S2)
 		{
-			return DelphiSystem.__n5c13c701d68c16d38d30a747(S1, S2);
+			return DelphiSystem.CompareStrings(S1, S2);
 		}
 		
 		private static string Copy(string S, int Index, int Count)
 		{
-			return DelphiSystem.__n96faef23f3f411bd0cf79c45(S, Index, Count);
+			return DelphiSystem.Copy(S, Index, Count);
 		}
 		
 		private static void Insert(string Source, ref string S, int Index)
 		{
-			DelphiSystem.__n82cadd7a30a501b551c24b94(Source, ref S, Index);
+			DelphiSystem.Insert(Source, ref S, Index);
 		}
 		
 		private static void Delete(ref string S, int Index, int Count)
 		{
-			DelphiSystem.__n69a0037439630d3c9fbaef53(ref S, Index, Count);
+			DelphiSystem.Delete(ref S, Index, Count);
 		}
 		
 		private static void SetCharAt(ref string S, int Index, char C)
 		{
-			DelphiSystem.__ncafe2d68e7e29d260da0ace1(ref S, Index, C);
+			DelphiSystem.SetCharAt(ref S, Index, C);
 		}
 		
 		private static string LoadResString(Type UnitType, string Ident)
 		{
-			return DelphiSystem.__n1ed976cf218efd4876055e6d(UnitType, Ident);
+			return DelphiSystem.LoadResString(UnitType, Ident);
 		}
 		
 		/// <summary>

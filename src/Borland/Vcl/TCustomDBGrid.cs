@@ -207,7 +207,7 @@ namespace Borland.Vcl
 				FInstanceTypeHandle = typeof( TCustomDBGrid ).TypeHandle;
 			}
 			
-			public virtual object __n44d8890f883820620ec58307( Component AOwner )
+			public virtual object Create( Component AOwner )
 			{
 				return Activator.CreateInstance( InstanceType, AOwner );
 			}
@@ -528,7 +528,7 @@ namespace Borland.Vcl
 			{
 				if ( (Value != null) && ((Value.DataSet != null) && (Value.DataSet.IsUniDirectional)) )
 				{
-					Borland.Vcl.Units.Db.DatabaseError( Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d( typeof( Borland.Vcl.Units.DBConsts ), "Borland.Vcl.DBConsts:SDataSetUnidirectional" ), null );				
+					Borland.Vcl.Units.Db.DatabaseError( Borland.Delphi.Units.System.LoadResString( typeof( Borland.Vcl.Units.DBConsts ), "Borland.Vcl.DBConsts:SDataSetUnidirectional" ), null );				
 				}
 				
 				// Bookmarks belong to the old dataset, so they are cleared before the link
@@ -3113,7 +3113,7 @@ namespace Borland.Vcl
 				} while (jdx++ < jcnt);
 			}
 			
-			TCustomDBGrid PopupGrid = ( ( object ) base.ClassType( ) as CustomDBGridFactory ).__n44d8890f883820620ec58307( ( Component ) this ) as TCustomDBGrid;
+			TCustomDBGrid PopupGrid = ( ( object ) base.ClassType( ) as CustomDBGridFactory ).Create( ( Component ) this ) as TCustomDBGrid;
 			try
 			{
 				TDataSource PopupSource = new TDataSource( PopupGrid );
@@ -3124,7 +3124,7 @@ namespace Borland.Vcl
 				PopupGrid.Columns.State = Columns.State;
 				PopupGrid.Columns[0].Expanded = true;
 				PopupGrid.Visible = false;
-				PopupGrid.FloatingDockSiteClass = ( TWinControl.__n5ba6374a88a2a02f3be7817a ) TCustomDockForm.__ndbace885b3d44000446a4aac.__nb235c1e93c71e7796b98d39c;
+				PopupGrid.FloatingDockSiteClass = ( TWinControl.WinControlClass ) TCustomDockForm.CustomDockFormClass.Instance;
 				TPoint CellCorner = base.ClientToScreen( base.CellRect( Col, Row ).BottomRight );
 				TRect FloatRect = new TRect( );
 				// Int32.MinValue means no position was given, so the window opens at the
@@ -3881,11 +3881,11 @@ namespace Borland.Vcl
 			// The wording is plural when more than one row is bookmarked.
 			if ( Self.FBookmarks.Count > 1 )
 			{
-				S = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d( typeof( Borland.Vcl.Units.DBConsts ), "Borland.Vcl.DBConsts:SDeleteMultipleRecordsQuestion" );			
+				S = Borland.Delphi.Units.System.LoadResString( typeof( Borland.Vcl.Units.DBConsts ), "Borland.Vcl.DBConsts:SDeleteMultipleRecordsQuestion" );			
 			}
 			else
 			{
-				S = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d( typeof( Borland.Vcl.Units.DBConsts ), "Borland.Vcl.DBConsts:SDeleteRecordQuestion" );			
+				S = Borland.Delphi.Units.System.LoadResString( typeof( Borland.Vcl.Units.DBConsts ), "Borland.Vcl.DBConsts:SDeleteRecordQuestion" );			
 			}
 			
 			// The method returns false only when the dgConfirmDelete option is set and the dialog

@@ -291,11 +291,11 @@ namespace Borland.Vcl
 			{
 				if (Convert.ToBoolean(FData))
 				{
-					result = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:STextTrue");
+					result = Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:STextTrue");
 				}
 				else
 				{
-					result = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:STextFalse");
+					result = Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:STextFalse");
 				}
 			}
 			else
@@ -701,7 +701,7 @@ namespace Borland.Vcl
 			switch (DataType)
 			{
 				case TFieldType.ftUnknown:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
 					break;
 				case TFieldType.ftString:
 				case TFieldType.ftMemo:
@@ -859,7 +859,7 @@ namespace Borland.Vcl
 				case TFieldType.ftGuid:
 				case TFieldType.ftFixedWideChar:
 				default:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
 					break;
 			}
 		}
@@ -873,7 +873,7 @@ namespace Borland.Vcl
 			switch (DataType)
 			{
 				case TFieldType.ftUnknown:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
 					break;
 				case TFieldType.ftBytes:
 				case TFieldType.ftVarBytes:
@@ -900,7 +900,7 @@ namespace Borland.Vcl
 				case TFieldType.ftDataSet:
 					break;
 				default:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
 					break;
 			}
 		}
@@ -915,7 +915,7 @@ namespace Borland.Vcl
 			switch (DataType)
 			{
 				case TFieldType.ftUnknown:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
 					break;
 				case TFieldType.ftString:
 				case TFieldType.ftMemo:
@@ -993,7 +993,7 @@ namespace Borland.Vcl
 					result = 0;
 					break;
 				default:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
 					break;
 			}
 			return result;
@@ -1026,7 +1026,7 @@ namespace Borland.Vcl
 			byte[] buffer = new byte[num < 0 ? 0 : num];
 			// ReadBuffer is expected to fail if fewer than Size bytes can be read.
 			Stream.ReadBuffer(buffer, num);
-			Value = Borland.Delphi.Units.System.StringOf(Borland.Delphi.Units.System.AnsiEncoding.GetBytes(Borland.Delphi.Units.System.__n16eb5097114ff07bbe98cdfa(buffer)));
+			Value = Borland.Delphi.Units.System.StringOf(Borland.Delphi.Units.System.AnsiEncoding.GetBytes(Borland.Delphi.Units.System.BytesToChars(buffer)));
 		}
 
 		/// <summary>
@@ -1051,7 +1051,7 @@ namespace Borland.Vcl
 			switch (DataType)
 			{
 				case TFieldType.ftUnknown:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
 					break;
 				case TFieldType.ftString:
 				case TFieldType.ftFixedChar:
@@ -1101,7 +1101,7 @@ namespace Borland.Vcl
 						break;
 					}
 				case TFieldType.ftDateTime:
-					AsDateTime = Units.SysUtils.TimeStampToDateTime(Units.SysUtils.MSecsToTimeStamp(Borland.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(BitConverter.ToDouble(Buffer, 0))));
+					AsDateTime = Units.SysUtils.TimeStampToDateTime(Units.SysUtils.MSecsToTimeStamp(Borland.Delphi.Units.System.Trunc(BitConverter.ToDouble(Buffer, 0))));
 					break;
 				case TFieldType.ftBlob:
 				case TFieldType.ftGraphic:
@@ -1140,7 +1140,7 @@ namespace Borland.Vcl
 					AsFMTBCD = TBcd.FromBytes(Buffer);
 					break;
 				default:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
 					break;
 			}
 		}
@@ -1154,7 +1154,7 @@ namespace Borland.Vcl
 			switch (DataType)
 			{
 				case TFieldType.ftUnknown:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SUnknownFieldType"), new object[] { Name }, DataSet);
 					break;
 				case TFieldType.ftString:
 				case TFieldType.ftFixedChar:
@@ -1207,7 +1207,7 @@ namespace Borland.Vcl
 						break;
 					}
 				case TFieldType.ftDateTime:
-					AsDateTime = Units.SysUtils.TimeStampToDateTime(Units.SysUtils.MSecsToTimeStamp(Borland.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(BitConverter.Int64BitsToDouble(System.Runtime.InteropServices.Marshal.ReadInt64(Buffer)))));
+					AsDateTime = Units.SysUtils.TimeStampToDateTime(Units.SysUtils.MSecsToTimeStamp(Borland.Delphi.Units.System.Trunc(BitConverter.Int64BitsToDouble(System.Runtime.InteropServices.Marshal.ReadInt64(Buffer)))));
 					break;
 				case TFieldType.ftBlob:
 				case TFieldType.ftGraphic:
@@ -1236,7 +1236,7 @@ namespace Borland.Vcl
 						break;
 					}
 				default:
-					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
+					Units.Db.DatabaseErrorFmt(Borland.Delphi.Units.System.LoadResString(typeof(Units.DBConsts), "Borland.Vcl.DBConsts:SBadFieldType"), new object[] { Name }, DataSet);
 					break;
 			}
 		}

@@ -279,7 +279,7 @@ namespace NorteNix.Vcl
 				base.Assign(Source);
 				if (!Object.Equals(Borland.Delphi.TObjectHelper.ClassType(Source), this.ClassType()))
 				{
-					Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					Borland.Delphi.Units.System.ExceptionObject = null;
 					return;
 				}
 				else
@@ -309,7 +309,7 @@ namespace NorteNix.Vcl
 			{
 				if (!Object.Equals(Borland.Delphi.TObjectHelper.ClassType(Source), this.ClassType()))
 				{
-					Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+					Borland.Delphi.Units.System.ExceptionObject = null;
 					return;
 				}
 				else

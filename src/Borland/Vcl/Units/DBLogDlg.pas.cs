@@ -38,7 +38,7 @@ namespace Borland.Vcl.Units {
                 Result = false;
                 // When no user name is given, focus starts in the name box so the user can type
                 // one first.
-                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AUserName, "") == 0) {
+                if (Borland.Delphi.Units.System.CompareStrings(AUserName, "") == 0) {
                     Dialog.ActiveControl = Dialog.UserName;
                 }
                 if (Dialog.ShowModal() == Borland.Vcl.Units.Controls.mrOk) {
@@ -66,7 +66,7 @@ namespace Borland.Vcl.Units {
                 if (NameReadOnly) {
                     Dialog.UserName.Enabled = false;
                 } else {
-                    if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AUserName, "") == 0) {
+                    if (Borland.Delphi.Units.System.CompareStrings(AUserName, "") == 0) {
                         Dialog.ActiveControl = Dialog.UserName;
                     }
                 }
@@ -86,7 +86,7 @@ namespace Borland.Vcl.Units {
             Dialog = new Borland.Vcl.TLoginDialog(Borland.Vcl.Units.Forms.Application);
             try {
                 // The title comes from the resource key, so it follows the localized string.
-                Dialog.Caption = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(VDBConsts), "Borland.Vcl.VDBConsts:SRemoteLogin");
+                Dialog.Caption = Borland.Delphi.Units.System.LoadResString(typeof(VDBConsts), "Borland.Vcl.VDBConsts:SRemoteLogin");
                 Dialog.Bevel.Visible = false;
                 Dialog.DatabaseName.Visible = false;
                 Dialog.Label3.Visible = false;
@@ -99,7 +99,7 @@ namespace Borland.Vcl.Units {
                 Dialog.Height = Dialog.Height - Dialog.Bevel.Top;
                 Dialog.UserName.Text = AUserName;
                 Result = false;
-                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(AUserName, "") == 0) {
+                if (Borland.Delphi.Units.System.CompareStrings(AUserName, "") == 0) {
                     Dialog.ActiveControl = Dialog.UserName;
                 }
                 if (Dialog.ShowModal() == Borland.Vcl.Units.Controls.mrOk) {

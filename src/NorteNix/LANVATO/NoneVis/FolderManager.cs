@@ -400,18 +400,18 @@ namespace NorteNix.LANVATO.NoneVis
         /// Passes owner and item class straight to the base collection. This type adds no state of
         /// its own.
         /// </summary>
-        public TDirConfigItems(System.MarshalByRefObject AOwner, [Borland.Delphi.TAliasType(typeof(Borland.Vcl.TCollectionItem.__n60825413b35711fca7359582))]Borland.Vcl.TCollectionItem.__n60825413b35711fca7359582 ItemClass) : base(AOwner, ItemClass)
+        public TDirConfigItems(System.MarshalByRefObject AOwner, [Borland.Delphi.TAliasType(typeof(Borland.Vcl.TCollectionItem.CollectionItemClass))]Borland.Vcl.TCollectionItem.CollectionItemClass ItemClass) : base(AOwner, ItemClass)
         {
         }
 
         [System.CLSCompliant(false)]
         [System.Runtime.InteropServices.ComVisible(false)]
-        public partial class DirConfigItemsClass : Borland.Vcl.TListControlItems.__n473faea01e78152c17517ac1
+        public partial class DirConfigItemsClass : Borland.Vcl.TListControlItems.ListControlItemsClass
         {
             public DirConfigItemsClass()
             {
                 FInstanceTypeHandle = typeof(TDirConfigItems).TypeHandle;
-                FClassParent = Borland.Vcl.TListControlItems.__n473faea01e78152c17517ac1.__nb235c1e93c71e7796b98d39c;
+                FClassParent = Borland.Vcl.TListControlItems.ListControlItemsClass.Instance;
             }
 
             static DirConfigItemsClass()
@@ -421,7 +421,7 @@ namespace NorteNix.LANVATO.NoneVis
             }
 
 
-            public override object CreateInstance(System.MarshalByRefObject AOwner, [Borland.Delphi.TAliasType(typeof(Borland.Vcl.TCollectionItem.__n60825413b35711fca7359582))]Borland.Vcl.TCollectionItem.__n60825413b35711fca7359582 ItemClass) => new TDirConfigItems(AOwner, ItemClass);
+            public override object CreateInstance(System.MarshalByRefObject AOwner, [Borland.Delphi.TAliasType(typeof(Borland.Vcl.TCollectionItem.CollectionItemClass))]Borland.Vcl.TCollectionItem.CollectionItemClass ItemClass) => new TDirConfigItems(AOwner, ItemClass);
         }
         static TDirConfigItems()
         {

@@ -36,9 +36,9 @@ namespace NorteNix.Vcl.Units
 			RuntimeHelpers.RunClassConstructor(typeof(NorteNix.Core.Classes.ComplexClasses.Units.DSProperty).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(NorteNix.Core.Classes.ComplexClasses.Units.DSText).TypeHandle);
 			RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Menus).TypeHandle);
-			// Hands Finalization to __na72c6c8fc57917a5275fac75 as a _FinalizeHandler so it is
+			// Hands Finalization to AddFinalization as a _FinalizeHandler so it is
 			// called at shutdown; it must be registered before the counter reset.
-			Borland.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Borland.Delphi._FinalizeHandler(Finalization));
+			Borland.Delphi.Units.System.AddFinalization(new Borland.Delphi._FinalizeHandler(Finalization));
 			ResetClockCount();
 		}
 		/// <summary>

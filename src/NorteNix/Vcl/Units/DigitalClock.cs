@@ -47,7 +47,7 @@ namespace NorteNix.Vcl.Units
 			RuntimeHelpers.RunClassConstructor(typeof(NorteNix.Core.Units.DSControlBase).TypeHandle);
 			// Registers this unit's Finalization to run at shutdown, before the counter is reset
 			// to 0.
-			Borland.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Borland.Delphi._FinalizeHandler(Finalization));
+			Borland.Delphi.Units.System.AddFinalization(new Borland.Delphi._FinalizeHandler(Finalization));
 			ResetDigitalClockCount();
 		}
 		/// <summary>

@@ -31,7 +31,7 @@ namespace NorteNix.LANVATO.NoneVis.Units
 			RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Variants).TypeHandle);
 			// Registers Finalization to run at shutdown so the guard is released when the program
 			// exits.
-			Borland.Delphi.Units.System.__na72c6c8fc57917a5275fac75(new Borland.Delphi._FinalizeHandler(Finalization));
+			Borland.Delphi.Units.System.AddFinalization(new Borland.Delphi._FinalizeHandler(Finalization));
 			PrimeApplicationInstance();
 		}
 		/// <summary>
