@@ -117,7 +117,7 @@ namespace Borland.Vcl.Units {
         public static void InitializeControls() {
             // A single object fills both the screen role and the application role, so both Db
             // globals point to the same instance.
-            Db.DBScreen = new DBScreenApplication2();
+            Db.DBScreen = new VclDBScreenApplication();
             Db.DBApplication = (Borland.Vcl.IDBApplication)Db.DBScreen;
         }
     }

@@ -9,7 +9,7 @@ namespace Borland.Vcl {
     using Borland.Vcl.Units;
     
     
-    internal partial class DBScreenApplication2 : IDBScreen, IDBApplication {
+    internal partial class VclDBScreenApplication : IDBScreen, IDBApplication {
         
         /// <summary>
         /// Maps the VCL screen cursor onto the database-layer cursor enum. Any VCL cursor other
@@ -91,31 +91,31 @@ namespace Borland.Vcl {
         /// The static class-info helpers take their instance as the explicit Self argument rather
         /// than using this.
         /// </summary>
-        public static string ClassName(DBScreenHostFactory Self) {
+        public static string ClassName(VclDBScreenApplicationFactory Self) {
             return Borland.Delphi.TObjectHelper.ClassName(Self);
         }
         
-        public static bool ClassNameIs(DBScreenHostFactory Self, [In()] string Name) {
+        public static bool ClassNameIs(VclDBScreenApplicationFactory Self, [In()] string Name) {
             return Borland.Delphi.TObjectHelper.ClassNameIs(Self, Name);
         }
         
-        public static Borland.Delphi.ClassMetaType ClassParent(DBScreenHostFactory Self) {
+        public static Borland.Delphi.ClassMetaType ClassParent(VclDBScreenApplicationFactory Self) {
             return Borland.Delphi.TObjectHelper.ClassParent(Self);
         }
         
-        public static global::System.Type ClassInfo(DBScreenHostFactory Self) {
+        public static global::System.Type ClassInfo(VclDBScreenApplicationFactory Self) {
             return Borland.Delphi.TObjectHelper.ClassInfo(Self);
         }
         
-        public static bool InheritsFrom(DBScreenHostFactory Self, Borland.Delphi.ClassMetaType AClass) {
+        public static bool InheritsFrom(VclDBScreenApplicationFactory Self, Borland.Delphi.ClassMetaType AClass) {
             return Borland.Delphi.TObjectHelper.InheritsFrom(Self, AClass);
         }
         
-        public static global::System.Reflection.MemberInfo MethodAddress(DBScreenHostFactory Self, [In()] string AName) {
+        public static global::System.Reflection.MemberInfo MethodAddress(VclDBScreenApplicationFactory Self, [In()] string AName) {
             return Borland.Delphi.TObjectHelper.MethodAddress(Self, AName);
         }
         
-        public static string MethodName(DBScreenHostFactory Self, global::System.Reflection.MemberInfo ACode) {
+        public static string MethodName(VclDBScreenApplicationFactory Self, global::System.Reflection.MemberInfo ACode) {
             return Borland.Delphi.TObjectHelper.MethodName(Self, ACode);
         }
         
@@ -127,8 +127,8 @@ namespace Borland.Vcl {
             Borland.Delphi.TObjectHelper.Dispatch(this, ref Message);
         }
         
-        public class DBScreenHostFactory : Borland.Delphi.ClassMetaType {
-            public DBScreenHostFactory() { FInstanceTypeHandle = typeof(DBScreenApplication2).TypeHandle; }
+        public class VclDBScreenApplicationFactory : Borland.Delphi.ClassMetaType {
+            public VclDBScreenApplicationFactory() { FInstanceTypeHandle = typeof(VclDBScreenApplication).TypeHandle; }
         }
     }
 }
