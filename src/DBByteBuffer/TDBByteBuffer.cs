@@ -36,7 +36,7 @@ namespace DBByteBuffer
         }
         public TDBByteBuffer(int Capacity)
         {
-            TDByteBuffer_Construct(Capacity);
+            TDBByteBuffer_Construct(Capacity);
         }
         /// <summary>
         /// Only drops the array reference. Calling it a second time does nothing.
@@ -71,7 +71,7 @@ namespace DBByteBuffer
         {
             // The buffer is sized to the byte count of Value's byte form, so Append can copy all
             // of those bytes.
-            TDByteBuffer_Construct(Value != null ? Borland.Delphi.Units.System.BytesOf(Value).Length : 0);
+            TDBByteBuffer_Construct(Value != null ? Borland.Delphi.Units.System.BytesOf(Value).Length : 0);
             this.FOffset = 0;
             this.FUsed = 0;
             this.Append(Value);
@@ -86,13 +86,13 @@ namespace DBByteBuffer
         public void Append(string Value)
         {
             int len = 0;
-            byte[] _b = Borland.Delphi.Units.System.BytesOf(Value);
-            len = (_b != null ? _b.Length : 0);
+            byte[] _r = Borland.Delphi.Units.System.BytesOf(Value);
+            len = (_r != null ? _r.Length : 0);
             CheckSpace(len);
             {
                 // len comes from the length of this byte array. The copy takes len bytes and
                 // places them after the bytes already used.
-                byte[] _r = _b; {
+                {
                     // Writes start at FUsed, so each append follows earlier contents.
                     System.Array.Copy(_r, 0, this.FBuffer, this.FUsed, len);
                     this.FUsed += len;
@@ -184,7 +184,7 @@ namespace DBByteBuffer
             Borland.Delphi.TObjectHelper.Dispatch(this, ref Message);
         }
 
-        private void TDByteBuffer_Construct(int Capacity)
+        private void TDBByteBuffer_Construct(int Capacity)
         {
             {
                 // A negative capacity is clamped to zero, so a fresh buffer is never created with
@@ -199,15 +199,15 @@ namespace DBByteBuffer
                         // zero-filled array of the new size.
                         if (Capacity > 0 && _p != null) {
                             {
-                                byte[] Tmp_6VhJCy = new byte[Capacity]; {
+                                byte[] Resized = new byte[Capacity]; {
                                     int Count = _p.Length;
                                     // The copy is capped at the new capacity, so shrinking
                                     // truncates. For example, 10 old bytes resized to 4 keep bytes
                                     // 0 to 3.
                                     if (Count > Capacity) { Count = Capacity; }
-                                    if (Count > 0) { System.Array.Copy(_p, Tmp_6VhJCy, Count); }
+                                    if (Count > 0) { System.Array.Copy(_p, Resized, Count); }
                                 }
-                                _p_ = Tmp_6VhJCy;
+                                _p_ = Resized;
                             }
                             
                         }
@@ -234,12 +234,12 @@ namespace DBByteBuffer
                         // AnUpTo over the same leading positions.
                         if (Max > 0 && _p != null) {
                             {
-                                byte[] Tmp_6VhJCy = new byte[Max]; {
+                                byte[] Resized = new byte[Max]; {
                                     int Count = _p.Length;
                                     if (Count > Max) { Count = Max; }
-                                    if (Count > 0) { System.Array.Copy(_p, Tmp_6VhJCy, Count); }
+                                    if (Count > 0) { System.Array.Copy(_p, Resized, Count); }
                                 }
-                                _p_ = Tmp_6VhJCy;
+                                _p_ = Resized;
                             }
                             
                         }

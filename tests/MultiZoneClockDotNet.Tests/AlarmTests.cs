@@ -12,7 +12,7 @@ using Xunit;
 
 namespace MultiZoneClockDotNet.Tests
 {
-	/// <summary>Jobs 8 to 10: the alarms list, the alarm editor and the firing of alarms.</summary>
+	/// <summary>The alarms list, the alarm editor and the firing of alarms.</summary>
 	public class AlarmTests : ProgramFixture
 	{
 		static DataRow[] Stored() { return Table("Alarms").Rows.Cast<DataRow>().ToArray(); }

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MultiZoneClockDotNet.Tests
 {
-	/// <summary>Jobs 3 to 5: add, edit, remove and move clocks, through the tray menu, the frames and the options dialog.</summary>
+	/// <summary>Add, edit, remove and move clocks, through the tray menu, the frames and the options dialog.</summary>
 	public class ClockEditTests : ProgramFixture
 	{
 		TClockFrame Clock(int Index) { return (TClockFrame)Module.ClockList[Index]; }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace MultiZoneClockDotNet.Tests
 {
-	/// <summary>Job 7: the settings window (the test host's HOME is its own: see ProgramFixture).</summary>
+	/// <summary>The settings window (the test host's HOME is its own: see ProgramFixture).</summary>
 	public class SettingsTests : ProgramFixture
 	{
 		static object RunValue()

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace MultiZoneClockDotNet.Tests
 {
-	/// <summary>Job 1: the start, through the configuration module as Application.CreateForm builds it.</summary>
+	/// <summary>The start, through the configuration module as Application.CreateForm builds it.</summary>
 	public class StartTests : ProgramFixture
 	{
 		[Fact]

@@ -356,7 +356,7 @@ namespace NorteNix.Vcl
 		public override void SaveComponentResToFile([System.Runtime.InteropServices.In] String FileName)
 		{
 			// fmCreate creates the file, or empties it when it already exists.
-			Borland.Vcl.TFileStream fs=new Borland.Vcl.TFileStream((String)FileName, (UInt16)Borland.Vcl.Units.Classes.fmCreate);
+			Borland.Vcl.TFileStream fs=new Borland.Vcl.TFileStream(FileName, Borland.Vcl.Units.Classes.fmCreate);
 			try
 			{
 				SaveComponentResToStream(fs,true);
