@@ -1,5 +1,5 @@
 using system = global::System;
-using syslin = global::Borland.Delphi.Units;
+using DelphiUnits = global::Borland.Delphi.Units;
 namespace Borland.Vcl.Units
 {
 	public sealed class Db
@@ -35,11 +35,11 @@ namespace Borland.Vcl.Units
 		}
 		internal static void StrDelete(ref global::System.String Dest, global::System.Int32 Index1, global::System.Int32 Count)
 		{
-			syslin.System.Delete(ref Dest, Index1, Count);
+			DelphiUnits.System.Delete(ref Dest, Index1, Count);
 		}
 		internal static void StrInsert([global::System.Runtime.InteropServices.InAttribute] global::System.String Src, ref global::System.String Dest, global::System.Int32 Index)
 		{
-			syslin.System.Insert(Src, ref Dest, Index);
+			DelphiUnits.System.Insert(Src, ref Dest, Index);
 		}
 		internal static void ResetState()
 		{
@@ -106,7 +106,7 @@ namespace Borland.Vcl.Units
 		/// </summary>
 		public static void DatabaseError([global::System.Runtime.InteropServices.InAttribute] global::System.String AMessage, [global::System.Runtime.InteropServices.DefaultParameterValueAttribute(null)] global::System.ComponentModel.Component Component)
 		{
-			if (Component != null && syslin.System.CompareStrings(TComponentHelper.get_Name(Component), "") != 0)
+			if (Component != null && DelphiUnits.System.CompareStrings(TComponentHelper.get_Name(Component), "") != 0)
 			{
 				throw new global::Borland.Vcl.EDatabaseError(SysUtils.Format("%s: %s", new global::System.Object[]{TComponentHelper.get_Name(Component), AMessage}));
 			}
@@ -125,7 +125,7 @@ namespace Borland.Vcl.Units
 			global::Borland.Vcl.TField result = DataSet.FindField(FieldName);
 			if (result == null)
 			{
-				DatabaseErrorFmt(syslin.System.LoadResString(typeof(DBConsts), "Borland.Vcl.DBConsts:SFieldNotFound"), new global::System.Object[]{FieldName}, Control);
+				DatabaseErrorFmt(DelphiUnits.System.LoadResString(typeof(DBConsts), "Borland.Vcl.DBConsts:SFieldNotFound"), new global::System.Object[]{FieldName}, Control);
 			}
 			return result;
 		}
@@ -142,7 +142,7 @@ namespace Borland.Vcl.Units
 			{
 				i++;
 			}
-			global::System.String result = SysUtils.Trim(syslin.System.Copy(Fields, Pos, i - Pos));
+			global::System.String result = SysUtils.Trim(DelphiUnits.System.Copy(Fields, Pos, i - Pos));
 			// The delimiter is skipped only when one was found, so at the end of the list Pos ends
 			// at Length+1.
 			if (i <= (Fields != null ? Fields.Length : 0) && Fields[i - 1] == ';')
@@ -221,7 +221,7 @@ namespace Borland.Vcl.Units
 		}
 		internal static void TFieldsGetFieldError(global::System.Int32 Index, global::Borland.Vcl.TDataSet Dataset)
 		{
-			DatabaseError(SysUtils.Format(syslin.System.LoadResString(typeof(RTLConsts), "Borland.Vcl.RTLConsts:SListIndexError"), new global::System.Object[]{Index}), Dataset);
+			DatabaseError(SysUtils.Format(DelphiUnits.System.LoadResString(typeof(RTLConsts), "Borland.Vcl.RTLConsts:SListIndexError"), new global::System.Object[]{Index}), Dataset);
 		}
 		/// <summary>
 		/// An empty FmtStr falls back to FloatToStrF. Currency fields show a currency format for
@@ -233,7 +233,7 @@ namespace Borland.Vcl.Units
 			global::Borland.Vcl.TFloatFormat Format;
 			global::System.Int32 Digits;
 			global::System.String result;
-			if (syslin.System.CompareStrings(FmtStr, "") == 0)
+			if (DelphiUnits.System.CompareStrings(FmtStr, "") == 0)
 			{
 				if (FCurrency)
 				{
