@@ -251,7 +251,7 @@ namespace NorteNix.LANVATO.NoneVis {
             // The log path is relative to the executable's folder. With the default ErrorLogName
             // it sits in an ErrorLogs subfolder, which is created if it does not exist yet.
             fp = (SysUtils.ExtractFilePath(Forms.Application.ExeName) + this.ErrorLogName);
-            System.IO.Directory.CreateDirectory(SysUtils.ExtractFilePath(fp));
+            SysUtils.CreateDir(SysUtils.ExtractFilePath(fp));
             sl = new TStringList();
             try {
                 // The header line is written only when the log file is first created. A rotated
