@@ -391,8 +391,9 @@ namespace Borland.Vcl
 			return new IntPtr(FLocked.Scan0.ToInt64() + (long)Row * FLocked.Stride);
 		}
 
-		/// <summary>A GDI bitmap handle of the picture (Bitmap.GetHbitmap).</summary>
-		public IntPtr Handle { get { return Bitmap.GetHbitmap(); } }
+		/// <summary>A GDI bitmap handle of a 32-bit copy of the picture, as Windows makes one, so that
+		/// Image.FromHbitmap(Handle).MakeTransparent() clears the key colour under Mono too.</summary>
+		public IntPtr Handle { get { using (Bitmap B = new Bitmap(Bitmap)) return B.GetHbitmap(); } }
 
 		public TCanvas Canvas
 		{
