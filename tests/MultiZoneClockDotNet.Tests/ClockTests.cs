@@ -97,5 +97,33 @@ namespace MultiZoneClockDotNet.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void AClockTextInTheCanvasFontTakesItsStyleToo()
+		{
+			TDSDigitalClock Canvas = new TDSDigitalClock(null), Own = new TDSDigitalClock(null);
+			Canvas.ReadTime = Own.ReadTime = () => SysUtils.EncodeTime(12, 34, 56, 0);
+			Canvas.TimeDisplay.UseCanvasFont = true;
+			Canvas.Font.Assign(Canvas.TimeDisplay.Font);
+			Canvas.Font.Style |= TFontStyles.fsUnderline;
+			Own.TimeDisplay.Font.Style |= TFontStyles.fsUnderline;
+			Assert.True(Same(Draw(Canvas), Draw(Own)));
+		}
+
+		[Fact]
+		public void AFailedAssignLeavesTheChangeNoticesWorking()
+		{
+			int Changes = 0;
+			NorteNix.Core.Classes.BasicClasses.TDSColour Colour = new NorteNix.Core.Classes.BasicClasses.TDSColour();
+			NorteNix.Core.Classes.ComplexClasses.TDSText Text = new NorteNix.Core.Classes.ComplexClasses.TDSText(null);
+			Colour.OnChange += S => Changes++;
+			Text.OnChange += S => Changes++;
+			Assert.ThrowsAny<Exception>(() => Colour.Assign(new TFont()));
+			Assert.ThrowsAny<Exception>(() => Text.Assign(new TFont()));
+			Changes = 0;
+			Colour.Red = 200;
+			Text.Top = 5;
+			Assert.Equal(2, Changes);
+		}
 	}
 }

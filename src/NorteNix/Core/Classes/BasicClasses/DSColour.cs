@@ -316,10 +316,9 @@ namespace NorteNix.Core.Classes.BasicClasses
             }
             finally
             {
+                MakeColourVal();
+                EndUpdate();
             }
-
-            MakeColourVal();
-            EndUpdate();
         }
 
         protected internal System.Drawing.Color Colour32Bit

@@ -320,27 +320,33 @@ namespace NorteNix.Core.Classes.BasicClasses
         public override void Assign(global::System.MarshalByRefObject Source)
         {
             this.BeginUpdate();
-            base.Assign(Source);
-            if (Source is global::NorteNix.Core.Classes.BasicClasses.TDSCustomImage)
+            try
             {
-                global::NorteNix.Core.Classes.BasicClasses.TDSCustomImage SourceImage = Source as global::NorteNix.Core.Classes.BasicClasses.TDSCustomImage;
-                // Assigning FImage fires ImageChange, which regenerates the premultiplied
-                // InternalImage from the copied picture.
-                this.FImage.Assign(SourceImage.FImage);
-                this.AlphaValue = SourceImage.AlphaValue;
-                this.Top = SourceImage.Top;
-                this.Left = SourceImage.Left;
-                this.Width = SourceImage.Width;
-                this.Height = SourceImage.Height;
-                this.Visible = SourceImage.Visible;
-                this.Transparent = SourceImage.Transparent;
-                this.Stretch = SourceImage.Stretch;
-                this.HorizontalCenter = SourceImage.HorizontalCenter;
-                this.VerticalCenter = SourceImage.VerticalCenter;
-                this.Proportional = SourceImage.Proportional;
-                this.AutoSize = SourceImage.AutoSize;
+                base.Assign(Source);
+                if (Source is global::NorteNix.Core.Classes.BasicClasses.TDSCustomImage)
+                {
+                    global::NorteNix.Core.Classes.BasicClasses.TDSCustomImage SourceImage = Source as global::NorteNix.Core.Classes.BasicClasses.TDSCustomImage;
+                    // Assigning FImage fires ImageChange, which regenerates the premultiplied
+                    // InternalImage from the copied picture.
+                    this.FImage.Assign(SourceImage.FImage);
+                    this.AlphaValue = SourceImage.AlphaValue;
+                    this.Top = SourceImage.Top;
+                    this.Left = SourceImage.Left;
+                    this.Width = SourceImage.Width;
+                    this.Height = SourceImage.Height;
+                    this.Visible = SourceImage.Visible;
+                    this.Transparent = SourceImage.Transparent;
+                    this.Stretch = SourceImage.Stretch;
+                    this.HorizontalCenter = SourceImage.HorizontalCenter;
+                    this.VerticalCenter = SourceImage.VerticalCenter;
+                    this.Proportional = SourceImage.Proportional;
+                    this.AutoSize = SourceImage.AutoSize;
+                }
             }
-            this.EndUpdate();
+            finally
+            {
+                this.EndUpdate();
+            }
         }
 
         /// <summary>

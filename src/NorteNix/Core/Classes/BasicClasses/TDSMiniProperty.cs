@@ -48,16 +48,21 @@ namespace NorteNix.Core.Classes.BasicClasses
         public virtual void Assign(System.MarshalByRefObject Source)
         {
             BeginUpdate();
-            if (Source is NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)
+            try
             {
-                set_OnChange(((NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)Source).get_OnChange());
+                if (Source is NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)
+                {
+                    set_OnChange(((NorteNix.Core.Classes.BasicClasses.TDSMiniProperty)Source).get_OnChange());
+                }
+                else
+                {
+                    Borland.Vcl.TPersistentHelper.Assign(this, Source);
+                }
             }
-            else
+            finally
             {
-                Borland.Vcl.TPersistentHelper.Assign(this, Source);
+                EndUpdate();
             }
-
-            EndUpdate();
         }
 
         public TDSMiniProperty()

@@ -92,8 +92,8 @@ namespace NorteNix.Core.Classes.BasicClasses {
         }
       }
       finally {
+        this.EndUpdate();
       }
-      this.EndUpdate();
     }
 
     /// <summary>

@@ -48,11 +48,8 @@ namespace NorteNix.Core.Classes.ComplexClasses {
         }
       }
       finally {
+        this.EndUpdate();
       }
-      // EndUpdate sits after the try/finally, so an exception thrown by the copy leaves
-      // UpdateCount raised by one, and no later EndUpdate at the outer level reaches zero to
-      // notify.
-      this.EndUpdate();
     }
 
     /// <summary>
