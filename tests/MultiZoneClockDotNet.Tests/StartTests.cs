@@ -55,5 +55,24 @@ namespace MultiZoneClockDotNet.Tests
 			Assert.True(File.Exists(Restore));
 			Assert.Equal(1, Module.ApplicationInstance.GetInstanceCount());
 		}
+
+		[Fact]
+		public void APatternedSearchAlsoLooksInSubfoldersWhoseNamesDoNotMatchIt()
+		{
+			string Root = Path.Combine(Path.GetTempPath(), "FolderSearch");
+			Directory.CreateDirectory(Path.Combine(Root, "Sub", "Deep"));
+			try
+			{
+				foreach (string F in new[] { "a.txt", "Sub/b.txt", "Sub/c.log" }) File.WriteAllText(Path.Combine(Root, F), "");
+				Borland.Vcl.TStringList Files = new Borland.Vcl.TStringList(), Folders = new Borland.Vcl.TStringList();
+				// Given as a UNC path (the system reads "//tmp" as "/tmp"), which the folder manager takes as a full path.
+				string Unc = "\\" + Root.Replace('/', '\\');
+				Module.FolderManager.GetFileList(Unc, "*.txt", true, false, 0, Files);
+				Module.FolderManager.GetFolderList(Unc, "D*", true, false, 0, Folders);
+				Assert.Equal(new[] { "a.txt", "b.txt" }, Files.Cast<string>().OrderBy(N => N));
+				Assert.Equal(new[] { "Deep" }, Folders.Cast<string>());
+			}
+			finally { Directory.Delete(Root, true); }
+		}
 	}
 }

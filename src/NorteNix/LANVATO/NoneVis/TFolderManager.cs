@@ -134,9 +134,8 @@ namespace NorteNix.LANVATO.NoneVis
             RootDirIn = GetFullDir(RootDirIn);
             // An empty pattern is taken to mean every entry.
             if (CompareStr(FileName,"")==0) FileName = "*.*";
-            // Directory bit 16 is always added to the mask so that subfolders are returned and can
-            // be descended into. Folder entries are still excluded from the output by the check
-            // below.
+            // Directory bit 16 is always added to the mask. Folder entries are excluded from the
+            // output by the check below.
             if (SysUtils.FindFirst(RootDirIn+FileName,Arrib | 16,ref f)==0)
                 try
                 {
@@ -152,14 +151,21 @@ namespace NorteNix.LANVATO.NoneVis
                                  else
                                      FileList.Add(RootDirIn + f.Name);
                              }
-                             // Recursion is attempted for every entry, files included. For a file
-                             // the nested FindFirst on "file\pattern" finds nothing, so it returns
-                             // without adding anything. Subfolders are reached only if their names
-                             // match FileName, so a pattern such as "*.txt" can skip subfolders
-                             // whose names do not match it.
-                             if (!SearchRootDirOnly)   // as in none sub dirs
-                                 GetFileList(RootDirIn + f.Name, FileName, FileNameOnly, SearchRootDirOnly, Arrib, FileList);
                          }
+                    } while (!(SysUtils.FindNext(ref f)!=0));
+                }
+                finally
+                {
+                    SysUtils.FindClose(ref f);
+                }
+            // Subfolders are searched under "*.*", so they are reached whether or not their names
+            // match FileName.
+            if (!SearchRootDirOnly && SysUtils.FindFirst(RootDirIn+"*.*",Arrib | 16,ref f)==0)   // as in none sub dirs
+                try
+                {
+                    do {
+                         if (CompareStr(f.Name,".")!=0 && CompareStr(f.Name,"..")!=0 && (f.Attr & 16)!=0)
+                             GetFileList(RootDirIn + f.Name, FileName, FileNameOnly, SearchRootDirOnly, Arrib, FileList);
                     } while (!(SysUtils.FindNext(ref f)!=0));
                 }
                 finally
@@ -185,11 +191,21 @@ namespace NorteNix.LANVATO.NoneVis
                                  FileList.Add(f.Name);
                              else
                                  FileList.Add(RootDirIn + f.Name);
-                             // Subfolders are only descended into if their own names match
-                             // FileName. With the default "*.*" every subfolder qualifies.
-                             if (!SearchRootDirOnly)   // as in none sub dirs
-                                 GetFolderList(RootDirIn + f.Name, FileName, FileNameOnly, SearchRootDirOnly, Arrib, FileList);
                          }
+                    } while (!(SysUtils.FindNext(ref f)!=0));
+                }
+                finally
+                {
+                    SysUtils.FindClose(ref f);
+                }
+            // Subfolders are searched under "*.*", so they are reached whether or not their names
+            // match FileName.
+            if (!SearchRootDirOnly && SysUtils.FindFirst(RootDirIn+"*.*",Arrib | 16,ref f)==0)   // as in none sub dirs
+                try
+                {
+                    do {
+                         if (CompareStr(f.Name,".")!=0 && CompareStr(f.Name,"..")!=0 && (f.Attr & 16)!=0)
+                             GetFolderList(RootDirIn + f.Name, FileName, FileNameOnly, SearchRootDirOnly, Arrib, FileList);
                     } while (!(SysUtils.FindNext(ref f)!=0));
                 }
                 finally
