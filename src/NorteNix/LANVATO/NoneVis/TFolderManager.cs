@@ -158,20 +158,22 @@ namespace NorteNix.LANVATO.NoneVis
                 {
                     SysUtils.FindClose(ref f);
                 }
-            // Subfolders are searched under "*.*", so they are reached whether or not their names
+            // Subfolders are listed under "*.*", so they are reached whether or not their names
             // match FileName.
-            if (!SearchRootDirOnly && SysUtils.FindFirst(RootDirIn+"*.*",Arrib | 16,ref f)==0)   // as in none sub dirs
+            if (!SearchRootDirOnly)   // as in none sub dirs
+            {
+                TStringList SubDirs = new TStringList();
                 try
                 {
-                    do {
-                         if (CompareStr(f.Name,".")!=0 && CompareStr(f.Name,"..")!=0 && (f.Attr & 16)!=0)
-                             GetFileList(RootDirIn + f.Name, FileName, FileNameOnly, SearchRootDirOnly, Arrib, FileList);
-                    } while (!(SysUtils.FindNext(ref f)!=0));
+                    GetFolderList(RootDirIn, "*.*", false, true, Arrib, SubDirs);
+                    for (int i = 0; i < SubDirs.Count; i++)
+                        GetFileList(SubDirs[i], FileName, FileNameOnly, SearchRootDirOnly, Arrib, FileList);
                 }
                 finally
                 {
-                    SysUtils.FindClose(ref f);
+                    SubDirs.Free();
                 }
+            }
         }
 
         public void GetFolderList(string RootDir, string FileName, bool FileNameOnly, bool SearchRootDirOnly, int Arrib, TStringList FileList)
@@ -198,20 +200,22 @@ namespace NorteNix.LANVATO.NoneVis
                 {
                     SysUtils.FindClose(ref f);
                 }
-            // Subfolders are searched under "*.*", so they are reached whether or not their names
+            // Subfolders are listed under "*.*", so they are reached whether or not their names
             // match FileName.
-            if (!SearchRootDirOnly && SysUtils.FindFirst(RootDirIn+"*.*",Arrib | 16,ref f)==0)   // as in none sub dirs
+            if (!SearchRootDirOnly)   // as in none sub dirs
+            {
+                TStringList SubDirs = new TStringList();
                 try
                 {
-                    do {
-                         if (CompareStr(f.Name,".")!=0 && CompareStr(f.Name,"..")!=0 && (f.Attr & 16)!=0)
-                             GetFolderList(RootDirIn + f.Name, FileName, FileNameOnly, SearchRootDirOnly, Arrib, FileList);
-                    } while (!(SysUtils.FindNext(ref f)!=0));
+                    GetFolderList(RootDirIn, "*.*", false, true, Arrib, SubDirs);
+                    for (int i = 0; i < SubDirs.Count; i++)
+                        GetFolderList(SubDirs[i], FileName, FileNameOnly, SearchRootDirOnly, Arrib, FileList);
                 }
                 finally
                 {
-                    SysUtils.FindClose(ref f);
+                    SubDirs.Free();
                 }
+            }
         }
 
         public void MakeDir(string Dir)
